@@ -7,6 +7,14 @@ using UnityEngine;
 public class DefineTable : Singleton<DefineTable> {
 
 	/// <summary>
+	/// Button state, as its number in the sprite names.
+	/// </summary>
+	public enum UpDownStatus {
+		Up,
+		Down,
+	}
+
+	/// <summary>
 	/// order decides how stacked headers are drawn on the same field.
 	/// </summary>
 	[Header("/*システムのアセットデータ*/", order=0)]

@@ -1,0 +1,10 @@
+/// <summary>
+/// ファイト用プレイヤーカメラ.
+/// </summary>
+public class FightPlayerCamera : CameraBase
+{
+	protected override void Register(StageCameraManager manager)
+	{
+		manager.RegisterFightPlayerCamera(this);
+	}
+}

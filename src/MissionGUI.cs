@@ -1,0 +1,67 @@
+using UnityEngine;
+
+/// <summary>
+/// ミッション選択画面
+/// Tile i shows mission i of the current course. The back button returns to the stage select.
+/// </summary>
+public class MissionGUI : MonoBehaviour
+{
+	/// <summary>
+	/// ミッションのタイル (ミッション番号の順)
+	/// </summary>
+	[SerializeField]
+	private MissionInfoSetting[] m_MissionInfo;
+
+	/// <summary>
+	/// 戻り先のステージ選択画面
+	/// </summary>
+	[SerializeField]
+	private GameObject m_StageSelectGUI;
+
+	/// <summary>
+	/// 一緒に開いているローテーションGUI
+	/// </summary>
+	private GameObject mCurrentRotationGUI;
+
+	public GameObject CurrentRotationGUI
+	{
+		get { return mCurrentRotationGUI; }
+		set { mCurrentRotationGUI = value; }
+	}
+
+	/// <summary>
+	/// ミッション情報を更新する
+	/// </summary>
+	public void MissionInfoUpdate()
+	{
+		if (m_MissionInfo == null)
+		{
+			return;
+		}
+		for (int i = 0; i < m_MissionInfo.Length; i++)
+		{
+			if (m_MissionInfo[i])
+			{
+				m_MissionInfo[i].ChangeMission(i);
+			}
+		}
+	}
+
+	/// <summary>
+	/// 戻るボタン
+	/// </summary>
+	private void PushReturn()
+	{
+		Singleton<SoundManager>.Instance.PlaySE("seCancel");
+		if (mCurrentRotationGUI)
+		{
+			mCurrentRotationGUI.SetActive(false);
+			mCurrentRotationGUI = null;
+		}
+		gameObject.SetActive(false);
+		if (m_StageSelectGUI)
+		{
+			m_StageSelectGUI.SetActive(true);
+		}
+	}
+}

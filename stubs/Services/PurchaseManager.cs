@@ -1,0 +1,43 @@
+// Stand-in for the store's billing: nothing is ever paid, so a restore finds nothing. Only a test's
+// own call can put a purchase in the store.
+using UnityEngine;
+
+public class PurchaseManager : Singleton<PurchaseManager>
+{
+	private bool mIsPurchased;
+	private bool mIsRestoreRun;
+	private bool mIsRestored;
+
+	/// <summary>
+	/// True once a restore ran.
+	/// </summary>
+	public bool IsRestoreRun
+	{
+		get { return mIsRestoreRun; }
+	}
+
+	/// <summary>
+	/// The result of the last restore: true when it found a purchase.
+	/// </summary>
+	public bool IsRestored
+	{
+		get { return mIsRestored; }
+	}
+
+	/// <summary>
+	/// Asks the store for the purchases made before; it answers at once.
+	/// </summary>
+	public void StartRestore()
+	{
+		mIsRestoreRun = true;
+		mIsRestored = mIsPurchased;
+	}
+
+	/// <summary>
+	/// For tests only: puts a purchase in the store (or takes it out).
+	/// </summary>
+	public void SetPurchasedForTest(bool purchased)
+	{
+		mIsPurchased = purchased;
+	}
+}

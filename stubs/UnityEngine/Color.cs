@@ -1,0 +1,164 @@
+// Part of a plain stand-in for the Unity engine: colours and animation curves.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	// An RGBA colour with float channels.
+	[Serializable]
+	public struct Color
+	{
+		public float r;
+		public float g;
+		public float b;
+		public float a;
+
+		public Color(float r, float g, float b, float a)
+		{
+			this.r = r;
+			this.g = g;
+			this.b = b;
+			this.a = a;
+		}
+
+		public Color(float r, float g, float b)
+		{
+			this.r = r;
+			this.g = g;
+			this.b = b;
+			this.a = 1f;
+		}
+
+		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
+		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
+		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
+		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
+		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
+		public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); } }
+		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
+
+		public static Color Lerp(Color a, Color b, float t)
+		{
+			t = Mathf.Clamp01(t);
+			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+		}
+
+		public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
+		public static Color operator -(Color a, Color b) { return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
+		public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
+		public static Color operator *(Color a, float f) { return new Color(a.r * f, a.g * f, a.b * f, a.a * f); }
+		public static Color operator *(float f, Color a) { return new Color(a.r * f, a.g * f, a.b * f, a.a * f); }
+		public static Color operator /(Color a, float f) { return new Color(a.r / f, a.g / f, a.b / f, a.a / f); }
+		public static bool operator ==(Color a, Color b)
+		{
+			float dr = a.r - b.r, dg = a.g - b.g, db = a.b - b.b, da = a.a - b.a;
+			return dr * dr + dg * dg + db * db + da * da < 1e-10f;
+		}
+		public static bool operator !=(Color a, Color b) { return !(a == b); }
+
+		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
+
+		public override bool Equals(object other) { return other is Color c && r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a); }
+		public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
+		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
+	}
+
+	// An RGBA colour with byte channels.
+	[Serializable]
+	public struct Color32
+	{
+		public byte r;
+		public byte g;
+		public byte b;
+		public byte a;
+
+		public Color32(byte r, byte g, byte b, byte a)
+		{
+			this.r = r;
+			this.g = g;
+			this.b = b;
+			this.a = a;
+		}
+
+		public static implicit operator Color32(Color c)
+		{
+			return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
+		}
+
+		static byte ToByte(float f)
+		{
+			return (byte)Math.Round(Mathf.Clamp01(f) * 255f);
+		}
+
+		public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
+	}
+
+	// One key of an AnimationCurve.
+	[Serializable]
+	public struct Keyframe
+	{
+		[SerializeField] float m_Time;
+		[SerializeField] float m_Value;
+
+		public Keyframe(float time, float value)
+		{
+			m_Time = time;
+			m_Value = value;
+		}
+
+		public float time { get { return m_Time; } set { m_Time = value; } }
+		public float value { get { return m_Value; } set { m_Value = value; } }
+	}
+
+	// A curve of keys; Evaluate is linear between keys and clamped at the ends.
+	[Serializable]
+	public class AnimationCurve
+	{
+		[SerializeField] Keyframe[] m_Curve = new Keyframe[0];
+
+		public AnimationCurve(params Keyframe[] keys)
+		{
+			this.keys = keys;
+		}
+
+		public AnimationCurve()
+		{
+		}
+
+		public Keyframe[] keys
+		{
+			get { return (Keyframe[])m_Curve.Clone(); }
+			set
+			{
+				List<Keyframe> l = new List<Keyframe>(value ?? new Keyframe[0]);
+				l.Sort((p, q) => p.time.CompareTo(q.time));
+				m_Curve = l.ToArray();
+			}
+		}
+
+		public int length { get { return m_Curve.Length; } }
+
+		public float Evaluate(float time)
+		{
+			Keyframe[] k = m_Curve;
+			if (k.Length == 0)
+			{
+				return 0f;
+			}
+			if (time <= k[0].time)
+			{
+				return k[0].value;
+			}
+			for (int i = 1; i < k.Length; i++)
+			{
+				if (time <= k[i].time)
+				{
+					float span = k[i].time - k[i - 1].time;
+					float t = span > 0f ? (time - k[i - 1].time) / span : 1f;
+					return k[i - 1].value + (k[i].value - k[i - 1].value) * t;
+				}
+			}
+			return k[k.Length - 1].value;
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using Xunit;
+
+public class BootTests : EngineTest
+{
+	[Fact]
+	public void A1_AppStartKeepsTheResolutionScaleAndOneAppInfo()
+	{
+		Scene.Boot();
+		AppInfo first = AppInfo.Instance;
+
+		Assert.Equal(new Vector2(1536, 2048), first.NativeResolution);
+		Assert.Equal(new Vector2(2, 2), first.ResolutionScale);
+		Assert.Equal(new Vector2(2, 2), Utility.GetResolutionScale());
+
+		GameObject.Find("GUICamera").GetComponent<tk2dCamera>().TargetResolution = new Vector2(1536, 1536);
+		AppInfo second = Scene.Make<AppInfo>("AppInfo");
+		EngineLoop.Step();
+
+		Assert.False(second);
+		Assert.True(first);
+		Assert.Same(first, AppInfo.Instance);
+		Assert.Equal(2f, first.ResolutionScaleMax);
+	}
+}
