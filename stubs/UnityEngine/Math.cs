@@ -268,7 +268,8 @@ namespace UnityEngine
 				d += 360.0;
 			}
 			float f = (float)d;
-			return f >= 360f ? 0f : f;
+			// No negative zero, and 360 is 0.
+			return f >= 360f || f == 0f ? 0f : f;
 		}
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)

@@ -250,6 +250,19 @@ namespace UnityEngine
 			{
 				return tok.ToObject(type);
 			}
+			if (type == typeof(LayerMask) && !(tok is JObject))
+			{
+				// A mask number, a layer name or a list of names.
+				if (tok.Type == JTokenType.String)
+				{
+					return (LayerMask)LayerMask.GetMask((string)tok);
+				}
+				if (tok is JArray names)
+				{
+					return (LayerMask)LayerMask.GetMask(names.ToObject<string[]>());
+				}
+				return (LayerMask)tok.ToObject<int>();
+			}
 			if (IsObjectType(type))
 			{
 				if (tok.Type == JTokenType.String)
