@@ -22,4 +22,17 @@ public class BootTests : EngineTest
 		Assert.Same(first, AppInfo.Instance);
 		Assert.Equal(2f, first.ResolutionScaleMax);
 	}
+
+	[Fact]
+	public void A2_AdUnitIdsReachTheAdManagers()
+	{
+		Scene.Boot();
+		AppInfo.Instance.getRectangleID();
+		AppInfo.Instance.getInterstitialID();
+
+		Assert.Equal("placeholder-rectangle-android", AdmobRectangleManager.Instance.setAndroidBannerUnitId);
+		Assert.Equal("test-rectangle-android", AdmobRectangleManager.Instance.setTestAndroidAdmobID);
+		Assert.Equal("placeholder-interstitial-android", AdMobInterstitialManager.Instance.AndroidAdmobID);
+		Assert.Equal("test-interstitial-android", AdMobInterstitialManager.Instance.testAndroidAdmobID);
+	}
 }
