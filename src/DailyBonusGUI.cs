@@ -59,7 +59,8 @@ public class DailyBonusGUI : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        mIsConnectNiftyBonusTime = Singleton<GameManager>.Instance.DrawLogInBonusFlag;
+        for (int i = 0; i < m_ItemGetLogo.Length; i++) { m_ItemGetLogo[i] = m_DailyItemIcons[i].transform.Find(ItemFrameName + "/" + GetFrameName).gameObject; }
     }
 
     void OKPush1()

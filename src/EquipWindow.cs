@@ -608,7 +608,7 @@ public class EquipWindow : MonoBehaviour
 			mFall.StartAnimation( mScale.Scale );
 		}
 		
-		OnEndHideAnimation();
+		Invoke("OnEndHideAnimation", ( mFall && mScale ) ? mFall.AnimationTime : 0.0f);
 	}
 
 	/// <summary>
@@ -631,7 +631,7 @@ public class EquipWindow : MonoBehaviour
 
 			mEquipOpenLureIndex = (int)(Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure);
 			
-			iRandomEquipLure = (Singleton<GameManager>.Instance.PlayerData.getLureLv(iRandomEquipLure) == 0) ? iRandomEquipLure - 1: iRandomEquipLure;
+			while( Singleton<GameManager>.Instance.PlayerData.getLureLv(iRandomEquipLure) == 0 ) iRandomEquipLure--;
 
 			if( mEquipOpenLureIndex != iRandomEquipLure )
 			{
@@ -896,7 +896,7 @@ public class EquipWindow : MonoBehaviour
 		EquipWindowSetUp();
 		
 		//選択状態を変更
-		OnEndShowAnimation();
+		Invoke("OnEndShowAnimation", ( mFall && mScale ) ? mFall.AnimationTime : 0.0f);
 
 		// This runs even when EquipWindowSetUp stopped early on a null icon.
 		ChangeEquipButton();
@@ -1101,8 +1101,8 @@ public class EquipWindow : MonoBehaviour
 		if ( m_LureHookStrange_en )
 		{
 			Text displayText = m_LureHookStrange_en;
-			// Unlike appeal, hook strength has no offset. For example, a hook level of 0.8 against
-			// a limit of 1.6 gives 50.
+			// Unlike appeal, hook strength has no offset. GetHookLevel gives 0 to 100, so against a
+			// limit of 100 a hook level of 58 shows "58".
 			string ans2 = (LureParams.GetHookLevel(iCurrentEquipLure, targetlv) / Singleton<DefineTable>.Instance.LureParame.StrengtheningLimitHook_Max(1.0f)*100 ).ToString("f0");
 			m_LureHookStrange.text = ans2;
 			displayText.text = ans2;

@@ -31,6 +31,14 @@ public class FallBouncingAnimation : MonoBehaviour
 	private Vector3 mRestPosition;
 
 	/// <summary>
+	/// アニメーションの時間 (秒)
+	/// </summary>
+	public float AnimationTime
+	{
+		get { return m_Time; }
+	}
+
+	/// <summary>
 	/// アニメーション開始
 	/// </summary>
 	/// <param name="scale">解像度の拡縮率：落ちる高さに掛ける</param>

@@ -120,9 +120,11 @@ public class OwnCompanyAdsCirculation : MonoBehaviour {
 		url[url.Length-1] = SystemInfo.deviceModel.Contains("iPad")? "apps/ipad" : url[url.Length-1];
 		url[url.Length-1] = amazonFlag? "apps/amazon" : url[url.Length-1];
 
-		// Adding totalAdsCount first keeps the left side non-negative, because C# % keeps the sign
-		// of the dividend. With 16 slots, saved index 0 and button 0, this gives 15.
-		int index = ( totalAdsCount + Singleton<GameManager>.Instance.NextDisplayOwnCompanyAdIndex + num - 1 ) % totalAdsCount;
+		// Change has already moved the saved index past the banners shown, so the tapped banner is
+		// num after the saved index less the banner count. Adding totalAdsCount first keeps the left
+		// side non-negative, because C# % keeps the sign of the dividend. With 2 banners, 16 slots,
+		// saved index 0 and button 0, this gives 14.
+		int index = ( totalAdsCount + Singleton<GameManager>.Instance.NextDisplayOwnCompanyAdIndex + num - ads.Length ) % totalAdsCount;
 
 		string urlstr = "http://www.studio.example/";
 		var URLNameTable = m_URLNameTable_Android[index];

@@ -76,7 +76,11 @@ public class PlayerManager : Singleton<PlayerManager>
 
 	public LureAction getLureAction { get { return m_LureAction; } }
 	public GameObject SummaryLure { get { return m_SummaryLure; } }
-	public GameObject CurrentEquipLureRoot { get { return m_CurrentEquipLureRoot; } }
+	/// <summary>
+	/// The root of the equipped lure's model once one is equipped (its parts, such as
+	/// "body/swisher_0", are found below it); before that the scene's lure root.
+	/// </summary>
+	public GameObject CurrentEquipLureRoot { get { return mCurrentEquipLure ? mCurrentEquipLure : m_CurrentEquipLureRoot; } }
 
 	public GameObject CurrentEquipLure
 	{
@@ -128,29 +132,36 @@ public class PlayerManager : Singleton<PlayerManager>
 
 	/// <summary>
 	/// The fish of the stage that count: kept ones of the given kinds (null for any) at least
-	/// minLength long.
+	/// minWeight heavy. Weights and lengths are read in the player's units (lb and in for US
+	/// English), the units of the mission thresholds they are compared with.
 	/// </summary>
-	List<PlayerGetFishList> FindFish(FishManager.FishType[] types, float minLength)
+	List<PlayerGetFishList> FindFish(FishManager.FishType[] types, float minWeight)
 	{
-		return mGetFishList.FindAll(f => f.smallOrMore && f.length >= minLength
+		return mGetFishList.FindAll(f => f.smallOrMore && Weight(f) >= minWeight
 			&& (types == null || System.Array.IndexOf(types, f.fishType) >= 0 || System.Array.IndexOf(types, FishManager.FishType.Any) >= 0));
 	}
 
 	public int getFishNum() { return FindFish(null, 0f).Count; }
 	public int getFishNum(FishManager.FishType type) { return FindFish(new[] { type }, 0f).Count; }
-	public int getFishNum(float minLength) { return FindFish(null, minLength).Count; }
-	public int getFishNum(FishManager.FishType type, float minLength) { return FindFish(new[] { type }, minLength).Count; }
-	public int getFishNum(FishManager.FishType[] types, float minLength) { return FindFish(types, minLength).Count; }
-	public int getFishNum_Length(float minLength) { return FindFish(null, minLength).Count; }
+	public int getFishNum(float minWeight) { return FindFish(null, minWeight).Count; }
+	public int getFishNum(FishManager.FishType type, float minWeight) { return FindFish(new[] { type }, minWeight).Count; }
+	public int getFishNum(FishManager.FishType[] types, float minWeight) { return FindFish(types, minWeight).Count; }
+	public int getFishNum_Length(float minLength) { return FindFish(null, 0f).FindAll(f => Length(f) >= minLength).Count; }
 
+	static float Weight(PlayerGetFishList f) { return LanguageManager.Instance.CheckUSAEnglish() ? f.weight * Bass3Define.OneLbs : f.weight; }
+	static float Length(PlayerGetFishList f) { return LanguageManager.Instance.CheckUSAEnglish() ? f.length / Bass3Define.OneInch : f.length; }
+
+	/// <summary>
+	/// The fish of the size type or a bigger one (Monster is 0).
+	/// </summary>
 	public int getFishNum_SizeType(SchoolChild.SizeType size)
 	{
-		return FindFish(null, 0f).FindAll(f => f.scale == (int)size).Count;
+		return FindFish(null, 0f).FindAll(f => f.scale <= (int)size).Count;
 	}
 
 	public int getFishNum_SizeType(FishManager.FishType type, SchoolChild.SizeType size)
 	{
-		return FindFish(new[] { type }, 0f).FindAll(f => f.scale == (int)size).Count;
+		return FindFish(new[] { type }, 0f).FindAll(f => f.scale <= (int)size).Count;
 	}
 
 	public float getTotalWeight() { return getTotalWeight((FishManager.FishType[])null); }
@@ -159,14 +170,14 @@ public class PlayerManager : Singleton<PlayerManager>
 	public float getTotalWeight(FishManager.FishType[] types)
 	{
 		float sum = 0f;
-		foreach (PlayerGetFishList fish in FindFish(types, 0f)) { sum += fish.weight; }
+		foreach (PlayerGetFishList fish in FindFish(types, 0f)) { sum += Weight(fish); }
 		return sum;
 	}
 
 	public float getMaxLength(FishManager.FishType[] types)
 	{
 		float max = 0f;
-		foreach (PlayerGetFishList fish in FindFish(types, 0f)) { max = Mathf.Max(max, fish.length); }
+		foreach (PlayerGetFishList fish in FindFish(types, 0f)) { max = Mathf.Max(max, Length(fish)); }
 		return max;
 	}
 }

@@ -100,6 +100,8 @@ public class ProfileGUI : MonoBehaviour
 		if (m_ReturnGUI != null && (int)mOpenProfileNum < m_ReturnGUI.Length && m_ReturnGUI[(int)mOpenProfileNum])
 		{
 			m_ReturnGUI[(int)mOpenProfileNum].SetActive(true);
+			// The screen it came from puts itself back (TournamentRankingTotalWeightGUI.CloseProfile).
+			m_ReturnGUI[(int)mOpenProfileNum].SendMessage("CloseProfile", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
