@@ -139,7 +139,7 @@ public class AquariumFishGenerator : SchoolController
                 for (int fishType = 0; fishType < 35; ++fishType)
                 {
                     // マスクのフラグが存在したらリストに入れる
-                    if (((int)m_TargetFishTypeMask & 1 << fishType) != 0)
+                    if (((int)m_TargetFishTypeMask & 1L << fishType) != 0)
                     {
                         targetFish.Add((FishManager.FishType)fishType);
                     }

@@ -168,7 +168,7 @@ public partial class GenerationProbability : MonoBehaviour
         {
             if (Mission.targetFishName[0] != FishManager.FishType.Any)
             {
-                float TargetFishNum = Mission.targetFishName.Length;
+                float TargetFishNum = 0;
                 MaxProbability = mSpotTargetProbability[0];
                 for (int i = 0; i < mSpotTargetProbability.Length; i++)
                 {
@@ -183,12 +183,13 @@ public partial class GenerationProbability : MonoBehaviour
                         {
                             TargetProbability = mSpotTargetProbability[i];
                             TargetFishFlag |= 1 << i;
+                            TargetFishNum++;
                         }
                     }
                 }
                 // Replaces every weight with an equal share of AssistCreateProbability. Mission
-                // fish split it among the mission targets and the other kinds split it among the
-                // rest. Example: 60 with 3 slots and 1 target gives the target 60 and each other
+                // fish split it among the spot's mission targets and the other kinds split it among
+                // the rest. Example: 60 with 3 slots and 1 target gives the target 60 and each other
                 // kind 30.
                 for (int i = 0; i < mSpotTargetProbability.Length; i++)
                 {
@@ -198,9 +199,6 @@ public partial class GenerationProbability : MonoBehaviour
                     }
                     else
                     {
-                        // When every slot is a mission target, this divides by zero in float
-                        // arithmetic. That gives infinity, and CeilToInt turns it into an
-                        // undefined int.
                         mSpotTargetProbability[i] = Mathf.CeilToInt(Singleton<DefineTable>.Instance.FishParame.AssistCreateProbability / (mSpotTargetProbability.Length - TargetFishNum));
                     }
                 }

@@ -12,7 +12,7 @@ public abstract class EngineTest : IDisposable
 {
 	protected EngineTest()
 	{
-		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.json");
+		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs-" + Environment.ProcessId + ".json");
 		File.Delete(PlayerPrefs.FilePath);
 		EngineLoop.Reset();
 		UnityEngine.Random.InitState(1);
