@@ -230,9 +230,7 @@ public class ComplianceObject : ObjectTransfer {
             } else if (m_PosY) {
                 Y = m_ComplianceObj.transform.localPosition.y;
             } else {
-                // Not following Y keeps this object's world Y, even though it is written back as a
-                // local Y.
-                Y = position_y;
+                Y = localPosition_y;
             }
 
             SetLocalPosition(m_PosX ? m_ComplianceObj.transform.localPosition.x : localPosition_x, Y, m_PosZ ? m_ComplianceObj.transform.localPosition.z : localPosition_z);

@@ -44,7 +44,6 @@ public class Fish : MonoBehaviour
 	private float mMaxLife;
 	private float mCurrentLife;
 	private float mForwardLife;
-	private bool mIsLifeStarted = false;
 
 	private bool mIsBaseScale = false;
 	private Vector3 mBaseScale = Vector3.one;
@@ -127,37 +126,24 @@ public class Fish : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Life left. A fish that has not been hit reads 0; its first write counts from full life,
-	/// so FishCurrentLife -= damage leaves max life minus damage. Kept within 0..max life.
+	/// Life left: full life until the fish is hit. Kept within 0..max life.
 	/// </summary>
 	public float FishCurrentLife
 	{
 		get { return mCurrentLife; }
 		set
 		{
-			mForwardLife = mIsLifeStarted ? mCurrentLife : mMaxLife;
-			if (!mIsLifeStarted)
-			{
-				value += mMaxLife - mCurrentLife;
-				mIsLifeStarted = true;
-			}
+			mForwardLife = mCurrentLife;
 			mCurrentLife = Mathf.Clamp(value, 0.0f, mMaxLife);
 		}
 	}
 
 	/// <summary>
-	/// Life left over max life (1 before the first hit).
+	/// Life left over max life.
 	/// </summary>
 	public float FishCurrentLifeRate
 	{
-		get
-		{
-			if (!mIsLifeStarted || mMaxLife <= 0.0f)
-			{
-				return mIsLifeStarted ? 0.0f : 1.0f;
-			}
-			return mCurrentLife / mMaxLife;
-		}
+		get { return mMaxLife <= 0.0f ? 0.0f : mCurrentLife / mMaxLife; }
 	}
 
 	/// <summary>
@@ -218,9 +204,8 @@ public class Fish : MonoBehaviour
 			mScaleFight *= param.BossSizeCorrection;
 		}
 
-		mCurrentLife = 0.0f;
+		mCurrentLife = mMaxLife;
 		mForwardLife = mMaxLife;
-		mIsLifeStarted = false;
 
 		transform.localScale = mBaseScale * mScale;
 	}
@@ -259,7 +244,7 @@ public class Fish : MonoBehaviour
 	/// </summary>
 	public void CheckFishOn()
 	{
-		if (mIsFished || !mIsLifeStarted || mCurrentLife > 0.0f)
+		if (mIsFished || mCurrentLife > 0.0f)
 		{
 			return;
 		}

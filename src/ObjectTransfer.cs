@@ -26,6 +26,11 @@ public class ObjectTransfer : MonoBehaviour
 		get { return transform.localPosition.x; }
 	}
 
+	public float localPosition_y
+	{
+		get { return transform.localPosition.y; }
+	}
+
 	public float localPosition_z
 	{
 		get { return transform.localPosition.z; }

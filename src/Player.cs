@@ -28,8 +28,6 @@ public class Player : MonoBehaviour
 	private GameObject m_ReplicaSpearBullet;
 	[SerializeField, Header("発射する槍のプレハブ")]
 	private GameObject m_SpearBulletPrefab;
-	[SerializeField, Header("槍の速さ(1フレーム)")]
-	private float m_SpearSpeed = 1.0f;
 	[SerializeField, Header("持ち替えの時間")]
 	private float m_ChangeAnimationTime = 0.5f;
 	[SerializeField]
@@ -48,6 +46,8 @@ public class Player : MonoBehaviour
 	void Awake()
 	{
 		mNowStamina = Singleton<PlayerManager>.Instance.PlayerInfoData.Stamina.DefaultStamina;
+		// A new stage: the spears pooled in the last one are gone.
+		ObjectPool<SpearBullet>.Clear();
 		ObjectPool<SpearBullet>.SetOriginal(m_SpearBulletPrefab);
 	}
 
@@ -108,8 +108,9 @@ public class Player : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fires the ready spear from the pool along the camera's forward; a limited spear is taken
-	/// from the player's stock.
+	/// Fires the ready spear from the pool along the gun's aim at PlayerParame.BulletSpeed per
+	/// frame; a limited spear is taken from the player's stock. The gun is loaded again after
+	/// ShotedWaitTime.
 	/// </summary>
 	public void ShotSpear()
 	{
@@ -118,13 +119,14 @@ public class Player : MonoBehaviour
 		SpearBullet bullet = ObjectPool<SpearBullet>.Create();
 		bullet.SpearNumber = spear;
 		bullet.IsLimit = !IsInfiniteSpear;
-		bullet.transform.rotation = m_FpsCameraTransform.rotation;
-		bullet.ShootInit(m_FpsCameraTransform.position, m_FpsCameraTransform.forward * m_SpearSpeed, Singleton<PlayerManager>.Instance.GetSpearDistance());
+		bullet.transform.rotation = m_SpearGun.rotation;
+		bullet.ShootInit(m_SpearGun.position, m_SpearGun.forward * Singleton<DefineTable>.Instance.PlayerParame.BulletSpeed, Singleton<PlayerManager>.Instance.GetSpearDistance());
 		if (bullet.IsLimit)
 		{
 			Singleton<GameManager>.Instance.PlayerData.addLureOwned(spear, -1);
 		}
 		m_ReplicaSpearBullet.SetActive(false);
+		Invoke("SpearTextureChange", Singleton<DefineTable>.Instance.PlayerParame.ShotedWaitTime);
 	}
 
 	/// <summary>

@@ -108,10 +108,10 @@ public class RoundShadow : MonoBehaviour {
 				local_v.y = 0.0f;
 				local_v = Vector3.Normalize(local_v);
 
-				// Keeps the shadow 0.02 below the ray-start height minus the ray distance. For
-				// example, with the lure at y=5, an offset of 1 and a hit distance of 1.5, the
-				// shadow sits at 5 - 1.48 = 3.52, so it does not flicker against the ground.
-				tempRayPos.y = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot.transform.position.y - ( hit.distance - 0.02f );
+				// Keeps the shadow 0.02 above the ground (the ray-start height minus the ray
+				// distance). For example, with the lure at y=5, an offset of 1 and a hit distance
+				// of 1.5, the shadow sits at 6 - 1.48 = 4.52, so it does not flicker against the ground.
+				tempRayPos.y = rayPos.y - ( hit.distance - 0.02f );
 				// Moves the shadow back toward the player by a per-lure distance. lureIndex must
 				// be within LureShadowOffsetPosZ and LureShadowOffsetScale.
 				transform.position = tempRayPos - (local_v * Bass3Define.LureShadowOffsetPosZ[lureIndex]);

@@ -58,6 +58,7 @@ public class ShootingGUI : GUIBase
 
     public override void OpenStart()
     {
+        base.OpenStart();
         if (Singleton<PlayerManager>.Instance.Player != null)
         {
             this.mPlayerLocalAngle = Singleton<PlayerManager>.Instance.Player.FpsCameraTransform.localEulerAngles;

@@ -54,6 +54,7 @@ public class SonarManager : Singleton<SonarManager>
     {
         if (m_SonarIcon[count])
         {
+            m_SonarIcon[count].setTargetFishIndex(index, Singleton<FishManager>.Instance.getFish(index).getFishType(), sizeType);
         }
     }
     public int getTargetFishIndex(int count) { return this.m_SonarIcon[count].getTargetFishIndex(); }

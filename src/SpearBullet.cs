@@ -107,23 +107,17 @@ public class SpearBullet : ObjectPool<SpearBullet>
 
         Singleton<SoundManager>.Instance.PlaySE("seHit");
 
-        // A fish at zero life is treated as not yet hit, so the HP bar only appears from the
-        // second hit on.
-        var is_first_damage = hitFish.FishCurrentLife == 0f;
         hitFish.UnderWaterFish.FlashActive();
         hitFish.FishCurrentLife -= Damage;
-		if(!is_first_damage)
-		{
-			Singleton<InGameGUIManager>.Instance.ShootingGUI.HitActiveHPBar(hitFish);
-		}
+        Singleton<InGameGUIManager>.Instance.ShootingGUI.HitActiveHPBar(hitFish);
         hitFish.CheckFishOn();
         if (hitFish.FishCurrentLife != 0) {
             hitFish.ActiveEscape();
         }
 
-        // A spear stops at its first damaging hit. Misses on other layers, caught fish and zero
-        // damage leave it flying.
-        Sleep();
+        // A spear stops at its first damaging hit and goes back to the pool. Misses on other
+        // layers, caught fish and zero damage leave it flying.
+        ObjectPool<SpearBullet>.Pool(this);
 
     }
 }

@@ -124,9 +124,6 @@ public class StaminaGauge : MonoBehaviour
 		//スタミナゲージ//
 		float ratio = Singleton<PlayerManager>.Instance.Player.NowStamina/Singleton<PlayerManager>.Instance.Player.MaxStamina;
 
-		// The bar is scaled before the 0.01 floor below, so that floor never reaches the scale.
-		m_FishLifeGaugeBar.transform.localScale = new Vector3(ratio,1f,1f);
-
 		bool isColorChange = false;
 
 		//割合に応じてゲージカラー変更指示を出す//
@@ -165,6 +162,7 @@ public class StaminaGauge : MonoBehaviour
 		//残量が１ミリでもあったら、0にならない様にする
 		if(ratio <= 0.01f)
 			ratio = 0.01f;
+		m_FishLifeGaugeBar.transform.localScale = new Vector3(ratio,1f,1f);
 
 		//色の変更が必要ならば色変更用パラメータセット//
 		if(isColorChange)
