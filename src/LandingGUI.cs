@@ -566,10 +566,6 @@ public class LandingGUI : GUIBase
                 //元気ポイント加算
                 Singleton<PlayerManager>.Instance.Player.AddStamina(fishbassData.FishExp[(int)fish.SizeType].Reward * Mathf.RoundToInt(Singleton<ItemManager>.Instance.CoinUpCoefficient));
 
-                // mLevelUpFlag is cleared right after AddPlayerExp sets it, so the branch below
-                // never runs from this method and the share button is set from the else branch.
-                mLevelUpFlag = false;
-
                 //週間経験値を加算
                 Singleton<GameManager>.Instance.PlayerData.setWeeklyExp(fishbassData.FishExp[(int)fish.SizeType].Reward);
 
@@ -588,6 +584,7 @@ public class LandingGUI : GUIBase
                         // (3) becomes 1 << 3 = 8.
                         m_OpenLvStatusMask |= (OpenLvStatus)(1 << (int)OpenLvStatus.CourseRelease);
                     }
+                    startMissionClear();
                 }
                 else
                 {
@@ -1010,17 +1007,14 @@ public class LandingGUI : GUIBase
                     {
                         if (fish.getFishType() == FishManager.FishType.YellowfinTuna)
                         {
-                            // SizeType ordering has Monster at 0, so ">= Big" holds for Big,
-                            // Middle and Small, not for Monster; compare this with the size order
-                            // in the sprite table above.
-                            if (fish.SizeType >= SchoolChild.SizeType.Big)
+                            if (fish.SizeType <= SchoolChild.SizeType.Big)
                             {
                                 mLvCheck[3] = true;
                             }
                         }
                         else if (fish.getFishType() == FishManager.FishType.BluefinTuna)
                         {
-                            if (fish.SizeType >= SchoolChild.SizeType.Big)
+                            if (fish.SizeType <= SchoolChild.SizeType.Big)
                             {
                                 mLvCheck[3] = true;
                             }
@@ -1032,7 +1026,7 @@ public class LandingGUI : GUIBase
                     }
                     else if (tournamentTuna2)
                     {
-                        if (fish.SizeType >= SchoolChild.SizeType.Big)
+                        if (fish.SizeType <= SchoolChild.SizeType.Big)
                         {
                             mLvCheck[3] = true;
                         }
@@ -1113,14 +1107,14 @@ public class LandingGUI : GUIBase
                     {
                         if (fish.getFishType() == FishManager.FishType.YellowfinTuna)
                         {
-                            if (fish.SizeType >= SchoolChild.SizeType.Big)
+                            if (fish.SizeType <= SchoolChild.SizeType.Big)
                             {
                                 mLvCheck[3] = true;
                             }
                         }
                         else if (fish.getFishType() == FishManager.FishType.BluefinTuna)
                         {
-                            if (fish.SizeType >= SchoolChild.SizeType.Big)
+                            if (fish.SizeType <= SchoolChild.SizeType.Big)
                             {
                                 mLvCheck[3] = true;
                             }
@@ -1132,7 +1126,7 @@ public class LandingGUI : GUIBase
                     }
                     else if (tournamentTuna5)
                     {
-                        if (fish.SizeType >= SchoolChild.SizeType.Big)
+                        if (fish.SizeType <= SchoolChild.SizeType.Big)
                         {
                             mLvCheck[3] = true;
                         }
@@ -1147,15 +1141,14 @@ public class LandingGUI : GUIBase
                     {
                         if (fish.getFishType() == FishManager.FishType.YellowfinTuna)
                         {
-                            // With Monster at 0, ">= Monster" holds for any size type.
-                            if (fish.SizeType >= SchoolChild.SizeType.Monster)
+                            if (fish.SizeType <= SchoolChild.SizeType.Monster)
                             {
                                 mLvCheck[4] = true;
                             }
                         }
                         else if (fish.getFishType() == FishManager.FishType.BluefinTuna)
                         {
-                            if (fish.SizeType >= SchoolChild.SizeType.Monster)
+                            if (fish.SizeType <= SchoolChild.SizeType.Monster)
                             {
                                 mLvCheck[4] = true;
                             }
@@ -1167,7 +1160,7 @@ public class LandingGUI : GUIBase
                     }
                     else if (tournamentTuna5)
                     {
-                        if (fish.SizeType >= SchoolChild.SizeType.Monster)
+                        if (fish.SizeType <= SchoolChild.SizeType.Monster)
                         {
                             mLvCheck[4] = true;
                         }
@@ -1506,7 +1499,7 @@ public class LandingGUI : GUIBase
             {
                 float necessaryFishWeight = 0;              //ミッションが要求してくるゲットしなければならない魚の重さ
                 //魚重量判定 魚種類判定より
-                if (fish.Weight >= Singleton<GameManager>.Instance.LocalizeInfo.GetLbsToGlamb(missionInfo.necessaryFishWeight))
+                if (weight >= Singleton<GameManager>.Instance.LocalizeInfo.GetLbsToGlamb(missionInfo.necessaryFishWeight))
                 {
                     necessaryFishWeight = Singleton<GameManager>.Instance.LocalizeInfo.GetLbsToGlamb(missionInfo.necessaryFishWeight);
                 }
