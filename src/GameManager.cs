@@ -159,6 +159,8 @@ public class GameManager : Singleton<GameManager>
 	[SerializeField]
 	private MissionInfoTbl m_VSInfoTbl;
 	[SerializeField]
+	private MissionInfoReleaseTbl m_MissionInfoReleaseTbl;
+	[SerializeField]
 	private TournamentDataTbl m_TournamentDataTbl;
 	[SerializeField]
 	private PlayerExpTbl m_PlayerExpTbl;
@@ -172,7 +174,8 @@ public class GameManager : Singleton<GameManager>
 	private SaveData.PlayerData mPlayerData;
 	private MapExcelData mMapExcelData;
 	private LocalizeInfoData mLocalizeInfo;
-	private CourseType mPreCourseType;
+	// No course has been played yet: the condition select restores nothing.
+	private CourseType mPreCourseType = (CourseType)(-1);
 	private FreeFishingInfo mFreeFishingInfo = new FreeFishingInfo();
 	private CloudData mNiftyCloudData = new CloudData();
 	private TournamentReplayData mTournamentReplayDataPlayer = new TournamentReplayData();
@@ -206,6 +209,7 @@ public class GameManager : Singleton<GameManager>
 		Transform tables = Resources.Load<GameObject>("Data/GameTables").transform;
 		if (m_MissionInfoTbl == null) { m_MissionInfoTbl = tables.Find("MissionInfo").GetComponent<MissionInfoTbl>(); }
 		if (m_VSInfoTbl == null) { m_VSInfoTbl = tables.Find("VSInfo").GetComponent<MissionInfoTbl>(); }
+		if (m_MissionInfoReleaseTbl == null) { m_MissionInfoReleaseTbl = tables.Find("MissionRelease").GetComponent<MissionInfoReleaseTbl>(); }
 		if (m_TournamentDataTbl == null) { m_TournamentDataTbl = tables.Find("TournamentData").GetComponent<TournamentDataTbl>(); }
 		if (m_PlayerExpTbl == null) { m_PlayerExpTbl = tables.Find("PlayerExp").GetComponent<PlayerExpTbl>(); }
 	}
@@ -483,7 +487,23 @@ public class GameManager : Singleton<GameManager>
 	public bool[] CourseReleaseFlag { get { return PlayerData.CourseReleaseFlag; } }
 	public void AddCourseReleaseFlag(CourseType type) { PlayerData.CourseReleaseFlag[(int)type] = true; }
 
-	public bool isCourseRelease(CourseType type, int index) { return PlayerData.GetMission(type, index, false).Released; }
+	/// <summary>
+	/// A mission opens by its row of the release table: Level when the player's level reaches
+	/// playerLv, Course when mission courseTypeMission of courseType is cleared, Mission when the
+	/// missions of the course listed in MissionData are cleared (all of them with isAndOr, else one).
+	/// </summary>
+	public bool isCourseRelease(CourseType type, int index)
+	{
+		MissionInfoReleaseTbl.MissionInfoRelease info = m_MissionInfoReleaseTbl.getMissionInfoRelease(index);
+		if (info.missionType == MissionReleaseType.Level) { return PlayerLV >= info.playerLv; }
+		if (info.missionType == MissionReleaseType.Course) { return PlayerData.GetMission(info.courseType, info.courseTypeMission, false).Clear; }
+		int clear = 0;
+		foreach (int mission in info.MissionData)
+		{
+			if (mission >= 0 && PlayerData.GetMission(type, mission, false).Clear) { clear++; }
+		}
+		return info.isAndOr ? clear == info.getMissionDataNum() : clear > 0;
+	}
 	public bool isCourseRelease_VS(CourseType type, int index) { return PlayerData.GetMission(type, index, true).Released; }
 	public bool getOncePlay(CourseType type, int index) { return PlayerData.GetMission(type, index, false).Played; }
 	public int getStarNum(CourseType type, int index) { return PlayerData.GetMission(type, index, false).Star; }

@@ -30,6 +30,14 @@ public class MissionGUI : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The tiles are drawn when the screen opens: the tile of a closed screen only turns itself on.
+	/// </summary>
+	void OnEnable()
+	{
+		MissionInfoUpdate();
+	}
+
+	/// <summary>
 	/// ミッション情報を更新する
 	/// </summary>
 	public void MissionInfoUpdate()

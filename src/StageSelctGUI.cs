@@ -44,9 +44,9 @@ public class StageSelctGUI :MonoBehaviour
             //解禁できてたら
             int tt = (i == 0) ? 1 : ((i == 1) ? 0 : i);
 
-            // A course is open if the player's level reaches OpenNeedLv or its release flag is
-            // set.
-            if (Bass3Define.OpenNeedLv[i] <= Singleton<GameManager>.Instance.PlayerData.LV || Singleton<GameManager>.Instance.CourseReleaseFlag[tt])
+            // A course is open if the player's level reaches its OpenNeedLv entry tt (courses 0
+            // and 1 swap places there, as StageSelectIcon reads it) or its release flag is set.
+            if (Bass3Define.OpenNeedLv[tt] <= Singleton<GameManager>.Instance.PlayerData.LV || Singleton<GameManager>.Instance.CourseReleaseFlag[i])
             {
                 m_FishIcon[i].SetActive(true);
                 m_LockGUI[i].SetActive(false);
