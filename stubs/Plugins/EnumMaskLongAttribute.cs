@@ -11,12 +11,4 @@ public class EnumMaskLongAttribute : Attribute
 	{
 		mEnumType = enumType;
 	}
-
-	/// <summary>
-	/// The enum whose values name the mask bits.
-	/// </summary>
-	public Type EnumType
-	{
-		get { return mEnumType; }
-	}
 }

@@ -8,7 +8,6 @@ public class tk2dTextMesh : MonoBehaviour
 
 	public string text
 	{
-		get { return m_Text; }
 		set { m_Text = value; }
 	}
 }

@@ -13,20 +13,14 @@ public class AdMobInterstitialManager : Singleton<AdMobInterstitialManager>
 	public string testAndroidAdmobID { get; set; }
 
 	/// <summary>
-	/// The object and method that would hear the interstitial close.
+	/// The method that would be sent when the interstitial closes.
 	/// </summary>
-	public GameObject ActionTarget { get { return mActionTarget; } }
 	public string ActionMethod { get { return mActionMethod; } }
 
 	/// <summary>
 	/// How many interstitials were requested.
 	/// </summary>
 	public int RequestCount { get { return mRequestCount; } }
-
-	/// <summary>
-	/// True once a request was booked for after the interstitial closes.
-	/// </summary>
-	public bool IsNextRequest { get { return mIsNextRequest; } }
 
 	/// <summary>
 	/// Shows a loaded interstitial and tells whether one was shown. None is ever loaded here, so the

@@ -32,22 +32,6 @@ public class NCMBEventManager : Singleton<NCMBEventManager>
 	}
 
 	/// <summary>
-	/// The server time the last GetNiftyBonusTime answered.
-	/// </summary>
-	public System.DateTime NiftyBonusTime
-	{
-		get { return mNiftyBonusTime; }
-	}
-
-	/// <summary>
-	/// The profile the last GetOwnProfileData found, null when none has that id.
-	/// </summary>
-	public TournamentReplayData ProfileData
-	{
-		get { return mProfileData; }
-	}
-
-	/// <summary>
 	/// Requests still waiting for the server: none, since each finishes inside its call.
 	/// </summary>
 	public int GetSyncConnectingCount()
@@ -109,7 +93,7 @@ public class NCMBEventManager : Singleton<NCMBEventManager>
 	}
 
 	/// <summary>
-	/// Looks up the ranker with that profile id; ProfileData gives the result.
+	/// Looks up the ranker with that profile id.
 	/// </summary>
 	public void GetOwnProfileData(string profileId)
 	{

@@ -1,5 +1,4 @@
-// Stand-in for the store's billing: nothing is ever paid, so a restore finds nothing. Only a test's
-// own call can put a purchase in the store.
+// Stand-in for the store's billing: nothing is ever paid, so a restore finds nothing.
 using UnityEngine;
 
 public class PurchaseManager : Singleton<PurchaseManager>
@@ -31,13 +30,5 @@ public class PurchaseManager : Singleton<PurchaseManager>
 	{
 		mIsRestoreRun = true;
 		mIsRestored = mIsPurchased;
-	}
-
-	/// <summary>
-	/// For tests only: puts a purchase in the store (or takes it out).
-	/// </summary>
-	public void SetPurchasedForTest(bool purchased)
-	{
-		mIsPurchased = purchased;
 	}
 }

@@ -6,9 +6,6 @@ namespace UnityEngine
 {
 	public enum AvatarIKGoal
 	{
-		LeftFoot = 0,
-		RightFoot = 1,
-		LeftHand = 2,
 		RightHand = 3,
 	}
 
@@ -39,7 +36,7 @@ namespace UnityEngine
 		[SerializeField] float m_Speed = 1f;
 		string m_State = "";
 
-		public float speed { get { return m_Speed; } set { m_Speed = value; } }
+		public float speed { set { m_Speed = value; } }
 
 		// The state that Play asked for last.
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -58,11 +55,9 @@ namespace UnityEngine
 		public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition) { m_IKPosition[(int)goal] = goalPosition; }
 		public Vector3 GetIKPosition(AvatarIKGoal goal) { return m_IKPosition[(int)goal]; }
 		public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation) { m_IKRotation[(int)goal] = goalRotation; }
-		public Quaternion GetIKRotation(AvatarIKGoal goal) { return m_IKRotation[(int)goal]; }
 		public void SetIKPositionWeight(AvatarIKGoal goal, float value) { m_IKPositionWeight[(int)goal] = Mathf.Clamp01(value); }
 		public float GetIKPositionWeight(AvatarIKGoal goal) { return m_IKPositionWeight[(int)goal]; }
 		public void SetIKRotationWeight(AvatarIKGoal goal, float value) { m_IKRotationWeight[(int)goal] = Mathf.Clamp01(value); }
-		public float GetIKRotationWeight(AvatarIKGoal goal) { return m_IKRotationWeight[(int)goal]; }
 	}
 
 	// A particle effect: its settings persist; no particle is made.
@@ -81,17 +76,8 @@ namespace UnityEngine
 				m_ConstantMax = constant;
 			}
 
-			public MinMaxCurve(float min, float max)
-			{
-				m_ConstantMin = min;
-				m_ConstantMax = max;
-			}
-
-			public float constant { get { return m_ConstantMax; } set { m_ConstantMin = value; m_ConstantMax = value; } }
-			public float constantMin { get { return m_ConstantMin; } set { m_ConstantMin = value; } }
+			public float constant { set { m_ConstantMin = value; m_ConstantMax = value; } }
 			public float constantMax { get { return m_ConstantMax; } set { m_ConstantMax = value; } }
-
-			public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
 		}
 
 		// A view on the system's main settings, as in Unity.
@@ -105,18 +91,13 @@ namespace UnityEngine
 			}
 
 			public MinMaxCurve startSize { get { return m_System.m_StartSize; } set { m_System.m_StartSize = value; } }
-			public float simulationSpeed { get { return m_System.m_SimulationSpeed; } set { m_System.m_SimulationSpeed = value; } }
+			public float simulationSpeed { set { m_System.m_SimulationSpeed = value; } }
 		}
 
 		[SerializeField] MinMaxCurve m_StartSize = new MinMaxCurve(1f);
 		[SerializeField] float m_SimulationSpeed = 1f;
-		bool m_Playing;
 
 		public MainModule main { get { return new MainModule(this); } }
-		public bool isPlaying { get { return m_Playing; } }
-
-		public void Play() { m_Playing = true; }
-		public void Stop() { m_Playing = false; }
 	}
 }
 
@@ -125,34 +106,15 @@ namespace UnityEngine.AI
 	public enum NavMeshPathStatus
 	{
 		PathComplete = 0,
-		PathPartial = 1,
 		PathInvalid = 2,
 	}
 
 	// A navigation agent: Move moves the transform; no path is searched.
 	public class NavMeshAgent : Behaviour
 	{
-		[SerializeField] float m_Speed = 3.5f;
-		Vector3 m_Destination;
-		bool m_IsStopped;
 		NavMeshPathStatus m_PathStatus = NavMeshPathStatus.PathComplete;
 
-		public float speed { get { return m_Speed; } set { m_Speed = value; } }
-		public bool isStopped { get { return m_IsStopped; } set { m_IsStopped = value; } }
-		// Settable so that a host or test can make the path fail.
-		public NavMeshPathStatus pathStatus { get { return m_PathStatus; } set { m_PathStatus = value; } }
-
-		public Vector3 destination
-		{
-			get { return m_Destination; }
-			set { m_Destination = value; }
-		}
-
-		public bool SetDestination(Vector3 target)
-		{
-			m_Destination = target;
-			return true;
-		}
+		public NavMeshPathStatus pathStatus { get { return m_PathStatus; } }
 
 		public void Move(Vector3 offset)
 		{

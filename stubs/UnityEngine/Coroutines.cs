@@ -27,7 +27,6 @@ namespace UnityEngine
 		internal enum Wait { Frame, Seconds, Routine }
 
 		internal MonoBehaviour m_Owner;
-		internal IEnumerator m_Root;
 		internal string m_Name;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal bool m_Done;
@@ -55,7 +54,6 @@ namespace UnityEngine
 			}
 			Coroutine c = new Coroutine();
 			c.m_Owner = owner;
-			c.m_Root = routine;
 			c.m_Name = name;
 			c.m_Stack.Push(routine);
 			s_Running.Add(c);
@@ -199,30 +197,11 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Stop(Coroutine c)
-		{
-			if (c != null)
-			{
-				Finish(c);
-			}
-		}
-
 		internal static void Stop(MonoBehaviour owner, string name)
 		{
 			foreach (Coroutine c in s_Running.ToArray())
 			{
 				if (c.m_Owner == (object)owner && c.m_Name == name)
-				{
-					Finish(c);
-				}
-			}
-		}
-
-		internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Coroutine c in s_Running.ToArray())
-			{
-				if (c.m_Owner == (object)owner && c.m_Root == routine)
 				{
 					Finish(c);
 				}
@@ -284,18 +263,6 @@ namespace UnityEngine
 				}
 			}
 			s_List.RemoveAll(e => e.m_Cancelled);
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string name)
-		{
-			foreach (Entry e in s_List)
-			{
-				if (!e.m_Cancelled && e.m_Owner == (object)owner && (name == null || e.m_Name == name))
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 
 		// The frame's invoke phase.

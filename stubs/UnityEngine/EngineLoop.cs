@@ -185,23 +185,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static int RootIndex(Transform t)
-		{
-			int i = 0;
-			foreach (GameObject go in s_Objects)
-			{
-				if (go.m_Transform == t)
-				{
-					return i;
-				}
-				if (go.m_Transform.m_Parent == null)
-				{
-					i++;
-				}
-			}
-			return 0;
-		}
-
 		// Live objects of a type on active GameObjects, in the order they were made.
 		internal static IEnumerable<Object> LiveObjects(Type type)
 		{

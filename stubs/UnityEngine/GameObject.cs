@@ -20,10 +20,6 @@ namespace UnityEngine
 		string m_Tag = "Untagged";
 		int m_Layer;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			base.SetName(name);
@@ -37,16 +33,7 @@ namespace UnityEngine
 			}
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components)
-			{
-				AddComponent(t);
-			}
-		}
-
 		public Transform transform { get { return m_Transform; } }
-		public GameObject gameObject { get { return this; } }
 
 		public string tag
 		{
@@ -128,7 +115,7 @@ namespace UnityEngine
 			}
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type need in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+				foreach (Type need in new Type[] { rc.m_Type0 })
 				{
 					if (need != null && need != type && GetComponent(need) == null)
 					{
@@ -189,19 +176,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		public T[] GetComponents<T>()
-		{
-			List<T> l = new List<T>();
-			foreach (Component c in m_Components)
-			{
-				if (!c.Destroyed && c is T t)
-				{
-					l.Add(t);
-				}
-			}
-			return l.ToArray();
 		}
 
 		public T GetComponentInChildren<T>()
@@ -292,11 +266,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName)
 		{
 			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, SendMessageOptions options)

@@ -24,19 +24,7 @@ namespace UnityEngine
 		static int s_FrameCount;
 
 		public static float deltaTime { get { return s_DeltaTime; } }
-		public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-		public static float time { get { return (float)s_Time; } }
-		public static float unscaledTime { get { return (float)s_UnscaledTime; } }
 		public static int frameCount { get { return s_FrameCount; } }
-		// The frame clock's unscaled seconds, so that runs are repeatable.
-		public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-
-		public static float timeScale
-		{
-			get { return s_TimeScale; }
-			set { s_TimeScale = Math.Max(0f, value); }
-		}
 
 		internal static void BeginFrame(float dt)
 		{
@@ -55,7 +43,6 @@ namespace UnityEngine
 			s_UnscaledDeltaTime = 0f;
 			s_TimeScale = 1f;
 			s_FrameCount = 0;
-			fixedDeltaTime = 0.02f;
 		}
 	}
 
@@ -70,11 +57,6 @@ namespace UnityEngine
 			Console.Out.WriteLine(Text(message));
 		}
 
-		public static void LogFormat(string format, params object[] args)
-		{
-			Log(string.Format(format, args));
-		}
-
 		public static void LogWarning(object message)
 		{
 			Console.Out.WriteLine("[Warning] " + Text(message));
@@ -87,10 +69,6 @@ namespace UnityEngine
 
 		// Lines are drawn only in the editor: nothing to do.
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color)
 		{
 		}
 
@@ -168,25 +146,9 @@ namespace UnityEngine
 			s_Values.Clear();
 		}
 
-		public static void SetInt(string key, int value) { EnsureLoaded(); s_Values[key] = value; }
-		public static void SetFloat(string key, float value) { EnsureLoaded(); s_Values[key] = value; }
 		public static void SetString(string key, string value) { EnsureLoaded(); s_Values[key] = value ?? ""; }
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static string GetString(string key) { return GetString(key, ""); }
-
-		public static int GetInt(string key, int defaultValue)
-		{
-			EnsureLoaded();
-			return s_Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			EnsureLoaded();
-			return s_Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-		}
 
 		public static string GetString(string key, string defaultValue)
 		{
@@ -198,18 +160,6 @@ namespace UnityEngine
 		{
 			EnsureLoaded();
 			return s_Values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			EnsureLoaded();
-			s_Values.Remove(key);
-		}
-
-		public static void DeleteAll()
-		{
-			EnsureLoaded();
-			s_Values.Clear();
 		}
 
 		public static void Save()
@@ -232,73 +182,18 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform
-	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13,
-		LinuxEditor = 16,
-	}
-
 	public enum SystemLanguage
 	{
-		Afrikaans = 0,
-		Arabic = 1,
-		Basque = 2,
-		Belarusian = 3,
-		Bulgarian = 4,
-		Catalan = 5,
-		Chinese = 6,
-		Czech = 7,
-		Danish = 8,
-		Dutch = 9,
 		English = 10,
-		Estonian = 11,
-		Faroese = 12,
-		Finnish = 13,
-		French = 14,
 		German = 15,
-		Greek = 16,
-		Hebrew = 17,
-		Hungarian = 18,
-		Icelandic = 19,
-		Indonesian = 20,
-		Italian = 21,
 		Japanese = 22,
-		Korean = 23,
-		Latvian = 24,
-		Lithuanian = 25,
-		Norwegian = 26,
-		Polish = 27,
-		Portuguese = 28,
-		Romanian = 29,
-		Russian = 30,
-		SerboCroatian = 31,
-		Slovak = 32,
-		Slovenian = 33,
-		Spanish = 34,
-		Swedish = 35,
-		Thai = 36,
-		Turkish = 37,
-		Ukrainian = 38,
-		Vietnamese = 39,
-		ChineseSimplified = 40,
-		ChineseTraditional = 41,
-		Unknown = 42,
 	}
 
-	// The running application; a phone with Android.
+	// The running application.
 	public static class Application
 	{
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		// The device's language; the host may set it (English by default).
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-		public static bool isPlaying { get { return true; } }
-		public static int targetFrameRate { get; set; } = -1;
 
 		// Nothing is opened: the URL is written to the console.
 		public static void OpenURL(string url)
@@ -307,11 +202,11 @@ namespace UnityEngine
 		}
 	}
 
-	// The screen size in pixels; the host may set it.
+	// The screen size in pixels.
 	public static class Screen
 	{
-		public static int width { get; set; } = 1536;
-		public static int height { get; set; } = 2048;
+		public static int width { get; } = 1536;
+		public static int height { get; } = 2048;
 	}
 
 	public static class SystemInfo
@@ -329,11 +224,9 @@ namespace UnityEngine
 		static readonly bool[] s_Up = new bool[3];
 
 		public static Vector3 mousePosition { get; set; }
-		public static int touchCount { get { return 0; } }
 
 		public static bool GetMouseButton(int button) { return Valid(button) && s_Held[button]; }
 		public static bool GetMouseButtonDown(int button) { return Valid(button) && s_Down[button]; }
-		public static bool GetMouseButtonUp(int button) { return Valid(button) && s_Up[button]; }
 
 		// The host presses (true) or lets go of (false) a mouse button.
 		public static void SetMouseButton(int button, bool down)

@@ -1,5 +1,4 @@
 // Part of a plain stand-in for the Unity engine: Component, Behaviour and MonoBehaviour.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -12,30 +11,17 @@ namespace UnityEngine
 		public GameObject gameObject { get { return Owner; } }
 		public Transform transform { get { return Owner != null ? Owner.m_Transform : null; } }
 
-		public string tag
-		{
-			get { return Owner.tag; }
-			set { Owner.tag = value; }
-		}
-
 		internal override string GetName() { return Owner != null ? Owner.name : ""; }
 		internal override void SetName(string value) { if (Owner != null) Owner.name = value; }
 
 		public bool CompareTag(string tag) { return Owner.CompareTag(tag); }
 
 		public T GetComponent<T>() { return Owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return Owner.GetComponent(type); }
-		public T[] GetComponents<T>() { return Owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return Owner.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return Owner.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return Owner.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Owner.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return Owner.GetComponentInParent<T>(); }
 
 		public void SendMessage(string methodName) { Owner.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { Owner.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { Owner.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { Owner.SendMessage(methodName, value, options); }
 	}
 
 	// A component that can be switched on and off.
@@ -112,54 +98,9 @@ namespace UnityEngine
 			Coroutines.Stop(this, methodName);
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Coroutines.Stop(this, routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			Coroutines.Stop(routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Coroutines.StopAll(this);
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			Invokes.Add(this, methodName, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Invokes.Add(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			Invokes.Cancel(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Invokes.Cancel(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return Invokes.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Invokes.IsInvoking(this, methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 }

@@ -32,17 +32,11 @@ namespace UnityEngine
 			set { m_Mask = value; }
 		}
 
-		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 		public static implicit operator LayerMask(int intVal) { LayerMask m = new LayerMask(); m.m_Mask = intVal; return m; }
 
 		public static int NameToLayer(string layerName)
 		{
 			return Array.IndexOf(s_Names, layerName);
-		}
-
-		public static string LayerToName(int layer)
-		{
-			return layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : "";
 		}
 
 		public static int GetMask(params string[] layerNames)
@@ -81,18 +75,6 @@ namespace UnityEngine
 		}
 
 		// An axis-aligned world box around the turned local box.
-		public Bounds bounds
-		{
-			get
-			{
-				if (!m_Enabled || !Owner.activeInHierarchy)
-				{
-					return new Bounds(Vector3.zero, Vector3.zero);
-				}
-				return WorldBox();
-			}
-		}
-
 		internal Bounds WorldBox()
 		{
 			Bounds lb = LocalBox();
@@ -120,26 +102,11 @@ namespace UnityEngine
 		[SerializeField] Vector3 m_Center = Vector3.zero;
 		[SerializeField] Vector3 m_Size = Vector3.one;
 
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 size { get { return m_Size; } set { m_Size = value; } }
+		public Vector3 size { set { m_Size = value; } }
 
 		internal override Bounds LocalBox()
 		{
 			return new Bounds(m_Center, m_Size);
-		}
-	}
-
-	public class SphereCollider : Collider
-	{
-		[SerializeField] Vector3 m_Center = Vector3.zero;
-		[SerializeField] float m_Radius = 0.5f;
-
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public float radius { get { return m_Radius; } set { m_Radius = value; } }
-
-		internal override Bounds LocalBox()
-		{
-			return new Bounds(m_Center, Vector3.one * (m_Radius * 2f));
 		}
 	}
 
@@ -180,7 +147,6 @@ namespace UnityEngine
 	// What a raycast hit.
 	public struct RaycastHit
 	{
-		internal Collider m_Collider;
 		internal Vector3 m_Point;
 		internal Vector3 m_Normal;
 		internal float m_Distance;
@@ -188,8 +154,6 @@ namespace UnityEngine
 		public Vector3 point { get { return m_Point; } }
 		public Vector3 normal { get { return m_Normal; } }
 		public float distance { get { return m_Distance; } }
-		public Collider collider { get { return m_Collider; } }
-		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
 	}
 
 	// Raycasts against collider boxes, and the frame's trigger checks.
@@ -218,7 +182,6 @@ namespace UnityEngine
 				{
 					best = dist;
 					found = true;
-					hitInfo.m_Collider = col;
 					hitInfo.m_Distance = dist;
 					hitInfo.m_Point = origin + d * dist;
 					hitInfo.m_Normal = normal;

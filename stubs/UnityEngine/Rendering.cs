@@ -9,33 +9,12 @@ namespace UnityEngine
 		[SerializeField] float m_FieldOfView = 60f;
 		[SerializeField] bool m_Orthographic;
 		[SerializeField] float m_OrthographicSize = 5f;
-		[SerializeField] float m_Depth;
-		[SerializeField] int m_CullingMask = -1;
 		[SerializeField] Color m_BackgroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
 
-		public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-		public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
-		public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
-		public float depth { get { return m_Depth; } set { m_Depth = value; } }
-		public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
+		public bool orthographic { set { m_Orthographic = value; } }
+		public float orthographicSize { set { m_OrthographicSize = value; } }
 		public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
 		public float aspect { get { return (float)Screen.width / Math.Max(1, Screen.height); } }
-
-		// The first enabled camera tagged "MainCamera" on an active object.
-		public static Camera main
-		{
-			get
-			{
-				foreach (Component c in EngineLoop.s_Components)
-				{
-					if (c is Camera cam && cam.isActiveAndEnabled && cam.CompareTag("MainCamera"))
-					{
-						return cam;
-					}
-				}
-				return null;
-			}
-		}
 
 		// Half the view's height at a distance in front of the camera.
 		float HalfHeightAt(float z)
@@ -73,11 +52,6 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
-		[SerializeField] Color m_Color = Color.white;
-		[SerializeField] float m_Intensity = 1f;
-
-		public Color color { get { return m_Color; } set { m_Color = value; } }
-		public float intensity { get { return m_Intensity; } set { m_Intensity = value; } }
 	}
 
 	// Scene-wide light and fog values, kept for reading back.
@@ -124,15 +98,10 @@ namespace UnityEngine
 	{
 	}
 
-	public class SkinnedMeshRenderer : Renderer
-	{
-	}
-
-	// A material: colour and main texture, kept for reading back.
+	// A material: its colour, kept for reading back.
 	public class Material : Object
 	{
 		Color m_Color = Color.white;
-		Texture m_MainTexture;
 
 		internal Material()
 		{
@@ -141,20 +110,14 @@ namespace UnityEngine
 		internal Material(Material source)
 		{
 			m_Color = source.m_Color;
-			m_MainTexture = source.m_MainTexture;
 			name = source.name;
 		}
 
 		public Color color { get { return m_Color; } set { m_Color = value; } }
-		public Texture mainTexture { get { return m_MainTexture; } set { m_MainTexture = value; } }
 	}
 
 	// Blank graphics assets named after their path.
 	public class Texture : Object
-	{
-	}
-
-	public sealed class Texture2D : Texture
 	{
 	}
 

@@ -36,11 +36,6 @@ namespace UnityEngine
 	{
 		string m_Text;
 
-		public TextAsset()
-		{
-			m_Text = "";
-		}
-
 		internal TextAsset(string text)
 		{
 			m_Text = text ?? "";
@@ -429,7 +424,7 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type need in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+				foreach (Type need in new Type[] { rc.m_Type0 })
 				{
 					if (need == null || go.GetComponent(need) != null)
 					{

@@ -5,12 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World = 0,
-		Self = 1,
-	}
-
 	// Place, turn and size of a GameObject, relative to its parent.
 	public class Transform : Component, IEnumerable
 	{
@@ -50,25 +44,7 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.m_Parent != null)
-				{
-					t = t.m_Parent;
-				}
-				return t;
-			}
-		}
-
 		public int childCount { get { return m_Children.Count; } }
-
-		public void SetParent(Transform p)
-		{
-			SetParent(p, true);
-		}
 
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
@@ -129,11 +105,6 @@ namespace UnityEngine
 			return m_Children[index];
 		}
 
-		public int GetSiblingIndex()
-		{
-			return m_Parent != null ? m_Parent.m_Children.IndexOfRef(this) : EngineLoop.RootIndex(this);
-		}
-
 		public void SetSiblingIndex(int index)
 		{
 			if (m_Parent == null)
@@ -143,11 +114,6 @@ namespace UnityEngine
 			List<Transform> l = m_Parent.m_Children;
 			l.RemoveRef(this);
 			l.Insert(Mathf.Clamp(index, 0, l.Count), this);
-		}
-
-		public void SetAsFirstSibling()
-		{
-			SetSiblingIndex(0);
 		}
 
 		public void SetAsLastSibling()
@@ -279,11 +245,7 @@ namespace UnityEngine
 		public Vector3 forward
 		{
 			get { return rotation * Vector3.forward; }
-			set { rotation = Quaternion.LookRotation(value); }
 		}
-
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		// ---- conversions
 
@@ -303,11 +265,6 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 d)
 		{
 			return rotation * d;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 d)
-		{
-			return Quaternion.Inverse(rotation) * d;
 		}
 
 		internal Vector3 TransformVector(Vector3 v)
@@ -330,49 +287,12 @@ namespace UnityEngine
 				rotation = Quaternion.LookRotation(d, worldUp);
 			}
 		}
-
-		public void LookAt(Transform target)
-		{
-			if (target != null)
-			{
-				LookAt(target.position, Vector3.up);
-			}
-		}
-
-		public void Rotate(Vector3 eulers)
-		{
-			Rotate(eulers, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self)
-			{
-				localRotation = m_LocalRotation * q;
-			}
-			else
-			{
-				rotation = q * rotation;
-			}
-		}
-
-		public void Translate(Vector3 translation)
-		{
-			Translate(translation, Space.Self);
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		}
 	}
 
-	// The transform of a UI element: plain size and anchored position.
+	// The transform of a UI element: plain size.
 	public class RectTransform : Transform
 	{
 		[SerializeField] Vector2 m_SizeDelta = new Vector2(100f, 100f);
-		[SerializeField] Vector2 m_AnchoredPosition = Vector2.zero;
 
 		internal RectTransform()
 		{
@@ -384,11 +304,9 @@ namespace UnityEngine
 			if (o is RectTransform r)
 			{
 				m_SizeDelta = r.m_SizeDelta;
-				m_AnchoredPosition = r.m_AnchoredPosition;
 			}
 		}
 
 		public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
-		public Vector2 anchoredPosition { get { return m_AnchoredPosition; } set { m_AnchoredPosition = value; } }
 	}
 }

@@ -17,19 +17,15 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		[SerializeField] string m_Text = "";
-		[SerializeField] int m_FontSize = 14;
 
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-		public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
 	}
 
 	public class Image : Graphic
 	{
 		[SerializeField] Sprite m_Sprite;
-		[SerializeField] float m_FillAmount = 1f;
 
-		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
-		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+		public Sprite sprite { set { m_Sprite = value; } }
 	}
 
 	public class RawImage : Graphic
