@@ -14,7 +14,7 @@ public class BootTests : EngineTest
 		Assert.Equal(new Vector2(2, 2), Utility.GetResolutionScale());
 
 		GameObject.Find("GUICamera").GetComponent<tk2dCamera>().TargetResolution = new Vector2(1536, 1536);
-		AppInfo second = Scene.Make<AppInfo>("AppInfo");
+		GameObject second = Scene.Make<AppInfo>("AppInfo").gameObject;
 		EngineLoop.Step();
 
 		Assert.False(second);

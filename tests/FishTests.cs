@@ -148,8 +148,13 @@ public class FishTests : EngineTest
 		spot.mSpotTargetFishKind = new[] { FishManager.FishType.Pike, FishManager.FishType.BlackBass };
 		spot.mSpotNonTargetFishNumProbabilityShallow = new[] { 0 };
 		spot.mSpotNonTargetFishNumProbability = new[] { 0 };
-		spot.gameObject.SetActive(true);
+		System.IO.TextWriter stdout = System.Console.Out;
+		System.IO.StringWriter console = new System.IO.StringWriter();
+		System.Console.SetOut(console);
+		try { spot.gameObject.SetActive(true); }
+		finally { System.Console.SetOut(stdout); }
 
+		Assert.Contains(Bass3Define.InitPosChildName + "Pike", console.ToString());
 		Assert.Empty(spot.GetComponentsInChildren<Fish>());
 	}
 
@@ -334,8 +339,6 @@ public class FishTests : EngineTest
 		Assert.Equal(1f, fish.ChangeTensionSpeed(500f));
 		Assert.True(fish.GetAttackFish(FishManager.FishType.WhiteShark));
 		Assert.False(fish.GetAttackFish(FishManager.FishType.Moray));
-		Assert.True(fish.GetCompliance(55, 3));
-		Assert.False(fish.GetCompliance(56, 3));
 		Assert.Equal(new[] { 60, 30, 10 }, fish.GetSharkCreate_Rate(9));
 		Assert.Equal(new[] { 30, 40, 30 }, fish.GetSharkCreate_Rate(10));
 

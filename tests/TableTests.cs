@@ -84,7 +84,7 @@ public class TableTests : EngineTest
 		Assert.Equal(35, points.mSpotFishNumProbabilityShallow[1, 1]);
 		Assert.Equal(5, points.mSpotFishNumProbabilityShallow[3, 3]);
 
-		AppInitFishPoint again = Scene.Make<AppInitFishPoint>("AppInitFishPoint");
+		GameObject again = Scene.Make<AppInitFishPoint>("AppInitFishPoint").gameObject;
 		EngineLoop.Step();
 		Assert.False(again);
 		Assert.Same(points, AppInitFishPoint.Instance);
