@@ -231,15 +231,28 @@ public class GameManager : Singleton<GameManager>
 	public void SetFreeFishingInfo(FreeFishingInfo info) { mFreeFishingInfo = info; }
 
 	/// <summary>
-	/// The weather of the stage: the mission's in a mission or VS, else the chosen one.
+	/// A mission or VS stage: its conditions come from the mission, else from the chosen ones.
 	/// </summary>
+	bool IsMissionMode
+	{
+		get { return GameStatus == GameStatusNum.Mission || GameStatus == GameStatusNum.VS; }
+	}
+
 	public Weather getWeather()
 	{
-		if (GameStatus == GameStatusNum.Mission || GameStatus == GameStatusNum.VS)
+		return IsMissionMode ? GetMissionInformation.weather : mFreeFishingInfo.weather;
+	}
+
+	/// <summary>
+	/// The hour the stage starts, with the minutes as a fraction.
+	/// </summary>
+	public float GetStartTime()
+	{
+		if (IsMissionMode)
 		{
-			return GetMissionInformation.weather;
+			return GetMissionInformation.startTimeHour + GetMissionInformation.startTimeMinute / 60f;
 		}
-		return mFreeFishingInfo.weather;
+		return mFreeFishingInfo.startTimeHour + mFreeFishingInfo.startTimeMinute / 60f;
 	}
 
 	/// <summary>
@@ -247,7 +260,7 @@ public class GameManager : Singleton<GameManager>
 	/// </summary>
 	public float GetEndTime()
 	{
-		if (GameStatus == GameStatusNum.Mission || GameStatus == GameStatusNum.VS)
+		if (IsMissionMode)
 		{
 			return GetMissionInformation.endTimeHour + GetMissionInformation.endTimeMinute / 60f;
 		}
@@ -255,11 +268,12 @@ public class GameManager : Singleton<GameManager>
 	}
 
 	/// <summary>
-	/// The time zone of the end time: 0 morning (before 10), 1 daytime (before 16), 2 evening
-	/// (before 19), 3 night.
+	/// The time zone of the stage: the mission's own in a mission or VS, else that of the end
+	/// time: 0 morning (before 10), 1 daytime (before 16), 2 evening (before 19), 3 night.
 	/// </summary>
 	public int GetEndTimeParameter()
 	{
+		if (IsMissionMode) { return (int)GetMissionInformation.time; }
 		float hour = GetEndTime();
 		if (hour < 10f) { return (int)TimeZone.Morning; }
 		if (hour < 16f) { return (int)TimeZone.Daytime; }
@@ -431,7 +445,7 @@ public class GameManager : Singleton<GameManager>
 		get
 		{
 			if (GameStatus == GameStatusNum.Tournament) { return GetTournamentData.KeeperSize_cm; }
-			if (GameStatus == GameStatusNum.Mission || GameStatus == GameStatusNum.VS) { return GetMissionInformation.KeeperSize_cm; }
+			if (IsMissionMode) { return GetMissionInformation.KeeperSize_cm; }
 			return 0f;
 		}
 	}
@@ -540,7 +554,6 @@ public class GameManager : Singleton<GameManager>
 	public void DeepFishAdd(int num) { mDeepFishNum += num; }
 	public void StageFishNum(int index) { mStageFishNum[index]++; }
 	public int GetStageFishNum(int index) { return mStageFishNum[index]; }
-	public int DeepFishGroupNum { get { return mDeepFishGroupNum; } }
 	public int DeepFishNum { get { return mDeepFishNum; } }
 
 	//=================== ボーナス・広告 ===================
@@ -644,13 +657,25 @@ public class GameManager : Singleton<GameManager>
 		Save();
 	}
 
+	/// <summary>
+	/// Reads the saved player data; a new player gets the starting lures of the lure settings.
+	/// </summary>
 	void Load()
 	{
 		mPlayerData = new SaveData.PlayerData();
-		if (PlayerPrefs.HasKey(SaveKey))
+		bool saved = PlayerPrefs.HasKey(SaveKey);
+		if (saved)
 		{
 			JsonUtility.FromJsonOverwrite(PlayerPrefs.GetString(SaveKey), mPlayerData);
 		}
 		mPlayerData.Fit();
+		for (int i = 0; !saved && i < SaveData.PlayerData.LureNum; i++)
+		{
+			if (Singleton<DefineTable>.Instance.LureParame.GetInitLureSet(i))
+			{
+				mPlayerData.addLureOwned(i, 1);
+				mPlayerData.setLureLv(i, 1);
+			}
+		}
 	}
 }

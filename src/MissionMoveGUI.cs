@@ -74,7 +74,7 @@ public class MissionMoveGUI : Singleton<MissionMoveGUI>
 
 	private Transform RankPos()
 	{
-		if (m_RankPos == null || m_RankPos.Length == 0)
+		if (m_RankPos == null || m_RankPos.Length == 0 || Singleton<GameManager>.Instance.TournamentPlayerRank <= 0)
 		{
 			return null;
 		}

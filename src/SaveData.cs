@@ -132,8 +132,6 @@ public class SaveData
 				StageFishRanks[i].Fit();
 			}
 			while (FishSizeRankingList.Count < RankingNum) { FishSizeRankingList.Add(new FishSizeRanking()); }
-			if (LureOwned[0] == 0) { LureOwned[0] = 1; }
-			if (LureLv[0] == 0) { LureLv[0] = 1; }
 		}
 
 		static MissionRecord[] FitRecords(MissionRecord[] records)

@@ -41,8 +41,7 @@ public class StageFlow : Singleton<StageFlow>
 	{
 		get
 		{
-			GameManager.FreeFishingInfo info = Singleton<GameManager>.Instance.GetFreeFishingInfo();
-			return info.startTimeHour * 60 + info.startTimeMinute + mGameTime / m_SecondsPerMinute;
+			return Singleton<GameManager>.Instance.GetStartTime() * 60f + mGameTime / m_SecondsPerMinute;
 		}
 	}
 

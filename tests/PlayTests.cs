@@ -101,7 +101,7 @@ public class PlayTests : EngineTest
 	public void D1_ASpearFromTheShotButtonTakesTheFishLifeDownByTheAttackValue()
 	{
 		GameManager game = Scene.Boot();
-		game.PlayerData.addLureOwned((int)BassLure.LureType.DoubleSwisher, 2);
+		game.PlayerData.addLureOwned((int)BassLure.LureType.DoubleSwisher, 1);
 		Player player = Diver(BassLure.LureType.DoubleSwisher);
 		ShootingGUI gui = Shooting();
 		Fish fish = FishAt(new Vector3(0, 0, 4));

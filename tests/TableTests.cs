@@ -16,19 +16,6 @@ public class TableTests : EngineTest
 		return table;
 	}
 
-	/// <summary>
-	/// A GameManager given some of its tables by the scene.
-	/// </summary>
-	static GameManager Game(params (string field, object table)[] tables)
-	{
-		GameManager game = Scene.Make<GameManager>("GameManager", false);
-		foreach ((string field, object table) in tables)
-		{
-			Scene.Set(game, field, table);
-		}
-		game.gameObject.SetActive(true);
-		return game;
-	}
 
 	static T With<T>(T target, string field, object value)
 	{
@@ -99,7 +86,7 @@ public class TableTests : EngineTest
 			new MissionInfoTbl.MissionInfo { missionNumber = 2, necessaryFishLength = 45, KeeperSize_cm = 25f },
 		});
 		TournamentDataTbl tournaments = Table<TournamentDataTbl>("m_TournamentData", new[] { new TournamentDataTbl.TournamentData { course = Course.Course03, KeeperSize_cm = 30f } });
-		GameManager game = Game(("m_MissionInfoTbl", missions), ("m_TournamentDataTbl", tournaments));
+		GameManager game = Scene.Boot(("m_MissionInfoTbl", missions), ("m_TournamentDataTbl", tournaments));
 		game.GameStatus = GameManager.GameStatusNum.Mission;
 		game.MissionIndex = 1;
 		Assert.Equal(45, game.GetMissionInformation.necessaryFishLength);
@@ -153,7 +140,7 @@ public class TableTests : EngineTest
 	public void A6_PlayerShopAndStageTablesAnswerFromTheScene()
 	{
 		PlayerExpTbl exp = Table<PlayerExpTbl>("m_PlayerExpInfo", new[] { 0, 50, 120 }.Select(e => new PlayerExpTbl.PlayerExp { m_exp = e }).ToArray());
-		GameManager game = Game(("m_PlayerExpTbl", exp));
+		GameManager game = Scene.Boot(("m_PlayerExpTbl", exp));
 		Assert.True(game.AddPlayerExp(60, out bool tackle, out bool course));
 		Assert.Equal(2, game.PlayerLV);
 		Assert.False(tackle);
