@@ -34,9 +34,8 @@ public class CastGUI : GUIBase
 		{
 			return;
 		}
-		int spear = (int)Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure;
-		bool isEmpty = !Singleton<DefineTable>.Instance.LureParame.Common_InfiniteLureFlag[spear]
-			&& Singleton<GameManager>.Instance.PlayerData.getLureOwned(spear) == 0;
-		m_SpearButton.SetSprite(m_SpearSpriteName + spear.ToString("D2") + (isEmpty ? "_n" : ""));
+		Player player = Singleton<PlayerManager>.Instance.Player;
+		int spear = (int)player.CurrentEquipBassLure;
+		m_SpearButton.SetSprite(m_SpearSpriteName + spear.ToString("D2") + (player.IsEquipLureUsedUp ? "_n" : ""));
 	}
 }

@@ -11,7 +11,7 @@ public class FieldOpenGUI : MonoBehaviour
 	/// コース名の画像名 (コースの順)
 	/// </summary>
 	private readonly string[] CourseTitleName = new string[]
-	{ "thunder", "circle", "north", "lake", "south", "red", "red", "red", "red", "red" };
+	{ "thunder", "circle", "north", "lake" };
 
 	/// <summary>
 	/// コース名表示

@@ -249,11 +249,31 @@ public class FishManager : Singleton<FishManager>
 	public void ChangeFishScale(StageCameraManager.CameraType cameraType)
 	{
 		mCameraType = cameraType;
+		ForEachFish(fish => fish.ChangeScale(cameraType));
+	}
+
+	// 水中用か水上用のマテリアルにする
+	private void ChangeFishMaterial(bool isUnderWater)
+	{
+		mIsUnderWaterMaterial = isUnderWater;
+		mIsChangeMaterial = true;
+		ForEachFish(fish =>
+		{
+			if (fish.UnderWaterFish)
+			{
+				fish.UnderWaterFish.ChangeMaterial(isUnderWater);
+			}
+		});
+	}
+
+	// ステージの魚と戦っている魚のそれぞれに
+	private void ForEachFish(System.Action<Fish> action)
+	{
 		for (int i = 0; i < mFishList.Count; i++)
 		{
 			if (mFishList[i] != null)
 			{
-				mFishList[i].ChangeScale(cameraType);
+				action(mFishList[i]);
 			}
 		}
 
@@ -262,31 +282,7 @@ public class FishManager : Singleton<FishManager>
 			Fish fish = mFightFish.GetComponent<Fish>();
 			if (fish)
 			{
-				fish.ChangeScale(cameraType);
-			}
-		}
-	}
-
-	// 水中用か水上用のマテリアルにする
-	private void ChangeFishMaterial(bool isUnderWater)
-	{
-		mIsUnderWaterMaterial = isUnderWater;
-		mIsChangeMaterial = true;
-
-		for (int i = 0; i < mFishList.Count; i++)
-		{
-			if (mFishList[i] != null && mFishList[i].UnderWaterFish)
-			{
-				mFishList[i].UnderWaterFish.ChangeMaterial(isUnderWater);
-			}
-		}
-
-		if (mFightFish)
-		{
-			Fish fish = mFightFish.GetComponent<Fish>();
-			if (fish && fish.UnderWaterFish)
-			{
-				fish.UnderWaterFish.ChangeMaterial(isUnderWater);
+				action(fish);
 			}
 		}
 	}

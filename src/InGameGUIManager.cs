@@ -179,12 +179,7 @@ public class InGameGUIManager : Singleton<InGameGUIManager>
 		{
 			return;
 		}
-		int lure = (int)Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure;
-		if (Singleton<DefineTable>.Instance.LureParame.Common_InfiniteLureFlag[lure])
-		{
-			return;
-		}
-		if (Singleton<GameManager>.Instance.PlayerData.getLureOwned(lure) == 0)
+		if (Singleton<PlayerManager>.Instance.Player.IsEquipLureUsedUp)
 		{
 			m_EquipWindow.gameObject.SetActive(true);
 			m_EquipWindow.startButtonAnimation();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// ミッション選択画面
-/// Tile i shows mission i of the current course. The back button returns to the stage select.
+/// Tile i shows mission i of the current course.
 /// </summary>
 public class MissionGUI : MonoBehaviour
 {
@@ -52,24 +52,6 @@ public class MissionGUI : MonoBehaviour
 			{
 				m_MissionInfo[i].ChangeMission(i);
 			}
-		}
-	}
-
-	/// <summary>
-	/// 戻るボタン
-	/// </summary>
-	private void PushReturn()
-	{
-		Singleton<SoundManager>.Instance.PlaySE("seCancel");
-		if (mCurrentRotationGUI)
-		{
-			mCurrentRotationGUI.SetActive(false);
-			mCurrentRotationGUI = null;
-		}
-		gameObject.SetActive(false);
-		if (m_StageSelectGUI)
-		{
-			m_StageSelectGUI.SetActive(true);
 		}
 	}
 }

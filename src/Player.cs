@@ -108,6 +108,14 @@ public class Player : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The equipped spear (lure) is limited and none is left.
+	/// </summary>
+	public bool IsEquipLureUsedUp
+	{
+		get { return !IsInfiniteSpear && Singleton<GameManager>.Instance.PlayerData.getLureOwned((int)m_CurrentEquipBassLure) <= 0; }
+	}
+
+	/// <summary>
 	/// Fires the ready spear from the pool along the gun's aim at PlayerParame.BulletSpeed per
 	/// frame; a limited spear is taken from the player's stock. The gun is loaded again after
 	/// ShotedWaitTime.
@@ -143,8 +151,7 @@ public class Player : MonoBehaviour
 	public void SpearTextureChange()
 	{
 		if (m_ReplicaSpearBullet == null) { return; }
-		bool left = IsInfiniteSpear || Singleton<GameManager>.Instance.PlayerData.getLureOwned((int)m_CurrentEquipBassLure) > 0;
-		m_ReplicaSpearBullet.SetActive(left);
+		m_ReplicaSpearBullet.SetActive(!IsEquipLureUsedUp);
 	}
 
 	/// <summary>

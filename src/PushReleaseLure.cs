@@ -18,12 +18,6 @@ public class PushReleaseLure : MonoBehaviour
 	[SerializeField]
 	private LureStrengtheningDialogGUI m_BuyDialog;
 
-	/// <summary>
-	/// ルアー装備画面 (なければ親から探す)
-	/// </summary>
-	[SerializeField]
-	private EquipWindow m_EquipWindow;
-
 	private bool mIsSpecificLook = false;
 
 	/// <summary>
@@ -47,7 +41,7 @@ public class PushReleaseLure : MonoBehaviour
 		}
 		Singleton<SoundManager>.Instance.PlaySE("seButton");
 
-		EquipWindow equipWindow = m_EquipWindow ? m_EquipWindow : GetComponentInParent<EquipWindow>();
+		EquipWindow equipWindow = GetComponentInParent<EquipWindow>();
 		if (equipWindow)
 		{
 			// Closing the purchase result presses this lure's icon.

@@ -4,8 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 押している間有効なボタン。指を滑らせて乗せても押したことになり、外すと離したことになる
 /// A press raises PushEvent and a release raises ReleaseEvent. The pointer is checked each frame
-/// against the button's area on the screen; a press from a button message (OnPress) without a
-/// held pointer lasts until OnRelease.
+/// against the button's area on the screen.
 /// </summary>
 public class PushSlideButton : MonoBehaviour
 {
@@ -35,11 +34,6 @@ public class PushSlideButton : MonoBehaviour
 
 	private bool mIsPush = false;
 
-	/// <summary>
-	/// ポインタで押されたか (ポインタが離れたら離したことになる)
-	/// </summary>
-	private bool mIsPointerPush = false;
-
 	void Update()
 	{
 		bool isOver = IsPointerOver();
@@ -47,7 +41,7 @@ public class PushSlideButton : MonoBehaviour
 		{
 			OnPress();
 		}
-		else if (mIsPush && mIsPointerPush && !isOver)
+		else if (mIsPush && !isOver)
 		{
 			OnRelease();
 		}
@@ -61,14 +55,13 @@ public class PushSlideButton : MonoBehaviour
 	/// <summary>
 	/// 押された時
 	/// </summary>
-	public void OnPress()
+	private void OnPress()
 	{
 		if (mIsPush)
 		{
 			return;
 		}
 		mIsPush = true;
-		mIsPointerPush = Input.GetMouseButton(0);
 		UpdateSprite();
 		if (PushEvent != null)
 		{
@@ -79,14 +72,13 @@ public class PushSlideButton : MonoBehaviour
 	/// <summary>
 	/// 離された時
 	/// </summary>
-	public void OnRelease()
+	private void OnRelease()
 	{
 		if (!mIsPush)
 		{
 			return;
 		}
 		mIsPush = false;
-		mIsPointerPush = false;
 		UpdateSprite();
 		if (ReleaseEvent != null)
 		{

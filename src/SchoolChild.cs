@@ -90,18 +90,10 @@ public class SchoolChild : MonoBehaviour
 	public void SetRandomWaypointMulti()
 	{
 		float area = _spawner ? _spawner.BaseArea : 0.0f;
-		float angle = Utility.Random(-180.0f, 180.0f) * Mathf.Deg2Rad;
-		float distance = Utility.Random(0.0f, area);
-
-		mWaypoint = GetCenter() + new Vector3(Mathf.Cos(angle) * distance, Utility.Random(-area, area) * m_DepthRate, Mathf.Sin(angle) * distance);
+		mWaypoint = GetCenter() + SchoolController.RandomOffset(area) + new Vector3(0.0f, Utility.Random(-area, area) * m_DepthRate, 0.0f);
 		mIsWaypoint = true;
 		mStuckCounter = m_StuckTime;
 		mMoveSpeed = GetMoveSpeed(false);
-
-		if (_spawner && mFishNumber >= 0 && mFishNumber < _spawner.mPosBuffer.Count)
-		{
-			_spawner.mPosBuffer[mFishNumber] = mWaypoint;
-		}
 	}
 
 	/// <summary>

@@ -270,7 +270,7 @@ public class SchoolController : MonoBehaviour
 	}
 
 	// 水平方向に範囲内のランダムなずれ
-	private static Vector3 RandomOffset(float area)
+	public static Vector3 RandomOffset(float area)
 	{
 		float angle = Utility.Random(-180.0f, 180.0f) * Mathf.Deg2Rad;
 		float distance = Utility.Random(0.0f, area);

@@ -48,10 +48,7 @@ public class UnderWater : MonoBehaviour
 			return;
 		}
 
-		if (m_Renderers == null || m_Renderers.Length == 0)
-		{
-			m_Renderers = GetComponentsInChildren<Renderer>();
-		}
+		m_Renderers = GetRenderers(m_Renderers, this);
 		if (mBaseColor == null || mBaseColor.Length != m_Renderers.Length)
 		{
 			mBaseColor = new Color[m_Renderers.Length];
@@ -74,5 +71,13 @@ public class UnderWater : MonoBehaviour
 				m_Renderers[i].material.color = Color.Lerp(mBaseColor[i], fogColor, m_FogRate);
 			}
 		}
+	}
+
+	/// <summary>
+	/// The renderers set, or all the renderers of the owner's children when none are set.
+	/// </summary>
+	public static Renderer[] GetRenderers(Renderer[] renderers, MonoBehaviour owner)
+	{
+		return renderers != null && renderers.Length > 0 ? renderers : owner.GetComponentsInChildren<Renderer>();
 	}
 }

@@ -26,10 +26,7 @@ public class UnderWaterFish : MonoBehaviour
 	{
 		get
 		{
-			if (m_Renderers == null || m_Renderers.Length == 0)
-			{
-				m_Renderers = GetComponentsInChildren<Renderer>();
-			}
+			m_Renderers = UnderWater.GetRenderers(m_Renderers, this);
 			return m_Renderers;
 		}
 	}

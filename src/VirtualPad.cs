@@ -14,18 +14,6 @@ public class VirtualPad : Singleton<VirtualPad>
 	private float m_Radius = 100.0f;
 
 	/// <summary>
-	/// アナログキーの画像 (ドラッグに合わせて動く)
-	/// </summary>
-	[SerializeField]
-	private Transform m_AnalogKey;
-
-	/// <summary>
-	/// アナログキーの可動範囲 (ローカル座標)
-	/// </summary>
-	[SerializeField]
-	private float m_AnalogKeyMoveRange = 50.0f;
-
-	/// <summary>
 	/// ドラッグの起点
 	/// </summary>
 	private Vector3 mInitPoint = Vector3.zero;
@@ -35,24 +23,10 @@ public class VirtualPad : Singleton<VirtualPad>
 	/// </summary>
 	private bool mIsPress = false;
 
-	private Vector3 mAnalogKeyInitPos = Vector3.zero;
-
-	void Awake()
-	{
-		if (m_AnalogKey)
-		{
-			mAnalogKeyInitPos = m_AnalogKey.localPosition;
-		}
-	}
-
 	void Update()
 	{
 		// Called every frame so that the press start is caught even when nobody reads the axes.
 		UpdatePress();
-		if (m_AnalogKey)
-		{
-			m_AnalogKey.localPosition = mAnalogKeyInitPos + new Vector3(getAxisX(), getAxisY(), 0.0f) * m_AnalogKeyMoveRange;
-		}
 	}
 
 	/// <summary>
