@@ -13,12 +13,6 @@ public class MissionGUI : MonoBehaviour
 	private MissionInfoSetting[] m_MissionInfo;
 
 	/// <summary>
-	/// 戻り先のステージ選択画面
-	/// </summary>
-	[SerializeField]
-	private GameObject m_StageSelectGUI;
-
-	/// <summary>
 	/// 一緒に開いているローテーションGUI
 	/// </summary>
 	private GameObject mCurrentRotationGUI;

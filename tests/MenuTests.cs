@@ -92,7 +92,6 @@ public class MenuTests : EngineTest
 
 		GameObject missionScreen = Obj("MissionGUI", null, false);
 		s.MissionScreen = missionScreen.AddComponent<MissionGUI>();
-		Scene.Set(s.MissionScreen, "m_StageSelectGUI", s.Root);
 		s.Condition = Obj("ConditionSelectGUI", null, false);
 
 		GameObject free = Obj("RotationFree", root), mission = Obj("RotationMission", root);
