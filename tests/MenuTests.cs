@@ -431,6 +431,7 @@ public class MenuTests : EngineTest
 		gui.SendMessage("OpenSettingGUI");
 		Assert.Equal("Game", game.LoadedScene);
 
+		System.Collections.Generic.HashSet<object> drawn = new System.Collections.Generic.HashSet<object>();
 		for (int i = 0; i < 30; i++)
 		{
 			gui.SendMessage("RandomButtonPress");
@@ -438,7 +439,12 @@ public class MenuTests : EngineTest
 			GameManager.FreeFishingInfo info = game.GetFreeFishingInfo();
 			Assert.True(Enum.IsDefined(info.season) && Enum.IsDefined(info.weather) && Enum.IsDefined(info.waterTemperature));
 			Assert.Contains(info.startTimeHour, new[] { 5, 10, 15, 18 });
+			drawn.Add(info.season);
+			drawn.Add(info.weather);
+			drawn.Add(info.waterTemperature);
+			drawn.Add(info.startTimeHour);
 		}
+		Assert.Equal(4 + 3 + 3 + 4, drawn.Count);
 		gui.SendMessage("TimeRightPress");
 		gui.SendMessage("GoFishingPress");
 		object chosen = Conditions(game);
