@@ -174,6 +174,7 @@ public class GameManager : Singleton<GameManager>
 	private SaveData.PlayerData mPlayerData;
 	private MapExcelData mMapExcelData;
 	private LocalizeInfoData mLocalizeInfo;
+	private int[,] mFishFlgData;
 	// No course has been played yet: the condition select restores nothing.
 	private CourseType mPreCourseType = (CourseType)(-1);
 	private FreeFishingInfo mFreeFishingInfo = new FreeFishingInfo();
@@ -483,16 +484,17 @@ public class GameManager : Singleton<GameManager>
 	{
 		get
 		{
+			if (mFishFlgData != null) { return mFishFlgData; }
 			BaseMapData.FreeMapData[] maps = MapExcelData.MapInfo[0].FreeMap;
-			int[,] data = new int[maps.Length, SaveData.PlayerData.StageFishSlotNum];
+			mFishFlgData = new int[maps.Length, SaveData.PlayerData.StageFishSlotNum];
 			for (int c = 0; c < maps.Length; c++)
 			{
 				for (int i = 0; i < SaveData.PlayerData.StageFishSlotNum; i++)
 				{
-					data[c, i] = i < maps[c].FishType.Length ? (int)maps[c].FishType[i] : -1;
+					mFishFlgData[c, i] = i < maps[c].FishType.Length ? (int)maps[c].FishType[i] : -1;
 				}
 			}
-			return data;
+			return mFishFlgData;
 		}
 	}
 
