@@ -700,7 +700,7 @@ public class StageFishGeneration : Singleton<StageFishGeneration>
         if (mExtraTime > Singleton<DefineTable>.Instance.FishParame.SharkCreate_WaitTime)
         {
 
-            if (ExtraShark.Count < Singleton<DefineTable>.Instance.FishParame.SharkCreate_MaxNum)
+            if (ExtraShark.Count < Singleton<DefineTable>.Instance.FishParame.SharkCreate_MaxNum && mSharkFishPoint.Length > 0)
             {
                 ExtraSharkCreate();
             }
@@ -742,17 +742,17 @@ public class StageFishGeneration : Singleton<StageFishGeneration>
 
 
         //mSharkRamdomで行う対象をちゃんと選択して配列の最後まで行ったらリセットか
-        mSharkFishPoint[mSharkRandomNum[mSharkCount]].mSpotFishSizeProbability = mFishGenerationInfo.SharkSizeRate_Single(Singleton<FishManager>.Instance.FishOnCount);
-        mSharkFishPoint[mSharkRandomNum[mSharkCount]].AddFish(SpotNumProbability, true, true);
-        mSharkCount++;
-        // Reshuffles after every point has had a turn, so mSharkCount stays a valid index into
-        // mSharkRandomNum.
+        // Reshuffles once every point has had a turn (the first shark may have had the only
+        // one), so mSharkCount is a valid index into mSharkRandomNum.
         if (  mSharkCount >= mSharkFishPoint.Length)
         {
             mSharkRandomNum = null;
             mSharkRandomNum = Utility.MultipleRandom(mSharkFishPoint.Length, 0, mSharkFishPoint.Length);
             mSharkCount = 0;
         }
+        mSharkFishPoint[mSharkRandomNum[mSharkCount]].mSpotFishSizeProbability = mFishGenerationInfo.SharkSizeRate_Single(Singleton<FishManager>.Instance.FishOnCount);
+        mSharkFishPoint[mSharkRandomNum[mSharkCount]].AddFish(SpotNumProbability, true, true);
+        mSharkCount++;
         
         Singleton<DebugManager>.Instance.DebugLog("魚が追加されました");
 

@@ -200,21 +200,28 @@ public class FishTests : EngineTest
 		Assert.Equal(3, FishOf(without, FishManager.FishType.SmallmouthBass).Length);
 	}
 
-	[Fact]
-	public void B2_FreeFishingPlacesTheFirstSharkThenAddsSharksAndRefillsWhileTheClockRuns()
+	// A free-fishing stage with its clock and the spot of Spot(); inactive until its shark schools are added.
+	static StageFishGeneration FreeFishingStage(out GenerationProbability spot)
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.FreeFishing;
 		game.PlayerData.LV = 10;
 		game.GetFreeFishingInfo().startTimeHour = 6;
 		game.GetFreeFishingInfo().endTimeHour = 10;
-		StageFlow flow = Scene.Make<StageFlow>("StageFlow");
+		Scene.Make<StageFlow>("StageFlow");
 		GameObject stage = new GameObject("Stage");
 		stage.SetActive(false);
-		StageFishGeneration generation = stage.AddComponent<StageFishGeneration>();
-		GenerationProbability spot = Spot();
+		spot = Spot();
 		spot.transform.parent = stage.transform;
 		spot.gameObject.SetActive(true);
+		return stage.AddComponent<StageFishGeneration>();
+	}
+
+	[Fact]
+	public void B2_FreeFishingPlacesTheFirstSharkThenAddsSharksAndRefillsWhileTheClockRuns()
+	{
+		StageFishGeneration generation = FreeFishingStage(out GenerationProbability spot);
+		GameObject stage = generation.gameObject;
 		School(stage, FishManager.FishType.HammerheadShark, new Vector3(30f, 0f, 0f));
 		School(stage, FishManager.FishType.WhiteShark, new Vector3(-30f, 0f, 0f));
 		stage.SetActive(true);
@@ -239,9 +246,28 @@ public class FishTests : EngineTest
 		Assert.InRange(sharks, 1, 3);
 		Assert.Equal(5 + sharks, Swimming(stage));
 
-		flow.IsTimeTimer = false;
+		StageFlow.Instance.IsTimeTimer = false;
 		EngineLoop.Run(61f);
 		Assert.Equal(sharks, generation.ExtraShark.Count);
+	}
+
+	[Fact]
+	public void B2_AStageWithOneSharkPointOrNoneKeepsItsWavesAndRefills()
+	{
+		foreach (int points in new[] { 1, 0 })
+		{
+			EngineLoop.Reset();
+			StageFishGeneration generation = FreeFishingStage(out GenerationProbability spot);
+			if (points == 1) { School(generation.gameObject, FishManager.FishType.WhiteShark, new Vector3(30f, 0f, 0f)); }
+			generation.gameObject.SetActive(true);
+			Catch(FishOf(spot, FishManager.FishType.BlackBass)[0]);
+			Catch(FishOf(spot, FishManager.FishType.BlackBass)[1]);
+			EngineLoop.Run(200f);
+
+			Assert.Empty(EngineLoop.Exceptions);
+			Assert.Equal(4, Swimming(spot.gameObject));
+			Assert.Equal(points == 1 ? 3 : 0, generation.ExtraShark.Count);
+		}
 	}
 
 	[Fact]
