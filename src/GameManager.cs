@@ -575,7 +575,8 @@ public class GameManager : Singleton<GameManager>
 	}
 
 	public int NextDisplayOwnCompanyAdIndex { get; set; }
-	public bool DrawLogInBonusFlag { get; set; }
+	// The login bonus is drawn at the launch: DailyBonusGUI clears it once shown or not yet due.
+	public bool DrawLogInBonusFlag { get; set; } = true;
 	public bool IsAdNoDisplay { get { return PlayerData.BuyUpgrade; } }
 	public bool OpenRectangleFlag { get; set; }
 

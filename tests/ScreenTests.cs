@@ -349,7 +349,6 @@ public class ScreenTests : EngineTest
 	public void F2_DailyBonusADayAfterTheLastGrantsThatDaysItemOnce()
 	{
 		game = Boot();
-		game.DrawLogInBonusFlag = true;
 		game.BonusDayTime = game.NowDayTime.AddDays(-1);
 		game.EventBonusNum = 2;
 		DailyBonusGUI bonus = BuildBonus(3, 3, 1, 3, 3, 0, 2);
@@ -385,7 +384,6 @@ public class ScreenTests : EngineTest
 	public void F2_APastTheTableDayGivesCoinsAndTheSameDayGivesNothing()
 	{
 		game = Boot();
-		game.DrawLogInBonusFlag = true;
 		game.BonusDayTime = game.NowDayTime.AddDays(-3);
 		game.EventBonusNum = 7;
 		BuildBonus(3, 0, 0, 0, 0, 0, 0).gameObject.SetActive(true);
