@@ -583,6 +583,7 @@ public class EquipWindow : MonoBehaviour
 			// ダブルスイッチャーの変数の情報を削除
 			m_LureAction.DoubleSwisher0 = null;
 			m_LureAction.DoubleSwisher1 = null;
+			AttachLureModel(iCurrentEquipLure);
 			
 			// With the diver camera the spear texture and button follow the new lure. Otherwise
 			// the player animation is switched.
@@ -609,6 +610,44 @@ public class EquipWindow : MonoBehaviour
 		}
 		
 		Invoke("OnEndHideAnimation", ( mFall && mScale ) ? mFall.AnimationTime : 0.0f);
+	}
+
+	/// <summary>
+	/// Puts the lure's model "Lure_GT3/gt3_lureNN" on the lure model root and the line on it.
+	/// </summary>
+	void AttachLureModel(int lure)
+	{
+		string path;
+			path = "Lure_GT3/gt3_lure" + Singleton_Data<LureSegmentManager>.Instance.Get_PluginSegment(lure).ToString("D2");
+		GameObject prefab = Instantiate(Resources.Load<GameObject>(path), Vector3.zero, Quaternion.Euler(0, 0, 0)) as GameObject;
+		prefab.transform.parent = m_LureModel.transform;
+		// Setting parent keeps the world pose, so local position and rotation are reset
+		// afterwards to sit the lure exactly on the model root.
+		prefab.transform.localPosition = Vector3.zero;
+		prefab.transform.localRotation = Quaternion.Euler(0, 0, 0);
+		Singleton<PlayerManager>.Instance.CurrentEquipLure = prefab;
+		
+		// ラインのペアレントを変更
+		m_Line.transform.parent = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot.transform;
+
+		// 装備したルアーがWスイッチャーの場合、変数を設定
+		if(lure == 1 )
+		{
+			m_LureAction.DoubleSwisher0 = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot.transform.Find("body/swisher_0").gameObject;
+			m_LureAction.DoubleSwisher1 = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot.transform.Find("body/swisher_1").gameObject;
+		}
+		// 装備したルアーがWスイッチャー以外の場合、情報を削除
+		else
+		{
+			m_LureAction.DoubleSwisher0 = null;
+			m_LureAction.DoubleSwisher1 = null;
+		}
+		
+		// ルアーのアピール範囲の設定を行う(rpcInitData_LureInfoTableの情報も必要になるので、先に初期化していること)
+		if(Singleton<DebugManager>.Instance.DebugParams.IsDebugMode&&Singleton<DebugManager>.Instance.DebugParams.isDebuglureColliderDisp)
+		{
+			m_BassLure.setAppealRangeCollider( prefab );
+		}
 	}
 
 	/// <summary>
@@ -654,37 +693,7 @@ public class EquipWindow : MonoBehaviour
 
 				// ルアーを装備する
 				Singleton<PlayerManager>.Instance.Player.CurrentEquipBassLure = (BassLure.LureType)iRandomEquipLure;
-				string path;
-					path = "Lure_GT3/gt3_lure" + Singleton_Data<LureSegmentManager>.Instance.Get_PluginSegment(iRandomEquipLure).ToString("D2");
-				GameObject prefab = Instantiate(Resources.Load<GameObject>(path), Vector3.zero, Quaternion.Euler(0, 0, 0)) as GameObject;
-				prefab.transform.parent = m_LureModel.transform;
-				// Setting parent keeps the world pose, so local position and rotation are reset
-				// afterwards to sit the lure exactly on the model root.
-				prefab.transform.localPosition = Vector3.zero;
-				prefab.transform.localRotation = Quaternion.Euler(0, 0, 0);
-				Singleton<PlayerManager>.Instance.CurrentEquipLure = prefab;
-				
-				// ラインのペアレントを変更
-				m_Line.transform.parent = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot.transform;
-
-				// 装備したルアーがWスイッチャーの場合、変数を設定
-				if(iRandomEquipLure == 1 )
-				{
-					m_LureAction.DoubleSwisher0 = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot.transform.Find("body/swisher_0").gameObject;
-					m_LureAction.DoubleSwisher1 = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot.transform.Find("body/swisher_1").gameObject;
-				}
-				// 装備したルアーがWスイッチャー以外の場合、情報を削除
-				else
-				{
-					m_LureAction.DoubleSwisher0 = null;
-					m_LureAction.DoubleSwisher1 = null;
-				}
-				
-				// ルアーのアピール範囲の設定を行う(rpcInitData_LureInfoTableの情報も必要になるので、先に初期化していること)
-				if(Singleton<DebugManager>.Instance.DebugParams.IsDebugMode&&Singleton<DebugManager>.Instance.DebugParams.isDebuglureColliderDisp)
-				{
-					m_BassLure.setAppealRangeCollider( prefab );
-				}
+				AttachLureModel(iRandomEquipLure);
 			}
 		}
 

@@ -170,7 +170,10 @@ public class ScreenTests : EngineTest
 		EngineLoop.Run(1f);
 		Assert.False(panel.activeSelf);
 		Assert.False(cover.activeSelf);
-		Assert.Same(PlayerManager.Instance.SummaryLure.transform, line.transform.parent);
+		// The double swisher's model is on the line.
+		Transform lure = model.transform.Find("gt3_lure01(Clone)");
+		Assert.Same(lure.gameObject, PlayerManager.Instance.CurrentEquipLure);
+		Assert.Same(lure, line.transform.parent);
 	}
 
 	[Fact]
