@@ -580,7 +580,6 @@ public class ScreenTests : EngineTest
 		window.OK();
 		Assert.True(PurchaseManager.Instance.IsRestoreRun);
 		Assert.False(PurchaseManager.Instance.IsRestored);
-		window.Complete();
 		Assert.Equal(new[] { false, false, true, false, true }, parts.Select(p => p.activeSelf));
 		window.Close();
 		Assert.False(window.gameObject.activeSelf);

@@ -24,11 +24,14 @@ public class PurchaseManager : Singleton<PurchaseManager>
 	}
 
 	/// <summary>
-	/// Asks the store for the purchases made before; it answers at once.
+	/// Asks the store for the purchases made before; it answers at once and hands the end of
+	/// the restore back to the open restore window, as the store's callback does.
 	/// </summary>
 	public void StartRestore()
 	{
 		mIsRestoreRun = true;
 		mIsRestored = mIsPurchased;
+		RestorePurchasesWindow window = FindObjectOfType<RestorePurchasesWindow>();
+		if (window) { window.Complete(); }
 	}
 }
