@@ -54,7 +54,9 @@ public class SonarManager : Singleton<SonarManager>
     {
         if (m_SonarIcon[count])
         {
-            m_SonarIcon[count].setTargetFishIndex(index, Singleton<FishManager>.Instance.getFish(index).getFishType(), sizeType);
+            // No fish (-1, or one already caught) hands -1 on, so the icon hides its blip.
+            Fish fish = Singleton<FishManager>.Instance.getFish(index);
+            m_SonarIcon[count].setTargetFishIndex(fish ? index : -1, fish ? fish.getFishType() : FishManager.FishType.None, sizeType);
         }
     }
     public int getTargetFishIndex(int count) { return this.m_SonarIcon[count].getTargetFishIndex(); }

@@ -309,6 +309,14 @@ public class PlayTests : EngineTest
 		fish.gameObject.SetActive(false);
 		EngineLoop.Step();
 		Assert.False(blip.enabled);
+
+		// No fish: the icon takes -1 and keeps its blip hidden.
+		fish.gameObject.SetActive(true);
+		EngineLoop.Step();
+		sonar.setTargetFishIndex(0, -1, SchoolChild.SizeType.Big);
+		EngineLoop.Step();
+		Assert.Equal(-1, sonar.getTargetFishIndex(0));
+		Assert.False(blip.enabled);
 	}
 
 	static readonly System.Type[] CameraKinds =
