@@ -141,6 +141,7 @@ public class LandingTests : EngineTest
 	public void C1_UsUnitsAndOnlyAHeavierFishMakesANewRecord()
 	{
 		Build(FreeFishing, false);
+		game.PlayerData.LV = 30;		// the top level: no level-up hides the share button
 		landing.OpenStart();
 		Assert.Equal(("lb", "in"), (weightUnit.text, lengthUnit.text));
 		Fish monster = Catch(BlackBass, Size.Monster);
@@ -168,7 +169,7 @@ public class LandingTests : EngineTest
 		Build(Mission);
 		game.MissionIndex = 3;
 		game.PlayerData.LV = 4;
-		game.PlayerData.EXP = 990;
+		game.PlayerData.EXP = 490;
 		player.AddStamina(-60);
 		Catch(BlackBass, Size.Big);
 		Assert.Equal((5, 100f), (game.PlayerLV, player.NowStamina));

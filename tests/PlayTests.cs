@@ -245,6 +245,22 @@ public class PlayTests : EngineTest
 	}
 
 	[Fact]
+	public void D2_TheNextLevelTextFillsExactlyAsTheLevelRises()
+	{
+		GameManager game = Scene.Boot();
+		Scene.Make<Player>("Player");
+		Gauge(out _, out _, out Text[] texts);
+		// Level 10 is the first without the EXP correction.
+		foreach ((int exp, int lv, string text) in new[] { (49, 1, "49/50"), (1, 2, "0/100"), (2199, 9, "449/450"), (1, 10, "0/550") })
+		{
+			game.AddPlayerExp(exp, out _, out _);
+			EngineLoop.Run(0.1f);
+			Assert.Equal(lv, game.PlayerLV);
+			Assert.EndsWith(text, texts[3].text);
+		}
+	}
+
+	[Fact]
 	public void D2_AnEmptyBarKeepsASliverAndFlashesRedUntilRefilled()
 	{
 		Scene.Boot();
