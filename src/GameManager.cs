@@ -363,9 +363,12 @@ public class GameManager : Singleton<GameManager>
 		get { return m_TournamentDataTbl.getTournamentData(m_TournamentIndex); }
 	}
 
+	/// <summary>
+	/// The number of this event week's tournament: the event day / Bass3Define.TournamentNum.
+	/// </summary>
 	public int GetTournamentNum
 	{
-		get { return m_TournamentDataTbl.getTournamentData().Length; }
+		get { return Singleton<NCMBEventManager>.Instance.EventCourseDay / Bass3Define.TournamentNum; }
 	}
 
 	public TournamentReplayData TournamentReplayDataPlayer { get { return mTournamentReplayDataPlayer; } }

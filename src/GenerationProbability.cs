@@ -211,6 +211,7 @@ public partial class GenerationProbability : MonoBehaviour
             if (Singleton<GameManager>.Instance.GetTournamentData.target[0] != FishManager.FishType.Any)
             {
                 MaxProbability = mSpotTargetProbability[0];
+                int TargetIndex = -1;
                 for (int i = 0; i < mSpotTargetFishKindNum; i++)
                 {
                     if (MaxProbability < mSpotTargetProbability[i])
@@ -223,14 +224,16 @@ public partial class GenerationProbability : MonoBehaviour
                         if (mSpotTargetFishKind[i] == Singleton<GameManager>.Instance.GetTournamentData.target[j])
                         {
                             TargetProbability = mSpotTargetProbability[i];
+                            TargetIndex = i;
                             break;
                         }
                     }
                 }
-                // Slot 0 takes the highest weight and the highest slot takes the tournament
-                // target's weight. When the target is not found, that slot gets 0.
-                mSpotTargetProbability[0] = MaxProbability;
-                mSpotTargetProbability[MaxProbabilityIndex] = TargetProbability;
+                if (TargetIndex >= 0)
+                {
+                    mSpotTargetProbability[MaxProbabilityIndex] = TargetProbability;
+                    mSpotTargetProbability[TargetIndex] = MaxProbability;
+                }
             }
         }
 

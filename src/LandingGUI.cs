@@ -1192,6 +1192,8 @@ public class LandingGUI : GUIBase
             // Bass3Define.TournamentLvNum caps the count.
             int tournamentLvIDData = todayData * 10 + tournamentClear;
             Singleton<GameManager>.Instance.TournamentReplayDataPlayer.PlayDataLvID = tournamentLvIDData;
+            // Taking part records the event week in the tournament's slot.
+            Singleton<GameManager>.Instance.PlayerData.TournamentParticipation[Singleton<GameManager>.Instance.GetTournamentNum] = Singleton<NCMBEventManager>.Instance.EventCourseDay / Bass3Define.TournamentNum;
         }
         #endregion
 		

@@ -175,29 +175,39 @@ public class FishTests : EngineTest
 		Assert.Equal(new[] { 78, 55 }, spot.mSpotTargetProbability);
 	}
 
+	// A spot of these target kinds and weights, filled.
+	static GenerationProbability Filled(FishManager.FishType[] kinds, params int[] weights)
+	{
+		GenerationProbability spot = Spot();
+		spot.mSpotTargetFishKindNum = kinds.Length;
+		spot.mSpotTargetFishKind = kinds;
+		spot.mSpotTargetProbability = weights;
+		spot.gameObject.SetActive(true);
+		return spot;
+	}
+
 	[Fact]
-	public void B1_AMissionSharesTheAssistWeightBetweenItsTargetAndTheOtherKinds()
+	public void B1_AMissionSharesTheAssistWeightAndATournamentSwapsItsTargetToTheTop()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.Mission;
 		game.MissionIndex = 0;
 		game.PlayerData.LV = 10;
-		GenerationProbability spot = Spot();
-		spot.mSpotTargetFishKindNum = 3;
-		spot.mSpotTargetFishKind = new[] { FishManager.FishType.BlackBass, FishManager.FishType.SmallmouthBass, FishManager.FishType.Bluegill };
-		spot.mSpotTargetProbability = new[] { 10, 50, 40 };
-		GenerationProbability without = Spot();
-		without.mSpotTargetFishKindNum = 1;
-		without.mSpotTargetFishKind = new[] { FishManager.FishType.SmallmouthBass };
-		without.mSpotTargetProbability = new[] { 50 };
-		spot.gameObject.SetActive(true);
-		without.gameObject.SetActive(true);
+		FishManager.FishType bass = FishManager.FishType.BlackBass, smallmouth = FishManager.FishType.SmallmouthBass, bluegill = FishManager.FishType.Bluegill;
 
 		// The black bass mission's target takes AssistCreateProbability (60) and the other kinds share it.
-		Assert.Equal(new[] { 60, 30, 30 }, spot.mSpotTargetProbability);
+		Assert.Equal(new[] { 60, 30, 30 }, Filled(new[] { bass, smallmouth, bluegill }, 10, 50, 40).mSpotTargetProbability);
 		// A spot without the target gives the whole share to its own kind.
+		GenerationProbability without = Filled(new[] { smallmouth }, 50);
 		Assert.Equal(new[] { 60 }, without.mSpotTargetProbability);
-		Assert.Equal(3, FishOf(without, FishManager.FishType.SmallmouthBass).Length);
+		Assert.Equal(3, FishOf(without, smallmouth).Length);
+
+		// Sunny scales the basses by -10 % and bluegill by +10 % to [27, 55, 18]; the black bass
+		// tournament's target then swaps weights with the top kind, and a spot without it keeps them.
+		game.GameStatus = GameManager.GameStatusNum.Tournament;
+		game.TournamentIndex = 0;
+		Assert.Equal(new[] { 27, 18, 55 }, Filled(new[] { smallmouth, bluegill, bass }, 30, 50, 20).mSpotTargetProbability);
+		Assert.Equal(new[] { 27, 55 }, Filled(new[] { smallmouth, bluegill }, 30, 50).mSpotTargetProbability);
 	}
 
 	[Fact]

@@ -255,6 +255,8 @@ public class LandingTests : EngineTest
 		Assert.Equal((3, (int)BluefinTuna), (replay.PlayDataTime[0], replay.PlayDataFishKind[0]));
 		Assert.Equal(((int)(first.Weight * 100f), (int)(first.CentimeterSize * 100f)), (replay.PlayDataWeight[0], replay.PlayDataLength[0]));
 		Assert.Equal(31, replay.PlayDataLvID);
+		// Event day 20 is week 2: the save records taking part in tournament 2 that week.
+		Assert.Contains("\"TournamentParticipation\":[0,0,2,0,0,0,0]", PlayerPrefs.GetString("PlayerData"));
 
 		Catch(YellowfinTuna, Size.Big);
 		Assert.Equal(33, replay.PlayDataLvID);

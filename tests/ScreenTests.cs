@@ -413,7 +413,7 @@ public class ScreenTests : EngineTest
 	GameObject select, rankPanel, content, rectangle;
 	ProfileGUI profile;
 	GameObject[] rankNum;
-	Text playerWeight;
+	Text playerWeight, tournamentName;
 	Texture[] digits, lines;
 
 	/// <summary>
@@ -442,7 +442,7 @@ public class ScreenTests : EngineTest
 		Set(ranking, "m_PlayerRankNum", rankNum = Many(4, i => Ui<tk2dSprite>("RankNum" + i, rankPanel.transform).gameObject));
 		Set(ranking, "m_PlayerName", Ui<Text>("PlayerName", rankPanel.transform));
 		Set(ranking, "m_PlayerWeight", playerWeight = Ui<Text>("PlayerWeight", rankPanel.transform));
-		Set(ranking, "mTournamentName", Ui<AutoTextSetter>("TournamentName", rankPanel.transform));
+		Set(ranking, "mTournamentName", (tournamentName = Ui<Text>("TournamentName", rankPanel.transform)).gameObject.AddComponent<AutoTextSetter>());
 		Set(ranking, "mBackRectangle", Ui<tk2dSprite>("BackRectangle", r, false));
 		rectangle = r.Find("BackRectangle").gameObject;
 		Set(ranking, "mPlayerFace", Ui<tk2dSprite>("PlayerFace", rankPanel.transform));
@@ -459,7 +459,8 @@ public class ScreenTests : EngineTest
 	{
 		BuildRanking();
 		game.TournamentReplayDataPlayer.RankingData = 2 * Bass3Define.FishNumIndexSort + 1100;
-		game.PlayerData.TournamentParticipation[game.GetTournamentNum] = 20 / Bass3Define.TournamentNum;
+		// A catch in tournament 2, held in week 2 (event day 20), took part in it.
+		game.PlayerData.TournamentParticipation[2] = 2;
 		ranking.OpenTournamentRankingTotalWeight(TournamentRankingTotalWeightGUI.OpenType.PauseState);
 		EngineLoop.Step();
 
@@ -475,6 +476,7 @@ public class ScreenTests : EngineTest
 		Assert.Equal(new[] { false, false, false, true }, rankNum.Select(n => n.activeSelf));
 		Assert.Equal("num_b_2", rankNum[3].GetComponent<tk2dSprite>().SpriteName);
 		Assert.Equal("11.00", playerWeight.text);
+		Assert.Equal("tournament 02 name", tournamentName.text);
 
 		rows[1].Find("Frame").GetComponent<tk2dButton>().Press();
 		Assert.Same(lines[(int)Line.Texture.Pressing], rows[1].Find("Frame").GetComponent<RawImage>().texture);
