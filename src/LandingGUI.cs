@@ -1192,8 +1192,11 @@ public class LandingGUI : GUIBase
             // Bass3Define.TournamentLvNum caps the count.
             int tournamentLvIDData = todayData * 10 + tournamentClear;
             Singleton<GameManager>.Instance.TournamentReplayDataPlayer.PlayDataLvID = tournamentLvIDData;
-            // Taking part records the event week in the tournament's slot.
-            Singleton<GameManager>.Instance.PlayerData.TournamentParticipation[Singleton<GameManager>.Instance.GetTournamentNum] = Singleton<NCMBEventManager>.Instance.EventCourseDay / Bass3Define.TournamentNum;
+            // Taking part records the event week in the tournament's slot, and the player's score as
+            // the ranking reads it: the week times FishNumIndexSort plus the total weight in hundredths.
+            int eventWeek = Singleton<NCMBEventManager>.Instance.EventCourseDay / Bass3Define.TournamentNum;
+            Singleton<GameManager>.Instance.PlayerData.TournamentParticipation[Singleton<GameManager>.Instance.GetTournamentNum] = eventWeek;
+            Singleton<GameManager>.Instance.TournamentReplayDataPlayer.RankingData = eventWeek * Bass3Define.FishNumIndexSort + (long)(mReplayWeight * 100f);
         }
         #endregion
 		

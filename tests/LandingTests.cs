@@ -258,6 +258,7 @@ public class LandingTests : EngineTest
 		Assert.Equal(31, replay.PlayDataLvID);
 		// Event day 20 is week 2: the save records taking part in tournament 2 that week.
 		Assert.Contains("\"TournamentParticipation\":[0,0,2,0,0,0,0]", PlayerPrefs.GetString("PlayerData"));
+		Assert.Equal(2 * Bass3Define.FishNumIndexSort + (int)(first.Weight * 100f), game.getTournamentRankingScore(20));
 
 		Catch(YellowfinTuna, Size.Big);
 		Assert.Equal(33, replay.PlayDataLvID);

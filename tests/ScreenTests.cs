@@ -459,8 +459,8 @@ public class ScreenTests : EngineTest
 	public void F3_TournamentRankingShowsTheRankersAndThePlayersOwnRank()
 	{
 		BuildRanking();
+		// A tournament landing in week 2 (event day 20) keeps the score and the participation (C3).
 		game.TournamentReplayDataPlayer.RankingData = 2 * Bass3Define.FishNumIndexSort + 1100;
-		// A catch in tournament 2, held in week 2 (event day 20), took part in it.
 		game.PlayerData.TournamentParticipation[2] = 2;
 		ranking.OpenTournamentRankingTotalWeight(TournamentRankingTotalWeightGUI.OpenType.PauseState);
 		EngineLoop.Step();
