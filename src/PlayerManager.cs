@@ -131,14 +131,15 @@ public class PlayerManager : Singleton<PlayerManager>
 	}
 
 	/// <summary>
-	/// The fish of the stage that count: kept ones of the given kinds (null for any) at least
-	/// minWeight heavy. Weights and lengths are read in the player's units (lb and in for US
-	/// English), the units of the mission thresholds they are compared with.
+	/// The fish of the stage that count: kept ones of the given kinds (null for the ones
+	/// LandingGUI marked as the mission's target) at least minWeight heavy. Weights and lengths
+	/// are read in the player's units (lb and in for US English), the units of the mission
+	/// thresholds they are compared with.
 	/// </summary>
 	List<PlayerGetFishList> FindFish(FishManager.FishType[] types, float minWeight)
 	{
 		return mGetFishList.FindAll(f => f.smallOrMore && Weight(f) >= minWeight
-			&& (types == null || System.Array.IndexOf(types, f.fishType) >= 0 || System.Array.IndexOf(types, FishManager.FishType.Any) >= 0));
+			&& (types == null ? f.designationKind : System.Array.IndexOf(types, f.fishType) >= 0 || System.Array.IndexOf(types, FishManager.FishType.Any) >= 0));
 	}
 
 	public int getFishNum() { return FindFish(null, 0f).Count; }
