@@ -155,10 +155,6 @@ public class GameManager : Singleton<GameManager>
 	[SerializeField]
 	private CourseType m_CourseType;
 	[SerializeField]
-	private MissionInfoTbl m_MissionInfoTbl;
-	[SerializeField]
-	private MissionInfoTbl m_VSInfoTbl;
-	[SerializeField]
 	private MissionInfoReleaseTbl m_MissionInfoReleaseTbl;
 	[SerializeField]
 	private TournamentDataTbl m_TournamentDataTbl;
@@ -208,8 +204,6 @@ public class GameManager : Singleton<GameManager>
 	void LoadTables()
 	{
 		Transform tables = Resources.Load<GameObject>("Data/GameTables").transform;
-		if (m_MissionInfoTbl == null) { m_MissionInfoTbl = tables.Find("MissionInfo").GetComponent<MissionInfoTbl>(); }
-		if (m_VSInfoTbl == null) { m_VSInfoTbl = tables.Find("VSInfo").GetComponent<MissionInfoTbl>(); }
 		if (m_MissionInfoReleaseTbl == null) { m_MissionInfoReleaseTbl = tables.Find("MissionRelease").GetComponent<MissionInfoReleaseTbl>(); }
 		if (m_TournamentDataTbl == null) { m_TournamentDataTbl = tables.Find("TournamentData").GetComponent<TournamentDataTbl>(); }
 		if (m_PlayerExpTbl == null) { m_PlayerExpTbl = tables.Find("PlayerExp").GetComponent<PlayerExpTbl>(); }
@@ -341,8 +335,11 @@ public class GameManager : Singleton<GameManager>
 		set { m_MissionIndex = value; }
 	}
 
-	public MissionInfoTbl.MissionInfo GetMissionInfo(int index) { return m_MissionInfoTbl.getFishInfo(index); }
-	public MissionInfoTbl.MissionInfo GetVSInfo(int index) { return m_VSInfoTbl.getFishInfo(index); }
+	/// <summary>
+	/// The missions and the VS missions of the course being played, from the map data.
+	/// </summary>
+	public MissionInfoTbl.MissionInfo GetMissionInfo(int index) { return MapExcelData.MissionInfo[0].MissionInfoTbl[(int)m_CourseType].getFishInfo(index); }
+	public MissionInfoTbl.MissionInfo GetVSInfo(int index) { return MapExcelData.VSInfo[0].MissionInfoTbl[(int)m_CourseType].getFishInfo(index); }
 
 	/// <summary>
 	/// The mission being played: from the VS table in VS, else from the mission table.
@@ -350,6 +347,28 @@ public class GameManager : Singleton<GameManager>
 	public MissionInfoTbl.MissionInfo GetMissionInformation
 	{
 		get { return GameStatus == GameStatusNum.VS ? GetVSInfo(m_MissionIndex) : GetMissionInfo(m_MissionIndex); }
+	}
+
+	/// <summary>
+	/// The saved record of the mission being played.
+	/// </summary>
+	SaveData.PlayerData.MissionRecord PlayingMission
+	{
+		get { return PlayerData.GetMission(m_CourseType, m_MissionIndex, GameStatus == GameStatusNum.VS); }
+	}
+
+	/// <summary>
+	/// Keeps the clear of the mission being played with its best stars: 3 within checkStarTime0
+	/// seconds of the stage clock, 2 within checkStarTime1, else 1. A VS clear releases the next VS.
+	/// </summary>
+	public void SetMissionClear()
+	{
+		float seconds = Singleton<StageFlow>.Instance.getGameTime();
+		int star = seconds <= GetMissionInformation.checkStarTime0 ? 3 : (seconds <= GetMissionInformation.checkStarTime1 ? 2 : 1);
+		PlayingMission.Clear = true;
+		PlayingMission.Star = Mathf.Max(PlayingMission.Star, star);
+		if (GameStatus == GameStatusNum.VS) { PlayerData.GetMission(m_CourseType, m_MissionIndex + 1, true).Released = true; }
+		Save();
 	}
 
 	public int TournamentIndex
@@ -415,7 +434,7 @@ public class GameManager : Singleton<GameManager>
 	/// <summary>
 	/// Adds exp and raises the level while the exp reaches the next entry of PlayerExpTbl. Tells
 	/// whether the level rose, whether it brought a new tackle (a rod whose release rank is the new
-	/// level) and whether it opened a course (Bass3Define.OpenNeedLv).
+	/// level) and whether it opened a course (Bass3Define.OpenNeedLv), whose flag it sets.
 	/// </summary>
 	public bool AddPlayerExp(int exp, out bool tackleGot, out bool courseReleased)
 	{
@@ -430,10 +449,7 @@ public class GameManager : Singleton<GameManager>
 			data.LV++;
 		}
 		if (data.LV == oldLv) { return false; }
-		for (int i = 0; i < Bass3Define.OpenNeedLv.Length; i++)
-		{
-			if (Bass3Define.OpenNeedLv[i] > oldLv && Bass3Define.OpenNeedLv[i] <= data.LV) { courseReleased = true; }
-		}
+		courseReleased = ReleaseCourses(oldLv);
 		foreach (TackleStatus tackle in Singleton<PlayerManager>.Instance.PlayerInfoData.TackleStatus)
 		{
 			if (tackle.ReleaseLevel > oldLv && tackle.ReleaseLevel <= data.LV) { tackleGot = true; }
@@ -504,6 +520,25 @@ public class GameManager : Singleton<GameManager>
 	public void AddCourseReleaseFlag(CourseType type) { PlayerData.CourseReleaseFlag[(int)type] = true; }
 
 	/// <summary>
+	/// Flags the courses whose OpenNeedLv is above fromLv and within the player's level; true when
+	/// there is one. OpenNeedLv lists courses 0 and 1 the other way round, as the stage select
+	/// icons read it.
+	/// </summary>
+	bool ReleaseCourses(int fromLv)
+	{
+		bool released = false;
+		for (int i = 0; i < Bass3Define.OpenNeedLv.Length; i++)
+		{
+			if (Bass3Define.OpenNeedLv[i] > fromLv && Bass3Define.OpenNeedLv[i] <= PlayerData.LV)
+			{
+				AddCourseReleaseFlag((CourseType)(i < 2 ? 1 - i : i));
+				released = true;
+			}
+		}
+		return released;
+	}
+
+	/// <summary>
 	/// A mission opens by its row of the release table: Level when the player's level reaches
 	/// playerLv, Course when mission courseTypeMission of courseType is cleared, Mission when the
 	/// missions of the course listed in MissionData are cleared (all of them with isAndOr, else one).
@@ -521,7 +556,7 @@ public class GameManager : Singleton<GameManager>
 		return info.isAndOr ? clear == info.getMissionDataNum() : clear > 0;
 	}
 	public bool isCourseRelease_VS(CourseType type, int index) { return PlayerData.GetMission(type, index, true).Released; }
-	public bool getOncePlay(CourseType type, int index) { return PlayerData.GetMission(type, index, false).Played; }
+	public bool getOncePlay(CourseType type, int index) { return PlayerData.GetMission(type, index, GameStatus == GameStatusNum.VS).Played; }
 	public int getStarNum(CourseType type, int index) { return PlayerData.GetMission(type, index, false).Star; }
 	public int getStarNum_VS(CourseType type, int index) { return PlayerData.GetMission(type, index, true).Star; }
 	public int getMissionClearNum(CourseType type) { return PlayerData.CountMission(type, false, false); }
@@ -614,6 +649,7 @@ public class GameManager : Singleton<GameManager>
 
 	public void LoadGameScene()
 	{
+		if (IsMissionMode) { PlayingMission.Played = true; }
 		ResetStageCount();
 		LoadNextScene("Game");
 	}
@@ -660,7 +696,8 @@ public class GameManager : Singleton<GameManager>
 	}
 
 	/// <summary>
-	/// Reads the saved player data; a new player gets the starting lures of the lure settings.
+	/// Reads the saved player data; a new player gets the starting lures of the lure settings
+	/// and the courses of level 1.
 	/// </summary>
 	void Load()
 	{
@@ -679,5 +716,6 @@ public class GameManager : Singleton<GameManager>
 				mPlayerData.setLureLv(i, 1);
 			}
 		}
+		if (!saved) { ReleaseCourses(0); }
 	}
 }

@@ -65,11 +65,16 @@ public class InGameGUIManager : Singleton<InGameGUIManager>
 
 	/// <summary>
 	/// ミッションをクリアしたか
+	/// A clear is kept in the save at once.
 	/// </summary>
 	public bool IsClear
 	{
 		get { return mIsClear; }
-		set { mIsClear = value; }
+		set
+		{
+			mIsClear = value;
+			if (value) { Singleton<GameManager>.Instance.SetMissionClear(); }
+		}
 	}
 
 	/// <summary>

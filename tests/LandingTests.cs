@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static Scene;
+using static MenuTests;
 using static FishManager.FishType;
 using static GameManager.GameStatusNum;
 using FishType = FishManager.FishType;
@@ -172,6 +173,7 @@ public class LandingTests : EngineTest
 		player.AddStamina(-60);
 		Catch(BlackBass, Size.Big);
 		Assert.Equal((5, 100f), (game.PlayerLV, player.NowStamina));
+		Assert.True(game.CourseReleaseFlag[0]);
 
 		EngineLoop.Run(0.9f);
 		Assert.False(levelUp.activeSelf);
@@ -207,6 +209,63 @@ public class LandingTests : EngineTest
 		EngineLoop.Run(0.2f);
 		Assert.True(clear.activeSelf);
 		Assert.False(root.activeSelf);
+	}
+
+	/// <summary>
+	/// Mission 0 and VS mission 0 of the level-1 course cleared from a new save, then the menu
+	/// after a restart: the mission screen from the course's go button and the stage panel.
+	/// </summary>
+	[Fact]
+	public void C2_AClearIsKeptWithItsStarsAndOpensWhatItReleases()
+	{
+		Build(Mission);
+		game.setCourseType(GameManager.CourseType.Course02);
+		game.LoadGameScene();
+		Catch(Catfish, Size.Big);
+		Catch(BlackBass, Size.Small);
+		EngineLoop.Run(130f);
+		Assert.False(gui.IsClear);
+		Catch(BlackBass, Size.Big);
+		EngineLoop.Run(5.1f);
+		Assert.True(clear.activeSelf);
+
+		EngineLoop.Reset();
+		Build(VS);
+		game.setCourseType(GameManager.CourseType.Course02);
+		Catch(BlackBass, Size.Big);
+		Assert.True(gui.IsClear);
+
+		EngineLoop.Reset();
+		game = Boot();
+		game.GameStatus = Mission;
+		game.setCourseType(GameManager.CourseType.Course02);
+		StageSelect s = BuildStageSelect();
+		MissionInfoSetting[] tiles = new MissionInfoSetting[10];
+		for (int i = 0; i < tiles.Length; i++)
+		{
+			tiles[i] = Tile(s.MissionScreen.transform, false, i);
+		}
+		Set(s.MissionScreen, "m_MissionInfo", tiles);
+		s.Root.SetActive(true);
+		EngineLoop.Step();
+		Assert.Equal(new[] { "10", "1", "2" }, Thema(s, 1));
+		s.Go.GetComponent<tk2dButton>().Press();
+		EngineLoop.Step();
+		Assert.True(game.PlayerData.GetMission(GameManager.CourseType.Course02, 0, false).Played);
+		Assert.Equal("icon_crear", Sprite(Part(tiles[0], "State")));
+		Assert.Equal(new[] { true, true, false }, Stars(tiles[0]));
+		Assert.Equal(new[] { false, true }, new[] { On(Part(tiles[1], "Lock")), On(Part(tiles[2], "Lock")) });
+
+		game.GameStatus = VS;
+		tiles[1].ChangeMission(1);
+		Assert.False(On(Part(tiles[1], "Lock")));
+		game.GameStatus = Mission;
+		for (GameManager.CourseType c = GameManager.CourseType.Course01; c <= GameManager.CourseType.Course04; c++)
+		{
+			game.setCourseType(c);
+			s.MissionScreen.MissionInfoUpdate();
+			Assert.Equal("missions_boss", Sprite(Part(tiles[9], "Level")));
+		}
 	}
 
 	/// <summary>

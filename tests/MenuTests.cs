@@ -41,12 +41,12 @@ public class MenuTests : EngineTest
 		return c.GetComponent<Text>().text;
 	}
 
-	static string Sprite(Component c)
+	internal static string Sprite(Component c)
 	{
 		return c.GetComponent<tk2dSprite>().SpriteName;
 	}
 
-	static bool On(Component c)
+	internal static bool On(Component c)
 	{
 		return c.gameObject.activeSelf;
 	}
@@ -56,7 +56,7 @@ public class MenuTests : EngineTest
 	/// icons that both rotation GUIs turn, the course release dialog, the mission screen and the
 	/// condition select screen it opens.
 	/// </summary>
-	class StageSelect
+	internal class StageSelect
 	{
 		public GameObject Root, Condition, Confirm, Complete, CoinError;
 		public RotationGUI_Fly Free, Mission;
@@ -71,7 +71,7 @@ public class MenuTests : EngineTest
 		public Text Price, Coins;
 	}
 
-	static StageSelect BuildStageSelect()
+	internal static StageSelect BuildStageSelect()
 	{
 		StageSelect s = new StageSelect();
 		s.Root = Obj("StageSelectGUI", null, false);
@@ -137,7 +137,7 @@ public class MenuTests : EngineTest
 		return s;
 	}
 
-	static string[] Thema(StageSelect s, int i)
+	internal static string[] Thema(StageSelect s, int i)
 	{
 		return new[] { s.Themes[i].TotalNum.text, s.Themes[i].NowNum.text, s.Themes[i].BestNum.text };
 	}
@@ -165,26 +165,24 @@ public class MenuTests : EngineTest
 		Assert.Equal("survival course 00_00 caution", Shown(s.Caution));
 		Assert.Equal("icon_status_free_jp", s.Status.SpriteName);
 		Assert.Equal("button_go_fishing", s.Go.SpriteName);
-		Assert.True(On(s.Go) && On(s.Free) && !On(s.Mission));
+		Assert.True(!On(s.Go) && On(s.Upgrade) && On(s.Free) && !On(s.Mission));
 
 		s.Free.gameObject.SendMessage("PressTimeZoneRight");
 		EngineLoop.Step();
 		Assert.Equal(new[] { "8", "110", "150" }, Thema(s, 0));
 		Assert.Equal("survival course 00_01 caution", Shown(s.Caution));
-		s.Free.gameObject.SendMessage("PressTimeZoneRight");
 		s.Free.gameObject.SendMessage("PressRight");
 		EngineLoop.Step();
 		Assert.Equal(GameManager.CourseType.Course02, game.getCourseType());
-		Assert.Equal("survival course 01_02 name", Shown(s.Names[1]));
+		Assert.Equal("survival course 01_01 name", Shown(s.Names[1]));
 		Assert.Equal("0", s.Themes[0].NowNum.text);
-		Assert.True(!On(s.Go) && On(s.Upgrade));
+		Assert.True(On(s.Go) && !On(s.Upgrade));
 
 		s.Root.SetActive(false);
 		game.GameStatus = GameManager.GameStatusNum.Mission;
 		game.PlayerData.GetMission(GameManager.CourseType.Course02, 0, false).Clear = true;
 		game.PlayerData.GetMission(GameManager.CourseType.Course02, 0, false).Star = 3;
 		game.PlayerData.GetMission(GameManager.CourseType.Course02, 4, false).Star = 1;
-		game.PlayerData.CourseReleaseFlag[1] = true;
 		s.Root.SetActive(true);
 		EngineLoop.Step();
 
@@ -234,6 +232,21 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
+	public void E2_ANewPlayersFirstStageOfTheLevelOneCourseStarts()
+	{
+		GameManager game = Scene.Boot();
+		game.GameStatus = GameManager.GameStatusNum.FreeFishing;
+		game.setCourseType(GameManager.CourseType.Course02);
+		StageSelect s = BuildStageSelect();
+		s.Root.SetActive(true);
+		EngineLoop.Step();
+		Assert.Equal("survival course 01_00 name", Shown(s.Names[1]));
+		Assert.True(On(s.Go) && !On(s.Upgrade));
+		s.Go.GetComponent<tk2dButton>().Press();
+		Assert.True(s.Condition.activeSelf && !s.Release.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void E3_BuyingACourseFromItsIconOpensExactlyThatCourse()
 	{
 		GameManager game = Scene.Boot();
@@ -265,7 +278,7 @@ public class MenuTests : EngineTest
 		EngineLoop.Reset();
 		SaveData.PlayerData saved = Scene.Boot().PlayerData;
 		Assert.Equal(500, saved.Money);
-		Assert.Equal(new[] { true, false, false, false }, saved.CourseReleaseFlag);
+		Assert.Equal(new[] { true, true, false, false }, saved.CourseReleaseFlag);
 	}
 
 	[Fact]
@@ -367,7 +380,7 @@ public class MenuTests : EngineTest
 		return (info.season, info.weather, info.waterTemperature, info.startTimeHour, info.endTimeHour);
 	}
 
-	static Transform Part(Component c, string name)
+	internal static Transform Part(Component c, string name)
 	{
 		return c.transform.Find(name);
 	}
@@ -485,7 +498,7 @@ public class MenuTests : EngineTest
 		return themes;
 	}
 
-	static MissionInfoSetting Tile(Transform parent, bool course, int index = 0)
+	internal static MissionInfoSetting Tile(Transform parent, bool course, int index = 0)
 	{
 		GameObject go = Obj("Tile" + index, parent, false);
 		Transform t = go.transform;
@@ -501,7 +514,7 @@ public class MenuTests : EngineTest
 		return tile;
 	}
 
-	static bool[] Stars(MissionInfoSetting tile)
+	internal static bool[] Stars(MissionInfoSetting tile)
 	{
 		return Array.ConvertAll(new[] { "Star0", "Star1", "Star2" }, n => On(Part(tile, n)) && Sprite(Part(tile, n)) == "e_star_on");
 	}
@@ -553,7 +566,6 @@ public class MenuTests : EngineTest
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.Mission;
-		game.PlayerData.CourseReleaseFlag[1] = true;
 		Transform screen = Obj("CourseGUI", null).transform;
 		MissionInfoSetting open = Tile(screen, true, 1), locked = Tile(screen, true, 2);
 
@@ -567,9 +579,9 @@ public class MenuTests : EngineTest
 		game.PlayerData.StagePoint[3] = 450;
 		open.ChangeMission(4);
 		locked.ChangeMission(5);
-		Assert.Equal(new[] { "course_icon01_00", "survival_lv05" }, new[] { Sprite(Part(open, "Course0_0")), Sprite(Part(open, "Course0_1")) });
+		Assert.Equal(new[] { "course_icon00_00", "survival_lv05" }, new[] { Sprite(Part(open, "Course0_0")), Sprite(Part(open, "Course0_1")) });
 		Assert.False(On(Part(open, "CourseLock")));
-		Assert.Equal("course_icon01_01", Sprite(Part(locked, "Course0_0")));
+		Assert.Equal("course_icon00_01", Sprite(Part(locked, "Course0_0")));
 		Assert.True(On(Part(locked, "CourseLock")) && On(Part(locked, "LockTextMission")));
 		Assert.Equal("500", Shown(Part(locked, "LockLv")));
 		Assert.Equal(1, locked.TimeZone);

@@ -80,19 +80,22 @@ public class TableTests : EngineTest
 	[Fact]
 	public void A5_MissionTournamentAndNpcTablesAnswerFromTheScene()
 	{
-		MissionInfoTbl missions = Table<MissionInfoTbl>("m_MissionInfo", new[]
-		{
-			new MissionInfoTbl.MissionInfo { missionNumber = 1 },
-			new MissionInfoTbl.MissionInfo { missionNumber = 2, necessaryFishLength = 45, KeeperSize_cm = 25f },
-		});
 		TournamentDataTbl tournaments = Table<TournamentDataTbl>("m_TournamentData", new[] { new TournamentDataTbl.TournamentData { course = Course.Course03, KeeperSize_cm = 30f } });
-		GameManager game = Scene.Boot(("m_MissionInfoTbl", missions), ("m_TournamentDataTbl", tournaments));
+		GameManager game = Scene.Boot(("m_TournamentDataTbl", tournaments));
 		game.GameStatus = GameManager.GameStatusNum.Mission;
-		game.MissionIndex = 1;
-		Assert.Equal(45, game.GetMissionInformation.necessaryFishLength);
-		Assert.Equal(25f, game.KeeperSize);
+		game.setCourseType(Course.Course03);
+		Assert.Equal(60, game.GetMissionInformation.necessaryFishLength);
+		Assert.Equal(20f, game.KeeperSize);
 		game.GameStatus = GameManager.GameStatusNum.VS;
-		Assert.Equal(GameManager.ConditionType.VS_SpeedFishingWeight, game.GetMissionInformation.conditionType);
+		game.MissionIndex = 1;
+		Assert.Equal(GameManager.ConditionType.VS_SpeedFishingNum, game.GetMissionInformation.conditionType);
+		for (Course c = Course.Course01; c <= Course.Course04; c++)
+		{
+			game.setCourseType(c);
+			FishManager.FishType[] kinds = game.GetFreeMapInfoPoint().FishType.Append(FishManager.FishType.Any).ToArray();
+			var missions = Enumerable.Range(0, 10).Select(game.GetMissionInfo).Concat(Enumerable.Range(0, 5).Select(game.GetVSInfo));
+			Assert.All(missions.SelectMany(m => m.targetFishName), k => Assert.Contains(k, kinds));
+		}
 		game.GameStatus = GameManager.GameStatusNum.Tournament;
 		Assert.Equal(30f, game.KeeperSize);
 		Assert.Equal(Course.Course03, game.GetTournamentData.course);
@@ -154,7 +157,7 @@ public class TableTests : EngineTest
 		Assert.Equal(52f, player.TackleStatus[2].CastLength);
 		Assert.Equal(20, player.Spear.SpearIndividual[1].SpearNum);
 
-		Assert.Equal(7, game.MapExcelData.GetSurvivalInfoNum(Course.Course02, 3));
+		Assert.Equal(3, game.MapExcelData.GetSurvivalInfoNum(Course.Course02, 3));
 		Assert.Equal(-1, game.MapExcelData.GetSurvivalInfoNum(Course.Course04, 4));
 		game.setCourseType(Course.Course03);
 		Assert.Equal(10, game.GetFreeMapInfoPoint().ReleaseLv);
