@@ -365,8 +365,9 @@ public class GameManager : Singleton<GameManager>
 	{
 		float seconds = Singleton<StageFlow>.Instance.getGameTime();
 		int star = seconds <= GetMissionInformation.checkStarTime0 ? 3 : (seconds <= GetMissionInformation.checkStarTime1 ? 2 : 1);
-		PlayingMission.Clear = true;
-		PlayingMission.Star = Mathf.Max(PlayingMission.Star, star);
+		SaveData.PlayerData.MissionRecord record = PlayingMission;
+		record.Clear = true;
+		record.Star = Mathf.Max(record.Star, star);
 		if (GameStatus == GameStatusNum.VS) { PlayerData.GetMission(m_CourseType, m_MissionIndex + 1, true).Released = true; }
 		Save();
 	}

@@ -1194,8 +1194,8 @@ public class LandingGUI : GUIBase
             Singleton<GameManager>.Instance.TournamentReplayDataPlayer.PlayDataLvID = tournamentLvIDData;
             // Taking part records the event week in the tournament's slot, and the player's score as
             // the ranking reads it: the week times FishNumIndexSort plus the total weight in hundredths.
-            int eventWeek = Singleton<NCMBEventManager>.Instance.EventCourseDay / Bass3Define.TournamentNum;
-            Singleton<GameManager>.Instance.PlayerData.TournamentParticipation[Singleton<GameManager>.Instance.GetTournamentNum] = eventWeek;
+            int eventWeek = Singleton<GameManager>.Instance.GetTournamentNum;
+            Singleton<GameManager>.Instance.PlayerData.TournamentParticipation[eventWeek] = eventWeek;
             Singleton<GameManager>.Instance.TournamentReplayDataPlayer.RankingData = eventWeek * Bass3Define.FishNumIndexSort + (long)(mReplayWeight * 100f);
         }
         #endregion
