@@ -575,6 +575,15 @@ public class GameManager : Singleton<GameManager>
 	public int getStagePoint(CourseType type, int timeZone) { return PlayerData.StagePoint[(int)type * SaveData.PlayerData.TimeZoneNum + timeZone]; }
 
 	/// <summary>
+	/// Keeps a survival score as the best of the current course and time zone once it passes it.
+	/// </summary>
+	public void setStagePoint(int point)
+	{
+		int index = (int)m_CourseType * SaveData.PlayerData.TimeZoneNum + GetEndTimeParameter();
+		PlayerData.StagePoint[index] = Mathf.Max(PlayerData.StagePoint[index], point);
+	}
+
+	/// <summary>
 	/// The sum of the best survival scores of every course and time zone.
 	/// </summary>
 	public int getStageTotalPoint()

@@ -610,6 +610,7 @@ public class LandingGUI : GUIBase
             if (Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.FreeFishing)
             {
                 Singleton<GameManager>.Instance.setQuestFish(fish.getFishType(), fish.SizeType);
+                Singleton<PointScoreManager>.Instance.AddPoint((int)fishbassData.AddPoint[(int)fish.SizeType]);
             }
             #endregion stageFish取得フラグ
 

@@ -19,13 +19,14 @@ public class PointScoreManager : Singleton<PointScoreManager> {
 	}
 		
 	/// <summary>
-	/// Each added point also refreshes the best score from GameManager, so both labels stay
-	/// current.
+	/// Each added point also keeps the score as the stage's best once it passes it and refreshes
+	/// the best score from GameManager, so both labels stay current.
 	/// </summary>
 	public void AddPoint(int point) {
 		ScorePoint += point;
 		m_ScoreText.text = ScorePoint.ToString();
 		
+		Singleton<GameManager>.Instance.setStagePoint(ScorePoint);
 		m_HighScoreText.text = Singleton<GameManager>.Instance.getStagePoint().ToString();
 	}
 }

@@ -16,7 +16,7 @@ public class LandingTests : EngineTest
 	Player player;
 	GameObject root, clear, levelUp, weapon, share, logo, clock, record;
 	FieldOpenGUI course;
-	Text weight, length, coin, weightUnit, lengthUnit, fishName;
+	Text weight, length, coin, weightUnit, lengthUnit, fishName, now, best;
 	tk2dSprite size, icon;
 	Light under, lit;
 	GameObject[] frames;
@@ -80,6 +80,11 @@ public class LandingTests : EngineTest
 		Set(course, "m_Map", Ui<tk2dSprite>("Map", course.transform));
 		Set(landing, "mFieldOpenGUI", course);
 		landing.gameObject.SetActive(true);
+
+		PointScoreManager score = Make<PointScoreManager>("PointScore", false);
+		Set(score, "m_ScoreText", now = Ui<Text>("Score", score.transform));
+		Set(score, "m_HighScoreText", best = Ui<Text>("HighScore", score.transform));
+		score.gameObject.SetActive(true);
 
 		gui = Make<InGameGUIManager>("InGameGUIManager", false);
 		Set(gui, "m_LandingGUI", landing);
@@ -498,22 +503,41 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C7_TheScoreLabelsShowTheScoreAndTheStageBest()
+	public void C7_FreeFishingCatchesScoreTheirPointsAndTheStageKeepsItsBestWhichOpensTheNextStage()
 	{
 		Build(FreeFishing);
-		game.PlayerData.StagePoint[game.GetEndTimeParameter()] = 1200;
-		PointScoreManager score = Make<PointScoreManager>("PointScore", false);
-		Text now = Ui<Text>("Score", score.transform), best = Ui<Text>("HighScore", score.transform);
-		Set(score, "m_ScoreText", now);
-		Set(score, "m_HighScoreText", best);
-		score.gameObject.SetActive(true);
-		EngineLoop.Step();
-		Assert.Equal(("0", "1200"), (now.text, best.text));
+		game.setCourseType(GameManager.CourseType.Course02);
+		game.GetFreeFishingInfo().startTimeHour = 5;
+		game.GetFreeFishingInfo().endTimeHour = 8;
+		Assert.Equal(("0", "0"), (now.text, best.text));
+		landing.OpenStart();
+		Catch(BlackBass, Size.Small);
+		Catch(SmallmouthBass, Size.Big);
+		Assert.Equal(("500", "500"), (now.text, best.text));
 
-		score.AddPoint(300);
-		game.PlayerData.StagePoint[game.GetEndTimeParameter()] = 1500;
-		score.AddPoint(250);
-		Assert.Equal(("550", "1500"), (now.text, best.text));
+		EngineLoop.Reset();
+		game = Boot();
+		Assert.Equal(500, game.PlayerData.StagePoint[4]);
+		game.GameStatus = FreeFishing;
+		game.setCourseType(GameManager.CourseType.Course02);
+		StageSelect s = BuildStageSelect();
+		s.Root.SetActive(true);
+		EngineLoop.Step();
+		Assert.Equal(new[] { "500", "500" }, Thema(s, 0)[1..]);
+		s.Free.gameObject.SendMessage("PressTimeZoneRight");
+		EngineLoop.Step();
+		Assert.True(On(s.Go) && !On(s.Upgrade));
+		s.Go.GetComponent<tk2dButton>().Press();
+		Assert.True(s.Condition.activeSelf);
+
+		EngineLoop.Reset();
+		Build(FreeFishing);
+		game.setCourseType(GameManager.CourseType.Course02);
+		game.GetFreeFishingInfo().startTimeHour = 5;
+		game.GetFreeFishingInfo().endTimeHour = 8;
+		Catch(BlackBass, Size.Small);
+		Assert.Equal(("100", "500"), (now.text, best.text));
+		Assert.Equal(500, game.getStagePoint());
 	}
 
 	[Fact]

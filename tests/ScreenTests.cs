@@ -515,6 +515,12 @@ public class ScreenTests : EngineTest
 		Assert.Equal(0, GameGUIManager.Instance.InterstitialCounter);
 		Assert.False(ranking.gameObject.activeSelf);
 		Assert.True(select.activeSelf);
+
+		// Event day 30 is in week 4.
+		Set(Resources.Load<NCMBEventData>("Data/NCMBEventData"), "m_EventCourseDay", 30);
+		ranking.OpenTournamentRankingTotalWeight(TournamentRankingTotalWeightGUI.OpenType.PauseState);
+		EngineLoop.Step();
+		Assert.Equal("tournament 04 name", tournamentName.text);
 	}
 
 	//=================== F4–F7 ===================
