@@ -65,8 +65,9 @@ public class AquariumFishGenerator : SchoolController
 			// only the largest positive local x or y counts.
 			mAquariumRadius = mAquariumRadius < vertices[i].x ? vertices[i].x : mAquariumRadius;
 			mAquariumHeight = mAquariumHeight < vertices[i].y ? vertices[i].y : mAquariumHeight;
-            // The forbidden mesh is read with the tank's vertex indices, so it needs at least as
-            // many vertices as the tank mesh.
+        }
+        for (int i = 0; i < forbiddenvertices.Length; i++)
+        {
             mForbiddenEntry = mForbiddenEntry < forbiddenvertices[i].x ? forbiddenvertices[i].x : mForbiddenEntry;
         }
         //スケーリング
@@ -93,11 +94,11 @@ public class AquariumFishGenerator : SchoolController
         // 生成場所の割り当て順をランダムに決める
         if (m_FishCreatePosManager != null)
         {
-            // mNumNumber is indexed by fish number in RandomCreateFish and ChangeBassPoint, so its
-            // final length must cover m_FishNum and the roamer count.
+            // mNumNumber is indexed by fish number in RandomCreateFish and ChangeBassPoint, so the
+            // preset points must cover m_FishNum and the roamer count.
             mNumNumber = new int[m_FishNum];
 
-            mNumNumber = Utility.MultipleRandom(10, 0, 10);
+            mNumNumber = Utility.MultipleRandom(m_FishNum, 0, m_FishCreatePosManager.FishCreatePos.Length);
         }
     }
 
@@ -165,14 +166,13 @@ public class AquariumFishGenerator : SchoolController
         // 魚のタイプ指定
         if (m_TargetFishTypeMask != 0)
         {
-            // The clamp keeps the drawn index inside the array even when the upper bound of the
-            // draw is reached.
-            FishType = Mathf.Clamp(Utility.Random(0, m_TargetFishType.Length + 1), 0, m_TargetFishType.Length - 1);
+            // The upper bound of the draw is exclusive, so each listed type is equally likely.
+            FishType = Mathf.Clamp(Utility.Random(0, m_TargetFishType.Length), 0, m_TargetFishType.Length - 1);
             FishType = (int)m_TargetFishType[FishType];
         }
         else
         {
-            FishType = Mathf.Clamp(Utility.Random(0, m_FishPrefab.FishPrefab.Length + 1), 0, m_FishPrefab.FishPrefab.Length - 1);
+            FishType = Mathf.Clamp(Utility.Random(0, m_FishPrefab.FishPrefab.Length), 0, m_FishPrefab.FishPrefab.Length - 1);
         }
 
         //360度
@@ -349,14 +349,13 @@ public class AquariumFishGenerator : SchoolController
 
 
 
-            // New entries are appended rather than replacing the old ones, so these lists grow
-            // with every call.
-            mPosBuffer.Add(Vector3.zero);
+            // The entries at index i are replaced, so these lists keep one entry per fish.
+            mPosBuffer[i] = Vector3.zero;
             CreatePos.y = fishY + CreatePos.y;
             ((SchoolChild)_roamers[i]).basePos = Vector3.zero;
             //魚の位置をランダムで決めた座標にもってく
             ((SchoolChild)_roamers[i]).transform.position = CreatePos;
-            mBaseWaypoints.Add(CreatePos);
+            mBaseWaypoints[i] = CreatePos;
 
             
             ((SchoolChild)_roamers[i]).SetRandomWaypointMulti();

@@ -222,7 +222,7 @@ public class ComplianceObject : ObjectTransfer {
                 // m_GrandLayer is a layer index, not a mask, and is shifted into a single-layer
                 // mask here.
                 if (UnityEngine.Physics.Raycast(HeightObj, -UnityEngine.Vector3.up, out hit, m_RayLength, 1 << m_GrandLayer)) {
-                    Y = hit.point.y;
+                    Y = transform.parent ? transform.parent.InverseTransformPoint(hit.point).y : hit.point.y;
                 } else {
                     // A miss falls back to the followed object's Y.
                     Y = m_ComplianceObj.transform.localPosition.y;

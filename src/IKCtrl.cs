@@ -11,12 +11,6 @@ public class IKCtrl : MonoBehaviour {
         animator = GetComponent<Animator>(); 
     } 
      
-    void Update() { 
-        // Calls the IK callback every frame as well as Unity's IK pass. IK setters only take
-        // effect inside the Animator's IK pass.
-        OnAnimatorIK(); 
-    } 
-     
     void OnAnimatorIK() { 
         if(animator) { 
             if(ikActive) {

@@ -438,8 +438,29 @@ public class FishTests : EngineTest
 		Vector3[] before = fish.Select(f => f.transform.position).ToArray();
 		tank.ChangeBassPoint();
 		Assert.All(fish.Select((f, i) => f.transform.position - before[i]), moved => Assert.True(moved.magnitude > 0f));
+		Assert.Equal(fish.Select(f => f.transform.position), tank.mBaseWaypoints);
 		Assert.All(fish, f => Assert.InRange(Horizontal(f.transform.position), 0.99f, 5.01f));
 		EngineLoop.Run(5f);
 		Assert.All(fish, f => Assert.InRange(Horizontal(f.transform.position), 0f, 5.01f));
+	}
+
+	[Fact]
+	public void B4_EachOfTwelveFishTakesItsOwnPresetPoint()
+	{
+		Scene.Boot();
+		AquariumFishGenerator tank = Tank();
+		tank.gameObject.SetActive(false);
+		AquariumFishGenerator large = Object.Instantiate(tank);
+		FishCreatePosManager points = Scene.Make<FishCreatePosManager>("FishCreatePos");
+		for (int i = 0; i < 12; i++)
+		{
+			new GameObject("Point" + i).transform.parent = points.transform;
+			points.transform.GetChild(i).position = new Vector3(i, 0, 10);
+		}
+		Scene.Set(large, "m_FishNum", 12);
+		Scene.Set(large, "m_FishCreatePosManager", points);
+		large.gameObject.SetActive(true);
+		EngineLoop.Step();
+		Assert.Equal(Enumerable.Range(0, 12).Select(i => (float)i), large.mBaseWaypoints.Select(p => p.x).OrderBy(x => x));
 	}
 }

@@ -473,6 +473,15 @@ public class PlayTests : EngineTest
 		ik.ikActive = false;
 		EngineLoop.Step();
 		Assert.Equal(0f, animator.GetIKPositionWeight(AvatarIKGoal.RightHand));
+
+		// The hand is set in the Animator's IK pass alone, once a frame.
+		ik.ikActive = true;
+		System.IO.TextWriter stdout = System.Console.Out;
+		System.IO.StringWriter console = new System.IO.StringWriter();
+		System.Console.SetOut(console);
+		try { EngineLoop.Step(); }
+		finally { System.Console.SetOut(stdout); }
+		Assert.Single(console.ToString().Split('\n'), line => line.Trim() == "IK");
 	}
 
 	static GameObject Ground()
@@ -540,11 +549,19 @@ public class PlayTests : EngineTest
 		local.ComplianceObj = target;
 		local.IsLocal = local.PosX = true;
 		local.gameObject.SetActive(true);
+		ComplianceObject snapped = Scene.Make<ComplianceObject>("Snapped", false);
+		snapped.transform.parent = local.transform.parent;
+		snapped.ComplianceObj = target;
+		snapped.IsLocal = snapped.IsGroundActive = true;
+		Scene.Set(snapped, "m_GrandLayer", LayerMask.NameToLayer("Ground"));
+		Scene.Set(snapped, "m_RayLength", 10f);
+		snapped.gameObject.SetActive(true);
 		EngineLoop.Run(0.1f);
 
 		Near(new Vector3(10, 90, 0), pinned.transform.eulerAngles);
 		Near(new Vector3(3, 0, 4), follower.transform.position);
 		Near(new Vector3(3, 2, 0), local.transform.localPosition);
+		Assert.Equal(0f, snapped.transform.position.y, 3);
 
 		NavObject lost = Scene.Make<NavObject>("NoAgent");
 		Assert.Null(lost.gameObject.GetComponent<NavObject>());

@@ -211,9 +211,9 @@ namespace CommonClass {
 
 
             // Scales speed by how far the rate is past rotationRestriction: a rate of 1 gives 1.
-            // Example: restriction 0.5, rate 0.75 gives (1-0.25)/0.5 = 1.5. A restriction of 1
+            // Example: restriction 0.5, rate 0.75 gives 0.25/0.5 = 0.5. A restriction of 1
             // divides by zero.
-            float sign = 1.0f - (getRate - rotationRestriction);
+            float sign = getRate - rotationRestriction;
             sign = sign / (1.0f - rotationRestriction);
 
             // The current angle is read back from the transform every frame, so the limits apply
