@@ -597,9 +597,8 @@ public class LandingGUI : GUIBase
 
                 if (mExp)
                 {
-                    // The shown value uses the unrounded coefficient, so with a reward of 10 and a
-                    // coefficient of 1.5 it reads 15 while 20 was added.
-                    mExp.text = (fishbassData.FishExp[(int)fish.SizeType].Reward * Singleton<ItemManager>.Instance.CoinUpCoefficient).ToString();
+                    // The shown value uses the same rounded coefficient as the experience added.
+                    mExp.text = (fishbassData.FishExp[(int)fish.SizeType].Reward * Mathf.RoundToInt(Singleton<ItemManager>.Instance.CoinUpCoefficient)).ToString();
                 }
 				
                 //全データをセーブ

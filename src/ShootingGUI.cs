@@ -129,10 +129,11 @@ public class ShootingGUI : GUIBase
                 return;
             }
 
-            // Only one firing loop may run.
+            // Only one firing loop may run. The touch is set first, as the loop checks it before
+            // its first yield.
+            IsTouch = true;
             this.StopCoroutine("PushShot");
             this.StartCoroutine("PushShot");
-            IsTouch = true;
         }
     }
 
@@ -226,6 +227,8 @@ public class ShootingGUI : GUIBase
             {
                 if((fish.position - mUnderCamera.transform.position).magnitude < Singleton<PlayerManager>.Instance.GetSpearDistance())
                 {
+                    // The first hit of a frame drops the distance kept from the frames before.
+                    if (isHitSight == false) mSightLength = 10000f;
                     distanceCheck = true;
                     isHitSight = true;
                 }
@@ -234,8 +237,8 @@ public class ShootingGUI : GUIBase
         if (isHitSight == true)
         {
             m_FrameSprite.color = Color.red;
-            // Keeps the nearest sighted fish distance. A call that finds no hit so far this frame
-            // resets it to the 10000 sentinel.
+            // Keeps the nearest sighted fish distance of this frame. A call that finds no hit so far
+            // this frame resets it to the 10000 sentinel.
             if(distanceCheck == true)
             mSightLength = (mSightLength > (fish.position - mUnderCamera.transform.position).magnitude) ? (fish.position - mUnderCamera.transform.position).magnitude :mSightLength;
             return true;

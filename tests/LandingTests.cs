@@ -330,6 +330,15 @@ public class LandingTests : EngineTest
 		Assert.Equal((33, (int)Skipjack), (replay.PlayDataLvID, replay.PlayDataFishKind[2]));
 		Catch(BluefinTuna, Size.Monster);
 		Assert.Equal(35, replay.PlayDataLvID);
+
+		// In the total weight tournament a Small target reaches no size goal, a Monster does.
+		EngineLoop.Reset();
+		Build(Tournament);
+		game.TournamentIndex = 0;
+		Catch(BlackBass, Size.Small);
+		Assert.Equal(21, game.TournamentReplayDataPlayer.PlayDataLvID);
+		Catch(BlackBass, Size.Monster);
+		Assert.Equal(23, game.TournamentReplayDataPlayer.PlayDataLvID);
 	}
 
 	StageCameraManager Cameras()

@@ -140,6 +140,13 @@ public class PlayTests : EngineTest
 		EngineLoop.Run(1.0f);
 		Assert.False(hp.activeSelf);
 		Assert.True(player.ReplicaSpearBulletActive);
+
+		// Holding the button fires once on the press and again after two seconds.
+		game.PlayerData.addLureOwned((int)BassLure.LureType.DoubleSwisher, 2);
+		Input.SetMouseButton(0, true);
+		EngineLoop.Run(2.5f);
+		Input.SetMouseButton(0, false);
+		Assert.Equal(1, game.PlayerData.getLureOwned((int)BassLure.LureType.DoubleSwisher));
 	}
 
 	[Fact]
@@ -157,6 +164,18 @@ public class PlayTests : EngineTest
 
 		Assert.True(gui.SightFish(fish.transform));
 		Assert.Equal(Color.red, sight.color);
+		// A fish kept in the sight as it swims off is aimed at where it is now: a gun set beside
+		// the view turns to the fish's depth.
+		Transform gun = PlayerManager.Instance.Player.SpearGun;
+		gun.localPosition = new Vector3(1, 0, 0);
+		fish.transform.position = new Vector3(0, 0, 6);
+		for (int i = 0; i < 12; i++)
+		{
+			Assert.True(gui.SightFish(fish.transform));
+			EngineLoop.Step();
+		}
+		Near(new Vector3(-1, 0, 6).normalized, gun.forward);
+		gun.localPosition = Vector3.zero;
 		EngineLoop.Step();
 		fish.transform.position = new Vector3(0, 0, 20);
 		Assert.False(gui.SightFish(fish.transform));
