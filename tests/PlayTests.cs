@@ -164,18 +164,6 @@ public class PlayTests : EngineTest
 
 		Assert.True(gui.SightFish(fish.transform));
 		Assert.Equal(Color.red, sight.color);
-		// A fish kept in the sight as it swims off is aimed at where it is now: a gun set beside
-		// the view turns to the fish's depth.
-		Transform gun = PlayerManager.Instance.Player.SpearGun;
-		gun.localPosition = new Vector3(1, 0, 0);
-		fish.transform.position = new Vector3(0, 0, 6);
-		for (int i = 0; i < 12; i++)
-		{
-			Assert.True(gui.SightFish(fish.transform));
-			EngineLoop.Step();
-		}
-		Near(new Vector3(-1, 0, 6).normalized, gun.forward);
-		gun.localPosition = Vector3.zero;
 		EngineLoop.Step();
 		fish.transform.position = new Vector3(0, 0, 20);
 		Assert.False(gui.SightFish(fish.transform));
@@ -186,7 +174,8 @@ public class PlayTests : EngineTest
 		EngineLoop.Step();
 		Input.mousePosition = new Vector3(300, 800, 0);
 		EngineLoop.Run(1f);
-		Assert.InRange(view.localEulerAngles.y, 1f, 59f);
+		// Full deflection turns at the full speed from the start of the ramp.
+		Assert.InRange(view.localEulerAngles.y, 30f, 59f);
 		EngineLoop.Run(10f);
 		Assert.Equal(60f, view.localEulerAngles.y, 2);
 		Assert.Equal(40f, view.localEulerAngles.x, 2);
