@@ -529,10 +529,10 @@ public class FishSettingParameter : ScriptableObject {
 	/// <returns>The tension speed.</returns>
 	/// <param name="Time">経過時間。</param>
 	public float ChangeTensionSpeedFirst(float Time){
-		// While elapsed time is under m_ChangeTensionFirstTime this returns m_ChangeTensionSpeed,
-		// not m_ChangeTensionFirstSpeed; after that it returns 1.
+		// While elapsed time is under m_ChangeTensionFirstTime this returns
+		// m_ChangeTensionFirstSpeed; after that it returns 1.
 		if(Time < m_FishCommons.m_ChangeTensionFirstTime){
-			return m_FishCommons.m_ChangeTensionSpeed;
+			return m_FishCommons.m_ChangeTensionFirstSpeed;
 		}
 		return 1f;
 	}
@@ -548,11 +548,6 @@ public class FishSettingParameter : ScriptableObject {
 	/// </summary>
 	/// <returns>The deep escape range.</returns>
 	public float GetDeepEscapeRange(){
-		// Reseeds Unity's global Random from the wall clock (milliseconds since midnight, with the
-		// millisecond term added twice) before drawing. This resets the shared generator state for
-		// every other caller of UnityEngine.Random, and two calls within the same millisecond get
-		// the same seed and therefore the same value.
-		Random.InitState(System.DateTime.Now.Hour*60*60*1000+System.DateTime.Now.Minute*60*1000+System.DateTime.Now.Second*1000+System.DateTime.Now.Millisecond + System.DateTime.Now.Millisecond);
 		// The float overload of Random.Range includes both ends, so the result lies in [Min, Max].
 		return Random.Range(m_FishCommons.m_EscapeDeepRange_Min,m_FishCommons.m_EscapeDeepRange_Max);
 	}
@@ -562,9 +557,6 @@ public class FishSettingParameter : ScriptableObject {
 	/// </summary>
 	/// <returns>The deep escape time.</returns>
 	public float GetDeepEscapeTime(){
-		// Same clock-based reseed as GetDeepEscapeRange, so calls in the same millisecond return
-		// identical times.
-		Random.InitState(System.DateTime.Now.Hour*60*60*1000+System.DateTime.Now.Minute*60*1000+System.DateTime.Now.Second*1000+System.DateTime.Now.Millisecond + System.DateTime.Now.Millisecond);
 		// Base wait plus a random extra in [0, m_EscapeDeepRange_RandomTime]. For example, a base
 		// of 2 and a random time of 1.5 gives 2–3.5.
 		return m_FishCommons.m_EscapeDeepRange_WaitTime+Random.Range(0,m_FishCommons.m_EscapeDeepRange_RandomTime);

@@ -103,7 +103,7 @@ public class LureInfoTbl : MonoBehaviour
 
 		for(int j = 0; j < lv; j++)
 		{
-			if(arrayLengthCommand >= lv)
+			if(arrayLengthCommand > j)
             {
                 int ReleaseActionTypeLength = m_LureInfo[index].ActionCommand[j].m_ReleaseActionType.Length;
 				for(int i = 0; i < ReleaseActionTypeLength; i++)

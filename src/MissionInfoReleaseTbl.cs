@@ -83,9 +83,16 @@ public class MissionInfoReleaseTbl : MonoBehaviour {
 
 		if( m_MissionInfo != null ) {
 			for(int i=0 ; i<m_MissionInfo.Length ; i++) {
-				// Keeps every entry at five slots. Growing pads new slots with 0, not -1, so they
-				// count as filled in getMissionDataNum.
+				// Entries appended by the resize above start empty, with all slots -1.
+				if( m_MissionInfo[i] == null ) {
+					m_MissionInfo[i] = new MissionInfoRelease();
+				}
+				// Keeps every entry at five slots. Growing pads the new slots with -1 (empty).
+				int oldLength = m_MissionInfo[i].MissionData.Length;
 				System.Array.Resize( ref m_MissionInfo[i].MissionData, missionDataNum );
+				for(int j=oldLength ; j<missionDataNum ; j++) {
+					m_MissionInfo[i].MissionData[j] = -1;
+				}
 			}
 		}
 	}

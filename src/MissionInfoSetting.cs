@@ -120,14 +120,14 @@ public class MissionInfoSetting : MonoBehaviour {
             }
         } else {
 
-            // An inactive tile is enabled instead, and OnEnable then does the refresh. Outside
-            // test mode that path runs only MissionIconSetting, so the theme icons are not
-            // rebuilt.
+            // An inactive tile is enabled first. Outside test mode its OnEnable runs only
+            // MissionIconSetting, so the theme icons are rebuilt here as well.
             if (gameObject.activeInHierarchy == true) {
                 MissionSetting();
             } else {
 
                 gameObject.SetActive(true);
+                MissionSetting();
             }
         }
     }
@@ -366,13 +366,8 @@ public class MissionInfoSetting : MonoBehaviour {
                 }
                 // The length is padded to two digits, e.g. 8 gives "08cm_jp".
                 m_MissionTheme[4].ThemeIcon[2].SetSprite(Singleton<DefineTable>.Instance.MenuParameter.MissionIcon_SizeIcon + missionInfo.necessaryFishLength.ToString("D2") + "cm_jp");
-                // The count sprite is replaced only for counts above 1, so for a count of 0 or 1
-                // slot 1 keeps whatever sprite it already has. The 0-to-1 guard inside this branch
-                // therefore never changes the value.
-                if (missionInfo.necessaryFishNum > 1) {
-                    int necessaryFishNum = missionInfo.necessaryFishNum == 0 ? 1 : missionInfo.necessaryFishNum;
-                    m_MissionTheme[4].ThemeIcon[1].SetSprite(Singleton<DefineTable>.Instance.MenuParameter.MissionIcon_CrossNum + necessaryFishNum.ToString());
-                }
+                // A required count of 0 is shown as ×1, as for the fish-count missions.
+                m_MissionTheme[4].ThemeIcon[1].SetSprite(Singleton<DefineTable>.Instance.MenuParameter.MissionIcon_CrossNum + (missionInfo.necessaryFishNum == 0 ? 1 : missionInfo.necessaryFishNum).ToString());
                 break;
 
             case GameManager.ConditionType.BossMission:

@@ -226,14 +226,13 @@ public class PlayerSettingParameter : ScriptableObject
         // The result is the base value plus Lv increments. Lv of 0 or below skips the loop and
         // returns the base unchanged.
         int ans = m_StatusParameter.DefaultAttackParameter;
-        // Each pass adds the same increment. The choice tests Lv, not i, so the increment depends
-        // only on the requested level.
+        // Each pass adds one level's increment, chosen by the step i.
         for (int i = 0; i < Lv; i++)
         {
-            // The smaller-level increment applies while Lv is at most DecisionLv - 1. For example,
-            // with base 10, LvAdd 3 and DecisionLv 10, Lv 5 gives 10 + 5 * 3 = 25. At Lv 10 the
-            // other increment is used for every step.
-            ans += Lv <= m_StatusParameter.AddAttackParameter_DecisionLv - 1 ? m_StatusParameter.LvAddAttackParameter : m_StatusParameter.AddAttackParameter;
+            // The smaller-level increment applies while i is at most DecisionLv - 1. For example,
+            // with base 10, LvAdd 3, Add 2 and DecisionLv 10, Lv 5 gives 10 + 5 * 3 = 25 and Lv 12
+            // gives 10 + 10 * 3 + 2 * 2 = 44.
+            ans += i <= m_StatusParameter.AddAttackParameter_DecisionLv - 1 ? m_StatusParameter.LvAddAttackParameter : m_StatusParameter.AddAttackParameter;
             // Stops as soon as the cap is reached and returns MaxAttackParameter, so the result
             // never exceeds the cap. With base 10, step 3 and cap 20, Lv 5 returns 20 after the
             // fourth step.

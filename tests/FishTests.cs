@@ -373,6 +373,8 @@ public class FishTests : EngineTest
 		Assert.Equal(new[] { 5f, 25f, 40f, 30f }, fish.GetAssistSize(GameManager.ConditionType.Solo_FishNum, 0));
 		Assert.Equal(1.5f, fish.ChangeTensionSpeed(200f));
 		Assert.Equal(1f, fish.ChangeTensionSpeed(500f));
+		Assert.Equal(2f, fish.ChangeTensionSpeedFirst(1f));
+		Assert.Equal(1f, fish.ChangeTensionSpeedFirst(3f));
 		Assert.True(fish.GetAttackFish(FishManager.FishType.WhiteShark));
 		Assert.False(fish.GetAttackFish(FishManager.FishType.Moray));
 		Assert.Equal(new[] { 60, 30, 10 }, fish.GetSharkCreate_Rate(9));

@@ -559,6 +559,13 @@ public class MenuTests : EngineTest
 		Assert.Equal("mission_icon_fish00", Sprite(Part(tiles[2], "Theme6_0")));
 		Assert.False(On(Part(tiles[2], "Theme0_0")));
 		Assert.False(On(Part(tiles[2], "Lock")));
+
+		// A size mission of one fish shows its x1; a hidden tile shows its new mission once opened.
+		tiles[0].ChangeMission(3);
+		Assert.Equal("mission_icon_x1", Sprite(Part(tiles[0], "Theme4_1")));
+		tiles[1].gameObject.SetActive(false);
+		tiles[1].ChangeMission(6);
+		Assert.Equal("missions_boss", Sprite(Part(tiles[1], "Level")));
 	}
 
 	[Fact]

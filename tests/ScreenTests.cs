@@ -301,6 +301,7 @@ public class ScreenTests : EngineTest
 		Assert.Equal(19f, tbl.getLurePowerLvReinforcement(0, 3));
 		Assert.True(tbl.isLureActionCommand(0, 2, BassLure.ActionType.Twitch));
 		Assert.False(tbl.isLureActionCommand(0, 1, BassLure.ActionType.Twitch));
+		Assert.True(tbl.isLureActionCommand(0, 4, BassLure.ActionType.Twitch));
 		Assert.Equal(2, tbl.getLureActionLv(0, BassLure.ActionType.Jerk));
 		Assert.Equal(Vector3.one, tbl.getLureRangeBox(0, 0, 2));
 		Assert.Equal(Vector3.zero, tbl.getLureRangeBox(10, 0, 2));

@@ -57,6 +57,8 @@ public class TableTests : EngineTest
 		Assert.Equal(15f, define.CameraParame.InitCameraAngle);
 		Assert.Equal(2f, define.LureParame.EnhancementLimitPower_Max(2f));
 		Assert.Equal(0.5f, define.PlayerParame.GetEXPCorrection(10));
+		// Attack: base 10, +2 for each of the first ten levels, +3 after.
+		Assert.Equal(10 + 10 * 2 + 2 * 3, define.PlayerParame.GetAttackParameter(12));
 		Assert.Equal(new Color(0.1f, 0.35f, 0.3f, 1f), define.MapColorParame.CameraFogColor(0, 0, 0, (int)StageCameraManager.CameraType.UnderwaterFightCamera));
 		Assert.Equal("icon_status_vs_jp", define.MenuParameter.GetStatusIconName(2));
 		Assert.Equal("", define.MenuParameter.GetStatusIconName(4));
@@ -107,6 +109,10 @@ public class TableTests : EngineTest
 		MissionInfoReleaseTbl.MissionInfoRelease release = new MissionInfoReleaseTbl.MissionInfoRelease();
 		release.MissionData[2] = 4;
 		Assert.Equal(1, Table<MissionInfoReleaseTbl>("m_MissionInfo", new[] { release }).getMissionInfoRelease(0).getMissionDataNum());
+		// Fixing a row at five slots leaves the new slots empty.
+		var shortRows = Table<MissionInfoReleaseTbl>("m_MissionInfo", Enumerable.Range(0, 10).Select(i => new MissionInfoReleaseTbl.MissionInfoRelease { MissionData = new[] { 3 } }).ToArray());
+		shortRows.SendMessage("OnValidate");
+		Assert.Equal(new[] { 3, -1, -1, -1, -1 }, shortRows.getMissionInfoRelease(9).MissionData);
 
 		Table<NPCInfoTblManager>("m_npcInfoTbl", new[] { Npcs("Ken", "Mio"), Npcs("Rod") });
 		Assert.Equal("Rod", Singleton<NPCInfoTblManager>.Instance.GetNPCInfoTbl((int)Course.Course02).getFishInfo(0).Name);
