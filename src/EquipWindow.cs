@@ -937,6 +937,7 @@ public class EquipWindow : MonoBehaviour
 			}
 		}
 		Singleton<InGameGUIManager>.Instance.TargetGUIActive(true);
+		Singleton<InGameGUIManager>.Instance.m_CommonGUI.IsCameraIconDisplay=true;
 		if( !Singleton<StageCameraManager>.Instance.IsFullScreen )
 		{
 			m_HideButton[0].SetActive(true);

@@ -48,7 +48,7 @@ public class OwnCompanyAdsCirculation : MonoBehaviour {
 
 	[SerializeField]
 	[Header("広告の最大数")]
-	int totalAdsCount = 16;
+	int totalAdsCount = 4;
 
 	[SerializeField]
 	[Header("広告の最大数(ios)")]
@@ -72,7 +72,7 @@ public class OwnCompanyAdsCirculation : MonoBehaviour {
 	
 	private void CirculateAdsIndex(){
 		// Advance past the banners just shown and save, so the next call starts on new ones. With
-		// 2 banners, 16 total and index 15, the next index is 1.
+		// 2 banners, 4 total and index 3, the next index is 1.
 		nextDisplayAdsIndex = ( nextDisplayAdsIndex + ads.Length ) % totalAdsCount;
 		
 		Singleton<GameManager>.Instance.NextDisplayOwnCompanyAdIndex = nextDisplayAdsIndex;
@@ -97,7 +97,7 @@ public class OwnCompanyAdsCirculation : MonoBehaviour {
 	private void SetAdsSprites(){
 		for(int i = 0 ; i < ads.Length ; ++i ){
 			// Banner i shows slot (index + i) mod totalAdsCount, so the row wraps to slot 0. With
-			// index 15 and 16 slots, the banners show slots 15 and 0.
+			// index 3 and 4 slots, the banners show slots 3 and 0.
 			ads[i].SetSprite( MakeAdsSpriteNameRuntimePlatform( (nextDisplayAdsIndex + i) % totalAdsCount ) );
 		}
 	}
@@ -122,8 +122,8 @@ public class OwnCompanyAdsCirculation : MonoBehaviour {
 
 		// Change has already moved the saved index past the banners shown, so the tapped banner is
 		// num after the saved index less the banner count. Adding totalAdsCount first keeps the left
-		// side non-negative, because C# % keeps the sign of the dividend. With 2 banners, 16 slots,
-		// saved index 0 and button 0, this gives 14.
+		// side non-negative, because C# % keeps the sign of the dividend. With 2 banners, 4 slots,
+		// saved index 0 and button 0, this gives 2.
 		int index = ( totalAdsCount + Singleton<GameManager>.Instance.NextDisplayOwnCompanyAdIndex + num - ads.Length ) % totalAdsCount;
 
 		string urlstr = "http://www.studio.example/";

@@ -284,10 +284,10 @@ public class TournamentRankingTotalWeightGUI : MonoBehaviour
 		//自分のランクの場所を入れる変数を宣言し初期化
 		int playerRank = -1;
 		// i walks the source array and j counts rows shown. Skipped entries advance i only, and
-		// the i >= 25 guard keeps i within the 25 slots of m_CountNum.
+		// the guard keeps i within the rankers and the 25 slots of m_CountNum.
 		for (int i = 0,j = 0; j < RankingArrayEndIndex; i++)
 		{
-			if (i >= 25)
+			if (i >= 25 || i >= GameManager.Instance.TournamentRank)
 			{
 				break;
 			}
@@ -381,7 +381,7 @@ public class TournamentRankingTotalWeightGUI : MonoBehaviour
 								  TournamentRankingTotalWeightLog.transform.Find("Rank1").transform.position.x;
 				// For single-digit ranks, the ones digit is nudged 30% of the digit gap toward the
 				// hidden tens slot.
-				TournamentRankingTotalWeightLog.transform.Find("Rank1").transform.SetLocalPositionX(TournamentRankingTotalWeightLog.transform.Find("Rank1").transform.position.x + (slidetemp * 0.3f));
+				TournamentRankingTotalWeightLog.transform.Find("Rank1").transform.SetPositionX(TournamentRankingTotalWeightLog.transform.Find("Rank1").transform.position.x + (slidetemp * 0.3f));
 			}
 			TournamentRankingTotalWeightLog.transform.Find("Rank1").GetComponent<RawImage>().texture = m_RankNumImage[onesplaceNumber];
 			

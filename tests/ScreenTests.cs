@@ -128,6 +128,8 @@ public class ScreenTests : EngineTest
 		BuildEquip(GameManager.GameStatusNum.FreeFishing);
 		game.PlayerData.LureOwned[1] = 3;
 		game.PlayerData.LureLv[1] = 2;
+		GameObject cameraIcon = Obj("CameraIcon");
+		Set(InGameGUIManager.Instance.m_CommonGUI, "m_CameraIcon", cameraIcon);
 		equip.gameObject.SetActive(true);
 		EngineLoop.Step();
 
@@ -148,6 +150,7 @@ public class ScreenTests : EngineTest
 		openButton.Press();
 		Assert.True(panel.activeSelf);
 		Assert.True(cover.activeSelf);
+		Assert.False(cameraIcon.activeSelf);
 		Assert.False(StageFlow.Instance.IsTimeTimer);
 		EngineLoop.Step();
 		Assert.False(back.activeSelf);			// still falling
@@ -170,6 +173,7 @@ public class ScreenTests : EngineTest
 		EngineLoop.Run(1f);
 		Assert.False(panel.activeSelf);
 		Assert.False(cover.activeSelf);
+		Assert.True(cameraIcon.activeSelf);
 		// The double swisher's model is on the line.
 		Transform lure = model.transform.Find("gt3_lure01(Clone)");
 		Assert.Same(lure.gameObject, PlayerManager.Instance.CurrentEquipLure);
@@ -471,6 +475,8 @@ public class ScreenTests : EngineTest
 		Assert.Equal(new[] { "Kenta", "Mika", "Sora", "Guest" }, rows.Select(row => row.Find("Name").GetComponent<Text>().text));
 		Assert.Equal(new[] { "12.54", "9.80", "9.80", "4.55" }, rows.Select(row => row.Find("TotalWeight").GetComponent<Text>().text));
 		Assert.Equal(new[] { 1, 2, 2, 4 }, rows.Select(row => Array.IndexOf(digits, row.Find("Rank1").GetComponent<RawImage>().texture)));
+		// The ones digit of a one-digit rank stays on its row.
+		Assert.All(rows, row => Assert.Equal(0f, row.Find("Rank1").localPosition.x));
 		Assert.Equal("kg", rows[0].Find("TotalWeightUnit").GetComponent<Text>().text);
 		Assert.False(rows[3].Find("ProfileButton").gameObject.activeSelf);
 		// The player's 11.00 kg is second behind 12.54.
@@ -506,6 +512,8 @@ public class ScreenTests : EngineTest
 		BuildRanking();
 		game.PlayerData.BuyUpgrade = true;
 		ranking.OpenTournamentRankingTotalWeight(TournamentRankingTotalWeightGUI.OpenType.LandingState, 20);
+		// A fifth entry from another tournament is skipped, and nothing is read past the entries.
+		game.SetTournamentRanking(game.TournamentRanking.Append(new TournamentReplayData { RankingData = 455 }).ToArray(), 5);
 		EngineLoop.Step();
 
 		Assert.Equal(4, content.transform.childCount);
@@ -532,7 +540,6 @@ public class ScreenTests : EngineTest
 		OwnCompanyAdsCirculation ads = Make<OwnCompanyAdsCirculation>("OwnCompanyAds", false);
 		tk2dSprite[] banners = Many(2, i => Ui<tk2dSprite>("Banner" + i, ads.transform));
 		Set(ads, "ads", banners);
-		Set(ads, "totalAdsCount", 4);
 		Set(ads, "m_URLNameTable_Android", Many(4, i => new OwnCompanyAdsCirculation.URLNameTable
 			{ URLName = new OwnCompanyAdsCirculation.URLNameLocalize { Url_jp = "https://apps.example/jp/" + i, Url_en = "https://apps.example/en/" + i } }));
 		ads.gameObject.SetActive(true);
