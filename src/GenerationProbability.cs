@@ -105,7 +105,7 @@ public partial class GenerationProbability : MonoBehaviour
         {
             for (int i = 0; i < Singleton<GameManager>.Instance.GetFreeMapInfoPoint().FishType.Length; i++)
             {
-                for (int j = 0; j < Singleton<GameManager>.Instance.GetFreeMapInfoPoint().FishType.Length; j++)
+                for (int j = 0; j < mSpotTargetFishKind.Length; j++)
                 {
                     if (mSpotTargetFishKind[j] == Singleton<GameManager>.Instance.GetFreeMapInfoPoint().FishType[i])
                     {
@@ -300,7 +300,8 @@ public partial class GenerationProbability : MonoBehaviour
         // Draws one kind per fish. Each hit rerolls in 0 to (100 minus the weight just chosen),
         // which makes it likelier that the next fish is a different kind. When no bucket is
         // reached, the fallback picks the heaviest kind but does not advance the index, so the
-        // loop repeats for the same slot with a fresh running total.
+        // loop repeats for the same slot with the running total carried on. When every weight is
+        // 0 there is nothing to carry on, so the fallback's kind (slot 0) is taken and the draw moves on.
         while (ProbabilityIndex < SpotNumProbability)
         {
             Fishkinds[ProbabilityIndex] = -1;
@@ -308,11 +309,9 @@ public partial class GenerationProbability : MonoBehaviour
             //ターゲットの魚の種類を取得
             for (int i = 0; i < mSpotTargetProbability.Length; i++)
             {
-                if (mSpotTargetProbability[i] == 0) continue;
-
                 TmpSpotNumProbability += mSpotTargetProbability[i];
 
-                if (TmpSpotNumProbability >= basePosition)
+                if (mSpotTargetProbability[i] != 0 && TmpSpotNumProbability >= basePosition)
                 {
                     Fishkinds[ProbabilityIndex] = i;
                     ProbabilityIndex += 1;
@@ -339,6 +338,7 @@ public partial class GenerationProbability : MonoBehaviour
                     }
 
                     Fishkinds[ProbabilityIndex] = TmpFishNumber;
+                    if (TmpSpotNumProbability == 0) ProbabilityIndex += 1;
                 }
             }
         }
@@ -637,7 +637,7 @@ public class StageFishGeneration : Singleton<StageFishGeneration>
             }
 
             // Only target points within half the cast length of the player can hold the boss. If
-            // none qualify, the list is empty and indexing it throws.
+            // none qualify, no boss is placed.
             if (Utility.GetCircleToPointCollision(C1, C2, mPlayerInfoData.TackleStatus[0].CastLength / 2.0f))
             {
                 CreatePointList.Add(mFishPoint[i]);
@@ -646,7 +646,7 @@ public class StageFishGeneration : Singleton<StageFishGeneration>
 
         //このボスミッションは出現地点にボスがランダムで出現
         int RandomPoint = Utility.Random(0, CreatePointList.Count);
-        CreatePointList[RandomPoint].IsBossActive = true;
+        if (CreatePointList.Count > 0) CreatePointList[RandomPoint].IsBossActive = true;
         CreatePointList.Clear();
         CreatePointList = null;
 
@@ -679,16 +679,18 @@ public class StageFishGeneration : Singleton<StageFishGeneration>
         // A shuffled order of shark points. Walking it with mSharkCount spreads extra sharks
         // across the points before any repeats.
         mSharkRandomNum = Utility.MultipleRandom(mSharkFishPoint.Length, 0, mSharkFishPoint.Length);
+        System.Array.Sort(mSharkRandomNum, 0, Mathf.Min(Singleton<DefineTable>.Instance.FishParame.SharkCreate_InitNum, mSharkRandomNum.Length));
 
         for (int i = 0; i < mSharkFishPoint.Length; i++)
         {
             mSharkFishPoint[i].IsSharkCreate = true;
-            // Only the first entry of the shuffle is ever compared, because mSharkRandomCount
-            // never advances. So at most one initial shark is added.
+            // The first SharkCreate_InitNum entries of the shuffle are in ascending order, so
+            // walking the points in order meets each of them and each gets an initial shark.
             if (mSharkRandomNum[mSharkRandomCount] == i&&mSharkCount< Singleton<DefineTable>.Instance.FishParame.SharkCreate_InitNum)
             {
                 mSharkFishPoint[i].AddFish(1, true, true);
                 mSharkCount++;
+                mSharkRandomCount++;
             }
 
         }
@@ -780,7 +782,7 @@ public class StageFishGeneration : Singleton<StageFishGeneration>
         {
             // Attack-fish points are skipped, so refills add regular fish only, one per point,
             // until DeleteFishNum is matched.
-            if(!Singleton<DefineTable>.Instance.FishParame.GetAttackFish(mFishPoint[mMoreCreateRandom[i]].getAddFishType()[0])){
+            if(mFishPoint[mMoreCreateRandom[i]].getAddFishType().Length > 0 && !Singleton<DefineTable>.Instance.FishParame.GetAttackFish(mFishPoint[mMoreCreateRandom[i]].getAddFishType()[0])){
                 mFishPoint[mMoreCreateRandom[i]].AddFish(1, true, true);
                 mMoreCreateCount++;
             }
@@ -800,7 +802,7 @@ public class StageFishGeneration : Singleton<StageFishGeneration>
         List<SchoolController> CreatePointList = new List<SchoolController>();
         for (int i = 0; i < mFishPoint.Length; i++)
         {
-            if (Singleton<DefineTable>.Instance.FishParame.GetAttackFish(mFishPoint[i].getAddFishType()[0]))
+            if (mFishPoint[i].getAddFishType().Length > 0 && Singleton<DefineTable>.Instance.FishParame.GetAttackFish(mFishPoint[i].getAddFishType()[0]))
             {
                 CreatePointList.Add(mFishPoint[i]);
             }

@@ -9,6 +9,10 @@ public class TreasureManager : Singleton<TreasureManager> {
 
 	void Start () {
 		var missionInfo = Singleton<GameManager>.Instance.GetMissionInformation;
+		// Where the boxes hide themselves (free fishing, a mission of another condition), none is placed.
+		if (Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.FreeFishing || (Singleton<GameManager>.Instance.GameStatus == GameManager.GameStatusNum.Mission && missionInfo.conditionType != GameManager.ConditionType.TreasureBox)) {
+			return;
+		}
 
 		//宝箱を取得する
 		TreasureBox[] treasureBox = GetComponentsInChildren<TreasureBox>();

@@ -124,6 +124,12 @@ public class FishTests : EngineTest
 		Assert.Equal(1, game.CountFishingPointNum);
 		Assert.Equal(3, game.DeepFishNum);
 		Assert.Equal(4, FishManager.Instance.FishAllCreate);
+
+		// With every target weight 0 the draw still ends, on the first kind.
+		spot = Spot();
+		spot.mSpotTargetProbability = new[] { 0, 0 };
+		spot.gameObject.SetActive(true);
+		Assert.Equal(3, FishOf(spot, FishManager.FishType.BlackBass).Length);
 	}
 
 	[Fact]
@@ -259,6 +265,15 @@ public class FishTests : EngineTest
 		StageFlow.Instance.IsTimeTimer = false;
 		EngineLoop.Run(61f);
 		Assert.Equal(sharks, generation.ExtraShark.Count);
+
+		// Settings asking for two first sharks place one at each shark point.
+		EngineLoop.Reset();
+		generation = FreeFishingStage(out spot);
+		Scene.Set(typeof(FishSettingParameter).GetField("m_FishMissionGeneratedCommon", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(DefineTable.Instance.FishParame), "m_InitSharkDecisionNum", 2);
+		School(generation.gameObject, FishManager.FishType.HammerheadShark, new Vector3(30f, 0f, 0f));
+		School(generation.gameObject, FishManager.FishType.WhiteShark, new Vector3(-30f, 0f, 0f));
+		generation.gameObject.SetActive(true);
+		Assert.Equal(2, generation.ExtraShark.Count);
 	}
 
 	[Fact]
@@ -278,6 +293,17 @@ public class FishTests : EngineTest
 			Assert.Equal(4, Swimming(spot.gameObject));
 			Assert.Equal(points == 1 ? 3 : 0, generation.ExtraShark.Count);
 		}
+	}
+
+	[Fact]
+	public void B2_TheRefillPassesOverAPointWithoutKinds()
+	{
+		StageFishGeneration generation = FreeFishingStage(out GenerationProbability spot);
+		new GameObject("Rocks").AddComponent<SchoolController>().transform.parent = generation.transform;
+		generation.gameObject.SetActive(true);
+		foreach (Fish fish in spot.GetComponentsInChildren<Fish>()) { Catch(fish); }
+		EngineLoop.Run(31f);
+		Assert.Equal(3, Swimming(spot.gameObject));
 	}
 
 	[Fact]
@@ -303,6 +329,15 @@ public class FishTests : EngineTest
 		Assert.True(boss.CentimeterSize > 72f);
 		Assert.Empty(far.GetComponentsInChildren<Fish>());
 		Assert.Empty(other.GetComponentsInChildren<Fish>());
+		// A stage whose target points are all out of reach places no boss.
+		GameObject remote = new GameObject("RemoteStage");
+		remote.SetActive(false);
+		remote.AddComponent<StageFishGeneration>();
+		far = School(remote, FishManager.FishType.BlackBass, new Vector3(0f, 0f, 25f));
+		remote.SetActive(true);
+		EngineLoop.Step();
+		Assert.Empty(EngineLoop.Exceptions);
+		Assert.Empty(far.GetComponentsInChildren<Fish>());
 
 		EngineLoop.Reset();
 		game = Scene.Boot();
@@ -314,6 +349,7 @@ public class FishTests : EngineTest
 		SchoolController sharks = School(stage, FishManager.FishType.WhiteShark, Vector3.zero);
 		sharks.mSpotFishNumProbability = new[] { 100, 100, 0 };
 		SchoolController bass = School(stage, FishManager.FishType.BlackBass, Vector3.zero);
+		new GameObject("Rocks").AddComponent<SchoolController>().transform.parent = stage.transform;
 		stage.SetActive(true);
 		EngineLoop.Run(120f);
 

@@ -423,10 +423,10 @@ public class LandingTests : EngineTest
 	/// <summary>
 	/// The mission's treasure manager with five boxes, each a trigger with a model that fades.
 	/// </summary>
-	static TreasureManager Boxes()
+	static TreasureManager Boxes(int count = 5)
 	{
 		TreasureManager manager = Make<TreasureManager>("TreasureManager", false);
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < count; i++)
 		{
 			GameObject box = Obj("Box" + i, manager.transform);
 			box.transform.position = new Vector3(i * 10f, 0f, 0f);
@@ -499,6 +499,13 @@ public class LandingTests : EngineTest
 		Build(FreeFishing);
 		Boxes();
 		EngineLoop.Step();
+		Assert.Empty(Object.FindObjectsOfType<TreasureBox>());
+
+		// Mission 0 asks for 3 fish, more than the stage's 2 boxes, and shows none of them.
+		EngineLoop.Reset();
+		Build(Mission);
+		Boxes(2);
+		Assert.Empty(EngineLoop.Exceptions);
 		Assert.Empty(Object.FindObjectsOfType<TreasureBox>());
 	}
 
