@@ -18,6 +18,17 @@ public abstract class EngineTest : IDisposable
 		UnityEngine.Random.InitState(1);
 	}
 
+	/// <summary>What the scripts print to the console while <paramref name="run"/> runs.</summary>
+	protected static string Printed(Action run)
+	{
+		TextWriter stdout = Console.Out;
+		StringWriter console = new StringWriter();
+		Console.SetOut(console);
+		try { run(); }
+		finally { Console.SetOut(stdout); }
+		return console.ToString();
+	}
+
 	public void Dispose()
 	{
 		Assert.Empty(EngineLoop.Exceptions);

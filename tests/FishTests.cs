@@ -154,13 +154,9 @@ public class FishTests : EngineTest
 		spot.mSpotTargetFishKind = new[] { FishManager.FishType.Pike, FishManager.FishType.BlackBass };
 		spot.mSpotNonTargetFishNumProbabilityShallow = new[] { 0 };
 		spot.mSpotNonTargetFishNumProbability = new[] { 0 };
-		System.IO.TextWriter stdout = System.Console.Out;
-		System.IO.StringWriter console = new System.IO.StringWriter();
-		System.Console.SetOut(console);
-		try { spot.gameObject.SetActive(true); }
-		finally { System.Console.SetOut(stdout); }
+		string printed = Printed(() => spot.gameObject.SetActive(true));
 
-		Assert.Contains(Bass3Define.InitPosChildName + "Pike", console.ToString());
+		Assert.Contains(Bass3Define.InitPosChildName + "Pike", printed);
 		Assert.Empty(spot.GetComponentsInChildren<Fish>());
 	}
 

@@ -484,12 +484,7 @@ public class PlayTests : EngineTest
 
 		// The hand is set in the Animator's IK pass alone, once a frame.
 		ik.ikActive = true;
-		System.IO.TextWriter stdout = System.Console.Out;
-		System.IO.StringWriter console = new System.IO.StringWriter();
-		System.Console.SetOut(console);
-		try { EngineLoop.Step(); }
-		finally { System.Console.SetOut(stdout); }
-		Assert.Single(console.ToString().Split('\n'), line => line.Trim() == "IK");
+		Assert.Single(Printed(() => EngineLoop.Step()).Split('\n'), line => line.Trim() == "IK");
 	}
 
 	static GameObject Ground()

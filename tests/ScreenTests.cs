@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -544,10 +543,7 @@ public class ScreenTests : EngineTest
 		Set(ads, "m_URLNameTable_Android", Many(4, i => new OwnCompanyAdsCirculation.URLNameTable
 			{ URLName = new OwnCompanyAdsCirculation.URLNameLocalize { Url_jp = "https://apps.example/jp/" + i, Url_en = "https://apps.example/en/" + i } }));
 		ads.gameObject.SetActive(true);
-		StringWriter console = new StringWriter();
-		TextWriter stdout = Console.Out;
-		Console.SetOut(console);
-		try
+		string printed = Printed(() =>
 		{
 			ads.Change();
 			Assert.Equal(new[] { "ad18_en", "ad00_en" }, banners.Select(b => b.SpriteName));
@@ -557,13 +553,9 @@ public class ScreenTests : EngineTest
 			Assert.Equal(new[] { "ad17_en", "moregames_en" }, banners.Select(b => b.SpriteName));
 			Assert.Equal(0, game.NextDisplayOwnCompanyAdIndex);
 			ads.PressAdButton0();
-		}
-		finally
-		{
-			Console.SetOut(stdout);
-		}
-		Assert.Contains("OpenURL: https://apps.example/en/1", console.ToString());
-		Assert.Contains("OpenURL: https://apps.example/en/2", console.ToString());
+		});
+		Assert.Contains("OpenURL: https://apps.example/en/1", printed);
+		Assert.Contains("OpenURL: https://apps.example/en/2", printed);
 		Assert.Equal(new[] { "BassFishing3D", "BassFishing3DII" }, GoogleAnalyticsV3.instance.Events.Select(e => e.action));
 
 		game.PlayerData.BuyUpgrade = true;
