@@ -705,7 +705,7 @@ public class LandingGUI : GUIBase
                 }
 
                 //セーブデータにミッション魚ゲットフラグ追加
-                int var_n = 0;
+                int targetIndex = 0;
                 if (missionInfo.targetFishName.Length > 1)
                 {
                     for (int j = 0; j < missionInfo.targetFishName.Length; ++j)
@@ -713,21 +713,21 @@ public class LandingGUI : GUIBase
                         if (tmp_list.fishType == missionInfo.targetFishName[j])
                         {
                             Singleton<PlayerManager>.Instance.Player.FishGetNum = j;
-                            var_n = j;
+                            targetIndex = j;
                             Singleton<PlayerManager>.Instance.Player.GetFishFlag[j] = true;
                             break;
                         }
                         else
                         {
                             Singleton<PlayerManager>.Instance.Player.FishGetNum = 0;
-                            var_n = 0;
+                            targetIndex = 0;
                         }
                     }
                 }
                 
-                if (missionInfo.targetFishName[var_n] != FishManager.FishType.Any)
+                if (missionInfo.targetFishName[targetIndex] != FishManager.FishType.Any)
                 {
-                    if (fish.getFishType() == missionInfo.targetFishName[var_n])
+                    if (fish.getFishType() == missionInfo.targetFishName[targetIndex])
                     {
                         // The species is recorded once, and only for a fish that met the size
                         // rule.
@@ -1269,12 +1269,12 @@ public class LandingGUI : GUIBase
             MissionInfoTbl.MissionInfo missionInfo = Singleton<GameManager>.Instance.GetMissionInformation;
             if (missionInfo.missionType == GameManager.MissionType.Solo_Mission)
             {
-                float Inches = 0;//151
+                float necessaryFishWeight = 0;//151
 
 				//151_現在の魚の重量が規定重量以上の場合は魚種判定より変数に魚重量格納
 				if ( weight >= Singleton<GameManager>.Instance.LocalizeInfo.GetLbsToGlamb( missionInfo.necessaryFishWeight ) )
 				{
-					Inches = Singleton<GameManager>.Instance.LocalizeInfo.GetLbsToGlamb( missionInfo.necessaryFishWeight );
+					necessaryFishWeight = Singleton<GameManager>.Instance.LocalizeInfo.GetLbsToGlamb( missionInfo.necessaryFishWeight );
 				}
 				//151_判定対象魚の重量が規定重量に到達していなかった場合は抜ける
 				else
@@ -1318,7 +1318,7 @@ public class LandingGUI : GUIBase
 
 						//規定重さ以上の釣果数
 						case GameManager.ConditionType.Solo_FishWeigthtThatsAll:
-                            if (Singleton<PlayerManager>.Instance.getFishNum(Inches) >= missionInfo.necessaryFishNum)
+                            if (Singleton<PlayerManager>.Instance.getFishNum(necessaryFishWeight) >= missionInfo.necessaryFishNum)
                             {
                                 return true;
                             }
@@ -1399,7 +1399,7 @@ public class LandingGUI : GUIBase
 
 							//規定重さ以上の釣果数
 							case GameManager.ConditionType.Solo_FishWeigthtThatsAll:
-                                fishNum += Singleton<PlayerManager>.Instance.getFishNum(fish.getFishType(), Inches);
+                                fishNum += Singleton<PlayerManager>.Instance.getFishNum(fish.getFishType(), necessaryFishWeight);
                                 if (fishNum >= missionInfo.necessaryFishNum)
                                 {
                                     return true;

@@ -230,7 +230,7 @@ public class LureSettingParameter : ScriptableObject
         {
             if (((int)m_LureSetParameter.m_LureSet[n] & (1 << lureNum)) != 0)
             {
-                return (int)n;
+                return n;
             }
         }
         return -1;
