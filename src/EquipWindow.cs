@@ -631,7 +631,7 @@ public class EquipWindow : MonoBehaviour
 		m_Line.transform.parent = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot.transform;
 
 		// 装備したルアーがWスイッチャーの場合、変数を設定
-		if(lure == 1 )
+		if(lure == (int)BassLure.LureType.DoubleSwisher )
 		{
 			m_LureAction.DoubleSwisher0 = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot.transform.Find("body/swisher_0").gameObject;
 			m_LureAction.DoubleSwisher1 = Singleton<PlayerManager>.Instance.CurrentEquipLureRoot.transform.Find("body/swisher_1").gameObject;

@@ -62,8 +62,8 @@ public class ShootingGUI : GUIBase
         if (Singleton<PlayerManager>.Instance.Player != null)
         {
             this.mPlayerLocalAngle = Singleton<PlayerManager>.Instance.Player.FpsCameraTransform.localEulerAngles;
-            mRotationUpdate[0].Init(Singleton<PlayerManager>.Instance.Player.FpsCameraTransform,Singleton<DefineTable>.Instance.PlayerParame.MaxAngle.x, CommonClass.RotationRestrictionUpdate.RotationStatus.Rotation_Y);
-            mRotationUpdate[1].Init(Singleton<PlayerManager>.Instance.Player.FpsCameraTransform, Singleton<DefineTable>.Instance.PlayerParame.MaxAngle.y, CommonClass.RotationRestrictionUpdate.RotationStatus.Rotation_X);
+            mRotationUpdate[(int)MoveStatus.Side].Init(Singleton<PlayerManager>.Instance.Player.FpsCameraTransform,Singleton<DefineTable>.Instance.PlayerParame.MaxAngle.x, CommonClass.RotationRestrictionUpdate.RotationStatus.Rotation_Y);
+            mRotationUpdate[(int)MoveStatus.Up].Init(Singleton<PlayerManager>.Instance.Player.FpsCameraTransform, Singleton<DefineTable>.Instance.PlayerParame.MaxAngle.y, CommonClass.RotationRestrictionUpdate.RotationStatus.Rotation_X);
             m_FishHp.SetActive(false);
         }
         ChangeSpearSprite();
