@@ -137,7 +137,7 @@ public class AquariumFishGenerator : SchoolController
                 List<FishManager.FishType> targetFish = new List<FishManager.FishType>();
                 // Each set bit n of the mask adds fish type n, so the mask's bit order must match
                 // the enum values.
-                for (int fishType = 0; fishType < 35; ++fishType)
+                for (int fishType = 0; fishType < SaveData.PlayerData.FishKindNum; ++fishType)
                 {
                     // マスクのフラグが存在したらリストに入れる
                     if (((int)m_TargetFishTypeMask & 1L << fishType) != 0)
@@ -176,10 +176,10 @@ public class AquariumFishGenerator : SchoolController
         }
 
         //360度
-        float dancecamera = Utility.Random(-180, 180);
+        float angle = Utility.Random(-180, 180);
 
-        float dance = dancecamera * Mathf.Deg2Rad;
-        Vector3 random = new Vector3(Mathf.Cos(dance), Mathf.Sin(dance), 0);
+        float radian = angle * Mathf.Deg2Rad;
+        Vector3 random = new Vector3(Mathf.Cos(radian), Mathf.Sin(radian), 0);
 
         //X軸，Z軸の符号をランダムに決める
         int sign = Utility.Random(0, 2);
@@ -252,9 +252,9 @@ public class AquariumFishGenerator : SchoolController
     //保存された魚をその大きさで生成する
     private void CreateFish(int num, SaveData.PlayerData.FishSizeRanking info)
     {
-        float dancecamera = Utility.Random(-180, 180);
-        float dance = dancecamera * Mathf.Deg2Rad;
-        Vector3 random = new Vector3(Mathf.Cos(dance), Mathf.Sin(dance), 0);
+        float angle = Utility.Random(-180, 180);
+        float radian = angle * Mathf.Deg2Rad;
+        Vector3 random = new Vector3(Mathf.Cos(radian), Mathf.Sin(radian), 0);
         int sign = Utility.Random(0, 2);
         int sign2 = Utility.Random(0, 2);
         float setZAxis = sign == 0 ? -1 : 1;
@@ -320,9 +320,9 @@ public class AquariumFishGenerator : SchoolController
         {
 
             int FishType = Mathf.Clamp(Utility.Random(0, m_FishPrefab.FishPrefab.Length + 1), 0, m_FishPrefab.FishPrefab.Length - 1);
-            float dancecamera = Utility.Random(-180, 180);
-            float dance = dancecamera * Mathf.Deg2Rad;
-            Vector3 random = new Vector3(Mathf.Cos(dance), Mathf.Sin(dance), 0);
+            float angle = Utility.Random(-180, 180);
+            float radian = angle * Mathf.Deg2Rad;
+            Vector3 random = new Vector3(Mathf.Cos(radian), Mathf.Sin(radian), 0);
             int sign = Utility.Random(0, 2);
             int sign2 = Utility.Random(0, 2);
             float setZAxis = sign == 0 ? -1 : 1;
@@ -352,13 +352,13 @@ public class AquariumFishGenerator : SchoolController
             // The entries at index i are replaced, so these lists keep one entry per fish.
             mPosBuffer[i] = Vector3.zero;
             CreatePos.y = fishY + CreatePos.y;
-            ((SchoolChild)_roamers[i]).basePos = Vector3.zero;
+            _roamers[i].basePos = Vector3.zero;
             //魚の位置をランダムで決めた座標にもってく
-            ((SchoolChild)_roamers[i]).transform.position = CreatePos;
+            _roamers[i].transform.position = CreatePos;
             mBaseWaypoints[i] = CreatePos;
 
             
-            ((SchoolChild)_roamers[i]).SetRandomWaypointMulti();
+            _roamers[i].SetRandomWaypointMulti();
         }
         //魚の泳ぐ範囲を指定
         mBaseArea = mAquariumRadius;

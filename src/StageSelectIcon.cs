@@ -38,16 +38,16 @@ public class StageSelectIcon : MonoBehaviour
 	private void PressedStageSelectIcon()
 	{
         //開放判定をここでする
-        int tt = (mStageSelectIndex == 0) ? 1 : ((mStageSelectIndex == 1) ? 0 : mStageSelectIndex);
+        int needLvIndex = (mStageSelectIndex == 0) ? 1 : ((mStageSelectIndex == 1) ? 0 : mStageSelectIndex);
         
         Singleton<SoundManager>.Instance.PlaySE("seButton");
 
         //解禁できていなかったら
-        if (Bass3Define.OpenNeedLv[tt] > Singleton<GameManager>.Instance.PlayerData.LV
+        if (Bass3Define.OpenNeedLv[needLvIndex] > Singleton<GameManager>.Instance.PlayerData.LV
             && !Singleton<GameManager>.Instance.PlayerData.BuyUpgrade
             && !Singleton<GameManager>.Instance.CourseReleaseFlag[mStageSelectIndex])
         {
-            m_CourseReleaseGUI.Open((int)tt);
+            m_CourseReleaseGUI.Open(needLvIndex);
             
         }
         else
