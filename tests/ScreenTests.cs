@@ -463,7 +463,7 @@ public class ScreenTests : EngineTest
 	public void F3_TournamentRankingShowsTheRankersAndThePlayersOwnRank()
 	{
 		BuildRanking();
-		// A tournament landing in week 2 (event day 20) keeps the score and the participation (C3).
+		// A tournament landing in week 2 (event day 20) keeps the score and the participation.
 		game.TournamentReplayDataPlayer.RankingData = 2 * Bass3Define.FishNumIndexSort + 1100;
 		game.PlayerData.TournamentParticipation[2] = 2;
 		ranking.OpenTournamentRankingTotalWeight(TournamentRankingTotalWeightGUI.OpenType.PauseState);
