@@ -16,14 +16,14 @@ public class TreasureGUI : MonoBehaviour
 	void Start()
 	{
 		//解像度の合わせて拡張
-		var mainDuration = m_GUIEffects.main;
-		var startSize = mainDuration.startSize;
+		var mainModule = m_GUIEffects.main;
+		var startSize = mainModule.startSize;
 		// The particle size is scaled to screen width so the effect covers the same area at any
 		// resolution.
 		startSize.constantMax *= Utility.GetResolutionScale().x;
 		startSize.constant = startSize.constantMax;
-		mainDuration.startSize = startSize;
-		mainDuration.simulationSpeed = 10;
+		mainModule.startSize = startSize;
+		mainModule.simulationSpeed = 10;
 	}
 	/// <summary>
 	/// GUIを表示時
