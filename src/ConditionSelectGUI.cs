@@ -359,7 +359,7 @@ public class ConditionSelectGUI : MonoBehaviour
             int FishNum = (int)Singleton<GameManager>.Instance.PlayerData.StageFishRanks[Course].FishSizeRankingList[i].Fish;
 
             // データがない時はその項目は非表示に
-            bool HasRecord = (FishNum < 35);
+            bool HasRecord = (FishNum < SaveData.PlayerData.FishKindNum);
 
             // A fish number of 35 or above counts as no record: the details are hidden and the
             // no-data text is shown instead.

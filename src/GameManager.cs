@@ -179,8 +179,8 @@ public class GameManager : Singleton<GameManager>
 	private TournamentReplayData[] mTournamentRanking = new TournamentReplayData[0];
 	private int mTournamentRank;
 	private int mTournamentPlayerRank;
-	private int[] mStageFishNum = new int[8];
-	private int[] mFishCreateAverage = new int[8];
+	private int[] mStageFishNum = new int[SaveData.PlayerData.StageFishSlotNum];
+	private int[] mFishCreateAverage = new int[SaveData.PlayerData.StageFishSlotNum];
 	private int mFishPointCount;
 	private int mDeepFishGroupNum;
 	private int mDeepFishNum;

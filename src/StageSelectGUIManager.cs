@@ -265,7 +265,7 @@ public class StageSelectGUIManager : MonoBehaviour {
         m_FieldName[0].LoadText(course);
 
         //ミッション数
-        m_StageThemaInfo[mStatusNum].TotalNum.text = 10.ToString();
+        m_StageThemaInfo[mStatusNum].TotalNum.text = Bass3Define.MissionMaxNum.ToString();
 
         //Point
         m_StageThemaInfo[mStatusNum].NowNum.text = Singleton<GameManager>.Instance.getMissionClearNum(Singleton<GameManager>.Instance.getCourseType()).ToString();
