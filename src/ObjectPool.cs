@@ -62,8 +62,7 @@ public abstract class ObjectPool<T> : UnityEngine.MonoBehaviour {
     /// </summary>
     private static T Pop()
     {
-        T obj = mObjPool.Pop();
-        return obj;
+        return mObjPool.Pop();
     }
 
     /// <summary>

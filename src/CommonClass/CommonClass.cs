@@ -213,8 +213,8 @@ namespace CommonClass {
             // Scales speed by how far the rate is past rotationRestriction: a rate of 1 gives 1.
             // Example: restriction 0.5, rate 0.75 gives 0.25/0.5 = 0.5. A restriction of 1
             // divides by zero.
-            float sign = getRate - rotationRestriction;
-            sign = sign / (1.0f - rotationRestriction);
+            float scale = getRate - rotationRestriction;
+            scale = scale / (1.0f - rotationRestriction);
 
             // The current angle is read back from the transform every frame, so the limits apply
             // to whatever angle the object actually has.
@@ -224,7 +224,7 @@ namespace CommonClass {
 
 
             // mTime stays in 0..1, so the step ramps up over one second of held input.
-            angle += rotationSpeed * sign * mTime * plusOrMinus;
+            angle += rotationSpeed * scale * mTime * plusOrMinus;
 
             // Only one wrap is applied, so this relies on a single step never moving more than 360
             // degrees.
