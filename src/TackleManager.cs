@@ -106,11 +106,11 @@ public class TackleManager : Singleton<TackleManager> {
 	public void ChangeRod()
 	{
 		// The equipped rod value is an index into mTackleStatus and must be within its length.
-		RodPower = mTackleStatus[(int)Singleton<PlayerManager>.Instance.Player.CurrentEquipRod].Power;
-		ReelSpeed = mTackleStatus[(int)Singleton<PlayerManager>.Instance.Player.CurrentEquipRod].ReelSpeed;
-		CastLength = mTackleStatus[(int)Singleton<PlayerManager>.Instance.Player.CurrentEquipRod].CastLength;
-		LineLength = mTackleStatus[(int)Singleton<PlayerManager>.Instance.Player.CurrentEquipRod].LineLength;
-		TolerantFishSize = mTackleStatus[(int)Singleton<PlayerManager>.Instance.Player.CurrentEquipRod].TolerantFishSize;
+		RodPower = mTackleStatus[Singleton<PlayerManager>.Instance.Player.CurrentEquipRod].Power;
+		ReelSpeed = mTackleStatus[Singleton<PlayerManager>.Instance.Player.CurrentEquipRod].ReelSpeed;
+		CastLength = mTackleStatus[Singleton<PlayerManager>.Instance.Player.CurrentEquipRod].CastLength;
+		LineLength = mTackleStatus[Singleton<PlayerManager>.Instance.Player.CurrentEquipRod].LineLength;
+		TolerantFishSize = mTackleStatus[Singleton<PlayerManager>.Instance.Player.CurrentEquipRod].TolerantFishSize;
 	}
 
 	public void AddElektelVolume()

@@ -525,7 +525,7 @@ public class TournamentRankingTotalWeightGUI : MonoBehaviour
 					
 					//最初の0でない桁以降はアクティブ化して数字を代入
 					m_PlayerRankNum[i].SetActive(true);
-					m_PlayerRankNum[i].GetComponent<tk2dSprite>().SetSprite("num_b_" + (int)placeNum);
+					m_PlayerRankNum[i].GetComponent<tk2dSprite>().SetSprite("num_b_" + placeNum);
 				}
 				else
 				{
