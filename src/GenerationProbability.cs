@@ -290,7 +290,7 @@ public partial class GenerationProbability : MonoBehaviour
         }
 
         //ランダムで出てきた数、生け簀生成
-        int basePosition = Utility.Random(0, 100);
+        int kindRoll = Utility.Random(0, 100);
 
         TmpSpotNumProbability = 0;
 
@@ -311,7 +311,7 @@ public partial class GenerationProbability : MonoBehaviour
             {
                 TmpSpotNumProbability += mSpotTargetProbability[i];
 
-                if (mSpotTargetProbability[i] != 0 && TmpSpotNumProbability >= basePosition)
+                if (mSpotTargetProbability[i] != 0 && TmpSpotNumProbability >= kindRoll)
                 {
                     Fishkinds[ProbabilityIndex] = i;
                     ProbabilityIndex += 1;
@@ -319,7 +319,7 @@ public partial class GenerationProbability : MonoBehaviour
 
                     // Example: picking a kind with weight 70 makes the next roll come from 0 to
                     // 29.
-                    basePosition = Utility.Random(0, 100 - mSpotTargetProbability[i]);
+                    kindRoll = Utility.Random(0, 100 - mSpotTargetProbability[i]);
                     break;
                 }
 
@@ -362,7 +362,7 @@ public partial class GenerationProbability : MonoBehaviour
 
         //最後に一気に生け簀を発生させますよ。
 
-        basePosition = Utility.Random(0, 100);
+        kindRoll = Utility.Random(0, 100);
         int makeIndex = -1;
 
 
@@ -477,7 +477,7 @@ public partial class GenerationProbability : MonoBehaviour
 		int mStaticFishNum = 0;
 		int mStaticFishNum2 = 0;
 		// Only tallies per-type stage counts. The comparisons below have no effect on game state.
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < SaveData.PlayerData.StageFishSlotNum; i++)
 		{
             if (fishNum == (int)
                 Singleton<GameManager>.Instance.MapExcelData.MapInfo[0].FreeMap[(int)Singleton<GameManager>.Instance.getCourseType()].FishType[i])
@@ -516,7 +516,7 @@ public partial class GenerationProbability : MonoBehaviour
         float Proba = Utility.Random(0.0f, 100.0f);
         float NeedRate = 0;
 
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < (int)SchoolChild.SizeType.Num; i++)
         {
             NeedRate += mSpotFishSizeProbability[i];
             if (NeedRate >= Proba)

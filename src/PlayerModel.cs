@@ -60,7 +60,7 @@ public class PlayerModel : MonoBehaviour {
 		//==================
 		//Animatorを探す
 		//0番目はリールのアニメーション用.
-		m_Animator[1] = GetComponent<Animator>();
+		m_Animator[(int)LureInfo.AnimatorHand.Body] = GetComponent<Animator>();
 
 		//==================
 		//ルアー

@@ -109,8 +109,8 @@ public class StaminaGauge : MonoBehaviour
 
         m_TextStatus = TextStatus.Stamina;
 
-        // Hard-coded 3 equals TextStatus.Num; m_TextObject needs at least 3 entries in enum order.
-        for(int i = 0;i < 3; ++i)
+        // m_TextObject needs an entry for each TextStatus, in enum order.
+        for(int i = 0;i < (int)TextStatus.Num; ++i)
         {
             m_TextObject[i].SetActive(i == (int)m_TextStatus);
         }
@@ -267,7 +267,7 @@ public class StaminaGauge : MonoBehaviour
 		// Attack level is shown out of a fixed 100.
 		m_AttackLvText.text = Singleton<DefineTable>.Instance.PlayerParame.GetAttackParameter(Singleton<GameManager>.Instance.PlayerLV).ToString() + Slash + "100";
 
-        for (int i = 0; i < 3; ++i)
+        for (int i = 0; i < (int)TextStatus.Num; ++i)
         {
             m_TextObject[i].SetActive(i == (int)m_TextStatus);
         }
