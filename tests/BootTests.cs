@@ -4,7 +4,7 @@ using Xunit;
 public class BootTests : EngineTest
 {
 	[Fact]
-	public void A1_AppStartKeepsTheResolutionScaleAndOneAppInfo()
+	public void AppStartKeepsTheResolutionScaleAndOneAppInfo()
 	{
 		Scene.Boot();
 		AppInfo first = AppInfo.Instance;
@@ -24,7 +24,7 @@ public class BootTests : EngineTest
 	}
 
 	[Fact]
-	public void A2_AdUnitIdsReachTheAdManagers()
+	public void AdUnitIdsReachTheAdManagers()
 	{
 		Scene.Boot();
 		AppInfo.Instance.getRectangleID();

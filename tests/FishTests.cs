@@ -106,7 +106,7 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B1_FillAFishingSpotMakesTheFishItsWeightsCallFor()
+	public void FillAFishingSpotMakesTheFishItsWeightsCallFor()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.FreeFishing;
@@ -133,7 +133,7 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B1_NoTargetFishDrawnPlacesTheNonTargetTable()
+	public void NoTargetFishDrawnPlacesTheNonTargetTable()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.FreeFishing;
@@ -147,7 +147,7 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B1_AMissingSchoolIsLoggedAndSpawnsNothing()
+	public void AMissingSchoolIsLoggedAndSpawnsNothing()
 	{
 		Scene.Boot().GameStatus = GameManager.GameStatusNum.FreeFishing;
 		GenerationProbability spot = Spot();
@@ -161,7 +161,7 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B1_TargetWeightsScaleWithTheEndTimeAndWeather()
+	public void TargetWeightsScaleWithTheEndTimeAndWeather()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.FreeFishing;
@@ -189,7 +189,7 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B1_AMissionSharesTheAssistWeightAndATournamentSwapsItsTargetToTheTop()
+	public void AMissionSharesTheAssistWeightAndATournamentSwapsItsTargetToTheTop()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.Mission;
@@ -230,7 +230,7 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B2_FreeFishingPlacesTheFirstSharkThenAddsSharksAndRefillsWhileTheClockRuns()
+	public void FreeFishingPlacesTheFirstSharkThenAddsSharksAndRefillsWhileTheClockRuns()
 	{
 		StageFishGeneration generation = FreeFishingStage(out GenerationProbability spot);
 		GameObject stage = generation.gameObject;
@@ -273,7 +273,7 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B2_AStageWithOneSharkPointOrNoneKeepsItsWavesAndRefills()
+	public void AStageWithOneSharkPointOrNoneKeepsItsWavesAndRefills()
 	{
 		foreach (int points in new[] { 1, 0 })
 		{
@@ -292,7 +292,7 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B2_TheRefillPassesOverAPointWithoutKinds()
+	public void TheRefillPassesOverAPointWithoutKinds()
 	{
 		StageFishGeneration generation = FreeFishingStage(out GenerationProbability spot);
 		new GameObject("Rocks").AddComponent<SchoolController>().transform.parent = generation.transform;
@@ -303,7 +303,7 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B2_MissionStagesMarkTheBossNearThePlayerOrMakeTheTreasureSharks()
+	public void MissionStagesMarkTheBossNearThePlayerOrMakeTheTreasureSharks()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.Mission;
@@ -357,16 +357,16 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B3_FishDataLookupsGiveTheValuesOfFishInfoAndTheFishSettings()
+	public void FishDataLookupsGiveTheValuesOfFishInfoAndTheFishSettings()
 	{
 		Scene.Boot();
 		FishExcelData data = FishManager.Instance.FishExcelData;
 		FishSizeProbability rare = data.FindFishSizeProbabilityName("Rare");
 		Assert.Equal(new[] { 10, 30, 40, 20 }, rare.Probability.Select(p => p.Probability));
-		Assert.Equal("Monster", rare.Probability[0].FishName);
+		Assert.Equal("Monster", rare.Probability[0].SizeName);
 		Assert.Null(data.FindFishSizeProbabilityName("None"));
 		Assert.Equal(new[] { 20, 30, 40 }, data.SelectionSizeProbability[1].Probability);
-		Assert.Equal("Small", data.SelectionSizeProbability_Foreign[3].FishName);
+		Assert.Equal("Small", data.SelectionSizeProbability_Foreign[3].SizeName);
 		Assert.Equal(15, data.FishDifferentSizeProbability.First(p => p.FishName == "Marlin").Probability[1].Probability);
 		Assert.Equal(new[] { 2f, 1.5f, 0.8f }, data.FishLineOut[1].LineOut);
 
@@ -427,7 +427,7 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B4_TheAquariumFillsTheTankAndTheButtonSwitchesToMyTank()
+	public void TheAquariumFillsTheTankAndTheButtonSwitchesToMyTank()
 	{
 		GameManager game = Scene.Boot();
 		game.PlayerData.SetFishRankingData(FishManager.FishType.BlackBass, 40f, 1f);
@@ -462,7 +462,7 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B4_TheMaskLimitsTheKindsAndChangeBassPointMovesEveryFish()
+	public void TheMaskLimitsTheKindsAndChangeBassPointMovesEveryFish()
 	{
 		Scene.Boot();
 		AquariumFishGenerator tank = Tank((FishManager.FishType)(1 << 0 | 1 << 2));
@@ -479,7 +479,7 @@ public class FishTests : EngineTest
 	}
 
 	[Fact]
-	public void B4_EachOfTwelveFishTakesItsOwnPresetPoint()
+	public void EachOfTwelveFishTakesItsOwnPresetPoint()
 	{
 		Scene.Boot();
 		AquariumFishGenerator tank = Tank();

@@ -107,7 +107,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C1_LandingShowsTheFishAndKeepsItsRewardsAndRecords()
+	public void LandingShowsTheFishAndKeepsItsRewardsAndRecords()
 	{
 		Build(FreeFishing);
 		player.AddStamina(-60);
@@ -144,7 +144,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C1_UsUnitsAndOnlyAHeavierFishMakesANewRecord()
+	public void UsUnitsAndOnlyAHeavierFishMakesANewRecord()
 	{
 		Build(FreeFishing, false);
 		game.PlayerData.LV = 30;		// the top level: no level-up hides the share button
@@ -170,7 +170,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C1b_ALevelUpOpensTheLevelUpThenTheCourseThenTheClearWindow()
+	public void ALevelUpOpensTheLevelUpThenTheCourseThenTheClearWindow()
 	{
 		Build(Mission);
 		game.MissionIndex = 3;
@@ -198,7 +198,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C2_AClearedMissionShowsTheClearScreenWhenTheLandingHides()
+	public void AClearedMissionShowsTheClearScreenWhenTheLandingHides()
 	{
 		Build(Mission);
 		game.MissionIndex = 0;
@@ -222,7 +222,7 @@ public class LandingTests : EngineTest
 	/// after a restart: the mission screen from the course's go button and the stage panel.
 	/// </summary>
 	[Fact]
-	public void C2_AClearIsKeptWithItsStarsAndOpensWhatItReleases()
+	public void AClearIsKeptWithItsStarsAndOpensWhatItReleases()
 	{
 		Build(Mission);
 		game.setCourseType(GameManager.CourseType.Course02);
@@ -279,7 +279,7 @@ public class LandingTests : EngineTest
 	/// US English cases compare in lb and in with the thresholds of the localize table.
 	/// </summary>
 	[Fact]
-	public void C2_EachConditionIsJudgedFromTheCaughtFish()
+	public void EachConditionIsJudgedFromTheCaughtFish()
 	{
 		const Size M = Size.Monster, B = Size.Big, Mi = Size.Middle, S = Size.Small;
 		var cases = new (GameManager.GameStatusNum mode, int index, bool us, (FishType, Size, bool?)[] fish)[]
@@ -310,7 +310,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C3_ATournamentLandingFillsTheReplayAndTheGoalLevel()
+	public void ATournamentLandingFillsTheReplayAndTheGoalLevel()
 	{
 		Build(Tournament);
 		game.TournamentIndex = 2;
@@ -355,7 +355,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C4_CastingReturnAfterTheAdRestoresTheCastingView()
+	public void CastingReturnAfterTheAdRestoresTheCastingView()
 	{
 		Build(FreeFishing);
 		StageCameraManager cameras = Cameras();
@@ -395,7 +395,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C4_WithAdsRemovedTheReturnSkipsTheAd()
+	public void WithAdsRemovedTheReturnSkipsTheAd()
 	{
 		Build(FreeFishing);
 		StageCameraManager cameras = Cameras();
@@ -410,7 +410,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C5_ShareShowsTheLogoForTwoSeconds()
+	public void ShareShowsTheLogoForTwoSeconds()
 	{
 		Build(FreeFishing);
 		Catch(BlackBass, Size.Big);
@@ -460,7 +460,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C6_PickingUpTheTreasureBoxesClearsTheMission()
+	public void PickingUpTheTreasureBoxesClearsTheMission()
 	{
 		Build(Mission);
 		game.MissionIndex = 7;
@@ -493,7 +493,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C6_OnlyThePlayerPicksUpBoxesAndFreeFishingHasNone()
+	public void OnlyThePlayerPicksUpBoxesAndFreeFishingHasNone()
 	{
 		Build(Mission);
 		game.MissionIndex = 7;
@@ -519,7 +519,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C7_FreeFishingCatchesScoreTheirPointsAndTheStageKeepsItsBestWhichOpensTheNextStage()
+	public void FreeFishingCatchesScoreTheirPointsAndTheStageKeepsItsBestWhichOpensTheNextStage()
 	{
 		Build(FreeFishing);
 		game.setCourseType(GameManager.CourseType.Course02);
@@ -557,7 +557,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C8_TheStartBannerBouncesInAndHides()
+	public void TheStartBannerBouncesInAndHides()
 	{
 		ProductionManager production = Make<ProductionManager>("ProductionManager", false);
 		ScaleBouncingAnimation banner = Make<ScaleBouncingAnimation>("GameStart", false);
@@ -578,7 +578,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C9_TheCongratulationsPopupHidesAfterItsBounce()
+	public void TheCongratulationsPopupHidesAfterItsBounce()
 	{
 		CongratulationsGUI popup = Make<CongratulationsGUI>("CongratulationsGUI", false);
 		ScaleBouncingAnimation window = Make<ScaleBouncingAnimation>("Window", false);
@@ -596,7 +596,7 @@ public class LandingTests : EngineTest
 	}
 
 	[Fact]
-	public void C10_ThePauseButtonsOpenAndCloseTheDialogs()
+	public void ThePauseButtonsOpenAndCloseTheDialogs()
 	{
 		PauseMenu menu = Make<PauseMenu>("PauseMenu", false);
 		GameObject retry = Obj("RetryWindow", menu.transform, false), retire = Obj("RetireWindow", menu.transform, false);

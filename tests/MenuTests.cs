@@ -148,7 +148,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void E1_StageSelectPanelShowsTheModesRecordsAndFollowsCourseAndTime()
+	public void StageSelectPanelShowsTheModesRecordsAndFollowsCourseAndTime()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.FreeFishing;
@@ -197,7 +197,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void E2_CourseLocksFollowLevelAndFlagsAndIconsOpenTheirScreen()
+	public void CourseLocksFollowLevelAndFlagsAndIconsOpenTheirScreen()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.FreeFishing;
@@ -232,7 +232,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void E2_ANewPlayersFirstStageOfTheLevelOneCourseStarts()
+	public void ANewPlayersFirstStageOfTheLevelOneCourseStarts()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.FreeFishing;
@@ -247,7 +247,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void E3_BuyingACourseFromItsIconOpensExactlyThatCourse()
+	public void BuyingACourseFromItsIconOpensExactlyThatCourse()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.FreeFishing;
@@ -282,7 +282,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void E3_TooFewCoinsBuyNothingTheLevelSetsThePriceAndTheUpgradeOpensAll()
+	public void TooFewCoinsBuyNothingTheLevelSetsThePriceAndTheUpgradeOpensAll()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.FreeFishing;
@@ -315,7 +315,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void E1_VSModeShowsTheMatchRecordsOnThePanelAndTheOpponentOnTheTiles()
+	public void VSModeShowsTheMatchRecordsOnThePanelAndTheOpponentOnTheTiles()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.VS;
@@ -387,7 +387,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void E4_ConditionSelectSetsTheConditionsShowsBestCatchesAndStartsTheStage()
+	public void ConditionSelectSetsTheConditionsShowsBestCatchesAndStartsTheStage()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.FreeFishing;
@@ -432,7 +432,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void E4_ArrowsWrapRandomStaysInRangeAndStartRestoresOnlyTheSameCourse()
+	public void ArrowsWrapRandomStaysInRangeAndStartRestoresOnlyTheSameCourse()
 	{
 		GameManager game = Scene.Boot();
 		ConditionSelectGUI gui = BuildConditions(Obj("StageSelectGUI", null, false));
@@ -523,7 +523,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void E5_MissionTilesShowLockStateConditionIconsRewardAndStars()
+	public void MissionTilesShowLockStateConditionIconsRewardAndStars()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.Mission;
@@ -572,7 +572,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void E5_CourseAndSurvivalTilesShowTheCourseAndItsLock()
+	public void CourseAndSurvivalTilesShowTheCourseAndItsLock()
 	{
 		GameManager game = Scene.Boot();
 		game.GameStatus = GameManager.GameStatusNum.Mission;

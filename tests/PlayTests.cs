@@ -98,7 +98,7 @@ public class PlayTests : EngineTest
 	}
 
 	[Fact]
-	public void D1_ASpearFromTheShotButtonTakesTheFishLifeDownByTheAttackValue()
+	public void ASpearFromTheShotButtonTakesTheFishLifeDownByTheAttackValue()
 	{
 		GameManager game = Scene.Boot();
 		game.PlayerData.addLureOwned((int)BassLure.LureType.DoubleSwisher, 1);
@@ -150,7 +150,7 @@ public class PlayTests : EngineTest
 	}
 
 	[Fact]
-	public void D1_AimingStaysWithinTheLimitsAndSightAndSharkWarningsShow()
+	public void AimingStaysWithinTheLimitsAndSightAndSharkWarningsShow()
 	{
 		Scene.Boot();
 		Transform view = Diver(BassLure.LureType.Pencil).FpsCameraTransform;
@@ -230,7 +230,7 @@ public class PlayTests : EngineTest
 	}
 
 	[Fact]
-	public void D2_TheStaminaGaugeSizesAndColoursItsBarAndTurnsItsTexts()
+	public void TheStaminaGaugeSizesAndColoursItsBarAndTurnsItsTexts()
 	{
 		GameManager game = Scene.Boot();
 		game.PlayerData.LV = 3;
@@ -253,7 +253,7 @@ public class PlayTests : EngineTest
 	}
 
 	[Fact]
-	public void D2_TheNextLevelTextFillsExactlyAsTheLevelRises()
+	public void TheNextLevelTextFillsExactlyAsTheLevelRises()
 	{
 		GameManager game = Scene.Boot();
 		Scene.Make<Player>("Player");
@@ -269,7 +269,7 @@ public class PlayTests : EngineTest
 	}
 
 	[Fact]
-	public void D2_AnEmptyBarKeepsASliverAndFlashesRedUntilRefilled()
+	public void AnEmptyBarKeepsASliverAndFlashesRedUntilRefilled()
 	{
 		Scene.Boot();
 		Player player = Scene.Make<Player>("Player");
@@ -289,7 +289,7 @@ public class PlayTests : EngineTest
 	}
 
 	[Fact]
-	public void D3_ASonarIconGetsItsFishAndPlacesTheBlipAroundThePlayer()
+	public void ASonarIconGetsItsFishAndPlacesTheBlipAroundThePlayer()
 	{
 		Scene.Boot();
 		Scene.Make<Player>("Player");
@@ -351,7 +351,7 @@ public class PlayTests : EngineTest
 	};
 
 	[Fact]
-	public void D4_ChangeCameraSwitchesToTheRegisteredCameraWithTheStagesColours()
+	public void ChangeCameraSwitchesToTheRegisteredCameraWithTheStagesColours()
 	{
 		GameManager game = Scene.Boot();
 		game.setCourseType(GameManager.CourseType.Course02);
@@ -399,7 +399,7 @@ public class PlayTests : EngineTest
 	}
 
 	[Fact]
-	public void D5_TheTackleManagerLoadsTheEquippedRodAndBoundsTheLockGauge()
+	public void TheTackleManagerLoadsTheEquippedRodAndBoundsTheLockGauge()
 	{
 		GameManager game = Scene.Boot();
 		game.PlayerData.EquipTackle = 2;
@@ -431,7 +431,7 @@ public class PlayTests : EngineTest
 	}
 
 	[Fact]
-	public void D6_TheCastSequenceDrivesTheAnimatorsAndThrowsTheLure()
+	public void TheCastSequenceDrivesTheAnimatorsAndThrowsTheLure()
 	{
 		Scene.Boot();
 		GameObject go = new GameObject("Player");
@@ -467,7 +467,7 @@ public class PlayTests : EngineTest
 	}
 
 	[Fact]
-	public void D6_IKCtrlPutsTheRightHandOnItsTargetWhileActive()
+	public void IKCtrlPutsTheRightHandOnItsTargetWhileActive()
 	{
 		Transform target = new GameObject("Grip").transform;
 		target.position = new Vector3(1, 2, 3);
@@ -497,7 +497,7 @@ public class PlayTests : EngineTest
 	}
 
 	[Fact]
-	public void D7_TheRoundShadowLiesOnTheGroundBelowTheLureUnlessAFishFights()
+	public void TheRoundShadowLiesOnTheGroundBelowTheLureUnlessAFishFights()
 	{
 		Scene.Boot();
 		Ground();
@@ -529,7 +529,7 @@ public class PlayTests : EngineTest
 	}
 
 	[Fact]
-	public void D7_HelpersPinRotationsFollowTargetsMoveAgentsAndScatter()
+	public void HelpersPinRotationsFollowTargetsMoveAgentsAndScatter()
 	{
 		Ground();
 		MatrixFixity pinned = Scene.Make<MatrixFixity>("Pinned", false);

@@ -122,7 +122,7 @@ public class ScreenTests : EngineTest
 	}
 
 	[Fact]
-	public void F1_LureEquipWindowShowsTheLuresOpensEquipsAndCloses()
+	public void LureEquipWindowShowsTheLuresOpensEquipsAndCloses()
 	{
 		BuildEquip(GameManager.GameStatusNum.FreeFishing);
 		game.PlayerData.LureOwned[1] = 3;
@@ -180,7 +180,7 @@ public class ScreenTests : EngineTest
 	}
 
 	[Fact]
-	public void F1_UpgradeAndBuySpendCoinsAndTooFewCoinsOpenTheShortageWindow()
+	public void UpgradeAndBuySpendCoinsAndTooFewCoinsOpenTheShortageWindow()
 	{
 		BuildEquip(GameManager.GameStatusNum.FreeFishing);
 		game.PlayerData.LureOwned[1] = 3;
@@ -224,7 +224,7 @@ public class ScreenTests : EngineTest
 	}
 
 	[Fact]
-	public void F1_RandomLureLoadsItsModelAndTheTutorialCursorAndEquipModeFollow()
+	public void RandomLureLoadsItsModelAndTheTutorialCursorAndEquipModeFollow()
 	{
 		BuildEquip(GameManager.GameStatusNum.FreeFishing);
 		game.PlayerData.LureOwned[1] = 3;
@@ -262,7 +262,7 @@ public class ScreenTests : EngineTest
 	}
 
 	[Fact]
-	public void F1_ATournamentLureConditionLocksTheOtherFrames()
+	public void ATournamentLureConditionLocksTheOtherFrames()
 	{
 		BuildEquip(GameManager.GameStatusNum.Tournament);
 		Resources.Load<GameObject>("Data/GameTables").transform.Find("TournamentData").GetComponent<TournamentDataTbl>()
@@ -278,7 +278,7 @@ public class ScreenTests : EngineTest
 	}
 
 	[Fact]
-	public void F1_LureTablesAnswerByLevel()
+	public void LureTablesAnswerByLevel()
 	{
 		Boot();
 		LureExcelData data = PlayerManager.Instance.LureInfoData;
@@ -312,7 +312,7 @@ public class ScreenTests : EngineTest
 		Assert.Equal(new Vector3(1, 1, 6), tbl.getLureRangeBox(0, 0, 2));
 	}
 
-	//=================== F2 daily bonus ===================
+	//=================== daily bonus ===================
 
 	GameObject itemLog, loginBonus, filter;
 	GameObject[] stamps;
@@ -353,7 +353,7 @@ public class ScreenTests : EngineTest
 	}
 
 	[Fact]
-	public void F2_DailyBonusADayAfterTheLastGrantsThatDaysItemOnce()
+	public void DailyBonusADayAfterTheLastGrantsThatDaysItemOnce()
 	{
 		game = Boot();
 		game.BonusDayTime = game.NowDayTime.AddDays(-1);
@@ -388,7 +388,7 @@ public class ScreenTests : EngineTest
 	}
 
 	[Fact]
-	public void F2_APastTheTableDayGivesCoinsAndTheSameDayGivesNothing()
+	public void APastTheTableDayGivesCoinsAndTheSameDayGivesNothing()
 	{
 		game = Boot();
 		game.BonusDayTime = game.NowDayTime.AddDays(-3);
@@ -412,7 +412,7 @@ public class ScreenTests : EngineTest
 		Assert.False(game.DrawLogInBonusFlag);
 	}
 
-	//=================== F3 tournament ranking ===================
+	//=================== tournament ranking ===================
 
 	TournamentRankingTotalWeightGUI ranking;
 	GameObject select, rankPanel, content, rectangle;
@@ -460,7 +460,7 @@ public class ScreenTests : EngineTest
 	}
 
 	[Fact]
-	public void F3_TournamentRankingShowsTheRankersAndThePlayersOwnRank()
+	public void TournamentRankingShowsTheRankersAndThePlayersOwnRank()
 	{
 		BuildRanking();
 		// A tournament landing in week 2 (event day 20) keeps the score and the participation.
@@ -507,7 +507,7 @@ public class ScreenTests : EngineTest
 	}
 
 	[Fact]
-	public void F3_WithoutAdsAndWithoutEntryTheRankingClosesStraightAndShowsAMinus()
+	public void WithoutAdsAndWithoutEntryTheRankingClosesStraightAndShowsAMinus()
 	{
 		BuildRanking();
 		game.PlayerData.BuyUpgrade = true;
@@ -531,10 +531,10 @@ public class ScreenTests : EngineTest
 		Assert.Equal("tournament 04 name", tournamentName.text);
 	}
 
-	//=================== F4–F7 ===================
+	//=================== own banners, privacy policy, restore purchases, shop ===================
 
 	[Fact]
-	public void F4_OwnBannersRotateOpenTheTappedBannersPageAndHideAfterTheUpgrade()
+	public void OwnBannersRotateOpenTheTappedBannersPageAndHideAfterTheUpgrade()
 	{
 		game = Boot();
 		OwnCompanyAdsCirculation ads = Make<OwnCompanyAdsCirculation>("OwnCompanyAds", false);
@@ -564,7 +564,7 @@ public class ScreenTests : EngineTest
 	}
 
 	[Fact]
-	public void F5_PrivacyPolicyCloseButtonSoundsAndHides()
+	public void PrivacyPolicyCloseButtonSoundsAndHides()
 	{
 		PrivacyPolicyGUI policy = Make<PrivacyPolicyGUI>("PrivacyPolicy");
 		EngineLoop.Step();
@@ -574,7 +574,7 @@ public class ScreenTests : EngineTest
 	}
 
 	[Fact]
-	public void F6_RestorePurchasesFindsNothingUnpaidAndShowsTheCompleteState()
+	public void RestorePurchasesFindsNothingUnpaidAndShowsTheCompleteState()
 	{
 		RestorePurchasesWindow window = Make<RestorePurchasesWindow>("RestorePurchases", false);
 		GameObject[] parts = Many(5, i => Obj("Part" + i, window.transform));
@@ -594,7 +594,7 @@ public class ScreenTests : EngineTest
 	}
 
 	[Fact]
-	public void F7_ShopPlayerRunsThroughTheFrameLoop()
+	public void ShopPlayerRunsThroughTheFrameLoop()
 	{
 		ShopPlayer shop = Make<ShopPlayer>("ShopPlayer");
 		EngineLoop.Run(0.1f);

@@ -44,7 +44,7 @@ public class TableTests : EngineTest
 	}
 
 	[Fact]
-	public void A3_DefineTableHandsTheNineSettingsToTheScripts()
+	public void DefineTableHandsTheNineSettingsToTheScripts()
 	{
 		Scene.Boot();
 		DefineTable define = Singleton<DefineTable>.Instance;
@@ -65,7 +65,7 @@ public class TableTests : EngineTest
 	}
 
 	[Fact]
-	public void A4_InitialFishingPointsFillTheShallowTable()
+	public void InitialFishingPointsFillTheShallowTable()
 	{
 		Scene.Boot();
 		AppInitFishPoint points = Scene.Make<AppInitFishPoint>("AppInitFishPoint");
@@ -80,7 +80,7 @@ public class TableTests : EngineTest
 	}
 
 	[Fact]
-	public void A5_MissionTournamentAndNpcTablesAnswerFromTheScene()
+	public void MissionTournamentAndNpcTablesAnswerFromTheScene()
 	{
 		TournamentDataTbl tournaments = Table<TournamentDataTbl>("m_TournamentData", new[] { new TournamentDataTbl.TournamentData { course = Course.Course03, KeeperSize_cm = 30f } });
 		GameManager game = Scene.Boot(("m_TournamentDataTbl", tournaments));
@@ -133,7 +133,7 @@ public class TableTests : EngineTest
 	}
 
 	[Fact]
-	public void A5_NpcLookupsPastTheTablesClampOrFallBack()
+	public void NpcLookupsPastTheTablesClampOrFallBack()
 	{
 		NPCInfoTbl course = Npcs("Ken", "Mio");
 		Assert.Equal("Mio", course.getFishInfo(7).Name);
@@ -146,7 +146,7 @@ public class TableTests : EngineTest
 	}
 
 	[Fact]
-	public void A6_PlayerShopAndStageTablesAnswerFromTheScene()
+	public void PlayerShopAndStageTablesAnswerFromTheScene()
 	{
 		PlayerExpTbl exp = Table<PlayerExpTbl>("m_PlayerExpInfo", new[] { 0, 50, 120 }.Select(e => new PlayerExpTbl.PlayerExp { m_exp = e }).ToArray());
 		GameManager game = Scene.Boot(("m_PlayerExpTbl", exp));
@@ -183,7 +183,7 @@ public class TableTests : EngineTest
 	}
 
 	[Fact]
-	public void A7_UsEnglishGetsTheUsUnitsOfTheTable()
+	public void UsEnglishGetsTheUsUnitsOfTheTable()
 	{
 		Application.systemLanguage = SystemLanguage.English;
 		GameManager game = Scene.Boot();
@@ -193,7 +193,7 @@ public class TableTests : EngineTest
 	}
 
 	[Fact]
-	public void A7_OtherLanguagesKeepTheMetricValues()
+	public void OtherLanguagesKeepTheMetricValues()
 	{
 		try
 		{
