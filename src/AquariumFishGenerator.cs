@@ -38,7 +38,7 @@ public class AquariumFishGenerator : SchoolController
     [System.NonSerialized]
     public List<Fish> m_FishTask = new List<Fish>();
 
-    private int[] mNumNumber;
+    private int[] mCreatePosIndex;
 
     private FishManager.FishType[] m_TargetFishType;
 
@@ -94,11 +94,11 @@ public class AquariumFishGenerator : SchoolController
         // 生成場所の割り当て順をランダムに決める
         if (m_FishCreatePosManager != null)
         {
-            // mNumNumber is indexed by fish number in RandomCreateFish and ChangeBassPoint, so the
+            // mCreatePosIndex is indexed by fish number in RandomCreateFish and ChangeBassPoint, so the
             // preset points must cover m_FishNum and the roamer count.
-            mNumNumber = new int[m_FishNum];
+            mCreatePosIndex = new int[m_FishNum];
 
-            mNumNumber = Utility.MultipleRandom(m_FishNum, 0, m_FishCreatePosManager.FishCreatePos.Length);
+            mCreatePosIndex = Utility.MultipleRandom(m_FishNum, 0, m_FishCreatePosManager.FishCreatePos.Length);
         }
     }
 
@@ -212,7 +212,7 @@ public class AquariumFishGenerator : SchoolController
         {
             // A preset point replaces the random horizontal position, but the random Y from above
             // is still added to it as an offset.
-            CreatePos = m_FishCreatePosManager.FishCreatePos[mNumNumber[num]].position;
+            CreatePos = m_FishCreatePosManager.FishCreatePos[mCreatePosIndex[num]].position;
         }
 
         //さっき保存したYの値を足す
@@ -237,7 +237,7 @@ public class AquariumFishGenerator : SchoolController
         mPosBuffer.Add(Vector3.zero);
         if (m_FishCreatePosManager != null)
         {
-            instance.transform.localRotation = m_FishCreatePosManager.FishCreatePos[mNumNumber[num]].localRotation;
+            instance.transform.localRotation = m_FishCreatePosManager.FishCreatePos[mCreatePosIndex[num]].localRotation;
         }
         _roamers.Add(instance);
         //親子関係に追加
@@ -315,7 +315,7 @@ public class AquariumFishGenerator : SchoolController
     public void ChangeBassPoint()
     {
         // Each roamer is moved in place, and its index i also selects its preset point from
-        // mNumNumber.
+        // mCreatePosIndex.
         for(int i = 0; i < _roamers.Count;++i)
         {
 
@@ -344,7 +344,7 @@ public class AquariumFishGenerator : SchoolController
             // 魚の生成場所決めがあれば
             if (m_FishCreatePosManager != null)
             {
-                CreatePos = m_FishCreatePosManager.FishCreatePos[mNumNumber[i]].position;
+                CreatePos = m_FishCreatePosManager.FishCreatePos[mCreatePosIndex[i]].position;
             }
 
 

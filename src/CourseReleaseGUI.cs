@@ -128,7 +128,7 @@ public class CourseReleaseGUI : MonoBehaviour
         m_CompleteWindow.SetActive(false);
         m_CoinTotalNum.text = Singleton<GameManager>.Instance.PlayerMoney.ToString();
 
-		// Course 0 is priced using entry 1 of OpenNeedLv, and line 528 maps it back to 0 for the
+		// Course 0 is priced using entry 1 of OpenNeedLv, and a later line maps it back to 0 for the
 		// title, fish names and map.
 		num = num == 0 ? 1 : num;
         //コインの値段を決める

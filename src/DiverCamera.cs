@@ -13,6 +13,6 @@ public class DiverCamera : CameraBase
 
 	protected override void Register(StageCameraManager manager)
 	{
-		manager.DiverMoveCamera(this);
+		manager.RegisterDiverCamera(this);
 	}
 }

@@ -314,7 +314,7 @@ public class Fish : MonoBehaviour
 		}
 
 		bool isSearcherTarget = Singleton<ItemManager>.IsAlive
-			&& (Singleton<ItemManager>.Instance.FishSearcherTargetIndex & (1 << (int)m_FishType)) != 0
+			&& (Singleton<ItemManager>.Instance.FishSearcherTargetMask & (1 << (int)m_FishType)) != 0
 			&& m_SizeType <= SchoolChild.SizeType.Big;
 		SetSearcherIcon(isSearcherTarget);
 	}

@@ -45,7 +45,7 @@ public class FishSizeProbability
         /// <summary>
         /// Returns the size name.
         /// </summary>
-        public string FishName { get { return m_SizeName; } }
+        public string SizeName { get { return m_SizeName; } }
         public int Probability { get { return m_Probability; } }
 
         public void SetName(string name) { m_SizeName = name; }

@@ -67,7 +67,7 @@ public class ItemManager : Singleton<ItemManager>
 	/// <summary>
 	/// The fish kinds the searcher marks (bit by FishType); none without the searcher item.
 	/// </summary>
-	public int FishSearcherTargetIndex
+	public int FishSearcherTargetMask
 	{
 		get { return FlagCheck(ItemType.FishSearcher) ? m_FishSearcherTarget : 0; }
 	}

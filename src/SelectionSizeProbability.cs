@@ -20,7 +20,7 @@ public class SelectionSizeProbability
     /// <summary>
     /// Returns the size name stored in m_SizeName.
     /// </summary>
-    public string FishName { get { return m_SizeName; } }
+    public string SizeName { get { return m_SizeName; } }
     public int[] Probability { get { return m_Probability; } }
 
     public void SetName(string name) { m_SizeName = name; }

@@ -123,7 +123,7 @@ public class SonarIcon : MonoBehaviour
             this.transform.SetPositionY(targetPos.z);
 
             //釣り針の種類設定
-            if ((Singleton<ItemManager>.Instance.FishSearcherTargetIndex & (1 << (int)mTargetFishType)) == 0)
+            if ((Singleton<ItemManager>.Instance.FishSearcherTargetMask & (1 << (int)mTargetFishType)) == 0)
             {//探索機の対象でなければ通常
 
                 mIconImage.sprite = Singleton<DefineTable>.Instance.GameParame.GetSonarIconSprite(SonarManager.SonarIconType.Normal);

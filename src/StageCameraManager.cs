@@ -528,7 +528,7 @@ public class StageCameraManager : Singleton<StageCameraManager> {
      *  @param[in]	diverCamera 登録するDiverCamera
      */
     //========================================
-    public void DiverMoveCamera(DiverCamera diverCamera)
+    public void RegisterDiverCamera(DiverCamera diverCamera)
     {
         // すでに登録されていたら抜ける。
         if (mCamera[(int)CameraType.DiverCamera] != null)
@@ -787,7 +787,7 @@ public class StageCameraManager : Singleton<StageCameraManager> {
     //========================================
     public DiverCamera GetDiverCamera_CameraBase()
     {
-        // The slot is filled only through DiverMoveCamera, which takes a DiverCamera. Returns null
+        // The slot is filled only through RegisterDiverCamera, which takes a DiverCamera. Returns null
         // while unregistered.
         return (DiverCamera)mCamera[(int)CameraType.DiverCamera];
     }

@@ -42,11 +42,11 @@ public class StageSelctGUI :MonoBehaviour
         for (int i = 0; i < m_LockGUI.Length; ++i)
         {
             //解禁できてたら
-            int tt = (i == 0) ? 1 : ((i == 1) ? 0 : i);
+            int needLvIndex = (i == 0) ? 1 : ((i == 1) ? 0 : i);
 
-            // A course is open if the player's level reaches its OpenNeedLv entry tt (courses 0
+            // A course is open if the player's level reaches its OpenNeedLv entry needLvIndex (courses 0
             // and 1 swap places there, as StageSelectIcon reads it) or its release flag is set.
-            if (Bass3Define.OpenNeedLv[tt] <= Singleton<GameManager>.Instance.PlayerData.LV || Singleton<GameManager>.Instance.CourseReleaseFlag[i])
+            if (Bass3Define.OpenNeedLv[needLvIndex] <= Singleton<GameManager>.Instance.PlayerData.LV || Singleton<GameManager>.Instance.CourseReleaseFlag[i])
             {
                 m_FishIcon[i].SetActive(true);
                 m_LockGUI[i].SetActive(false);
