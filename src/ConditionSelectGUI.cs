@@ -226,9 +226,9 @@ public class ConditionSelectGUI : MonoBehaviour
         // "icon_wether_l_01".
         m_WeatherText.setTextFileName("mission/weather_" + mWeatherIndex.ToString("D2"));
         m_WeatherIcon.SetSprite("icon_wether_l_" + mWeatherIndex.ToString("D2"));
-        // Season and water temperature show the line of their index in their setter's file.
-        m_SeasonText.LoadText(mSeasonIndex);
-        m_WaterTempText.LoadText(mWaterTempIndex);
+        // Season and water temperature show the line of their index in their own file.
+        m_SeasonText.setTextFileName("mission/season", mSeasonIndex);
+        m_WaterTempText.setTextFileName("mission/water_temperature", mWaterTempIndex);
 
         m_TimeText.text = TimeTbl[mTimeIndex];
     }

@@ -358,8 +358,8 @@ public class MenuTests : EngineTest
 		ConditionSelectGUI gui = go.AddComponent<ConditionSelectGUI>();
 		Set(gui, "m_StageSelectGUI", stageSelect, "m_WeatherText", Label("Weather", t), "m_TimeText", Add<Text>("Time", t),
 			"m_FreeFishingTransInfoTbl", table, "m_WeatherIcon", Add<tk2dSprite>("WeatherIcon", t),
-			"m_RewardIcon", new[] { Obj("Reward", t) }, "m_SeasonText", Label("Season", t, "common/course_name"),
-			"m_WaterTempText", Label("WaterTemp", t, "common/course_name"));
+			"m_RewardIcon", new[] { Obj("Reward", t) }, "m_SeasonText", Label("Season", t),
+			"m_WaterTempText", Label("WaterTemp", t));
 		Type type = typeof(ConditionSelectGUI).GetNestedType("TargetFishDisplay", BindingFlags.NonPublic);
 		Array fish = Array.CreateInstance(type, 2);
 		for (int i = 0; i < 2; i++)
@@ -403,7 +403,7 @@ public class MenuTests : EngineTest
 		Assert.Equal(start.x * 40, game.GetFreeFishingInfo().initRotation.y);
 		Assert.Equal("5:00 ～ 8:00", Shown(Part(gui, "Time")));
 		Assert.Equal("weather 00", Shown(Part(gui, "Weather")));
-		Assert.Equal(("course 00", "course 01"), (Shown(Part(gui, "Season")), Shown(Part(gui, "WaterTemp"))));
+		Assert.Equal(("season 00", "water temperature 01"), (Shown(Part(gui, "Season")), Shown(Part(gui, "WaterTemp"))));
 		Assert.Equal("Peacock Bass", Shown(Part(gui, "FishName0")));
 		Assert.Equal("fish_icon_l_03", Sprite(Part(gui, "FishSprite0")));
 		Assert.Equal("4.41", Shown(Part(gui, "Weight0")));
@@ -422,7 +422,7 @@ public class MenuTests : EngineTest
 		Assert.Equal("18:00 ～ 21:00", Shown(Part(gui, "Time")));
 		Assert.Equal("weather 02", Shown(Part(gui, "Weather")));
 		Assert.Equal("icon_wether_l_02", Sprite(Part(gui, "WeatherIcon")));
-		Assert.Equal(("course 03", "course 02"), (Shown(Part(gui, "Season")), Shown(Part(gui, "WaterTemp"))));
+		Assert.Equal(("season 03", "water temperature 02"), (Shown(Part(gui, "Season")), Shown(Part(gui, "WaterTemp"))));
 
 		gui.SendMessage("GoFishingPress");
 		Assert.Equal("Game", game.LoadedScene);
